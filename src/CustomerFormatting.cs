@@ -1,0 +1,6 @@
+public enum CustomerFormatting
+{
+    Default,
+    ShippingOnly,
+    ShippingAsPaymentAdress
+}

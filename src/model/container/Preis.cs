@@ -1,0 +1,23 @@
+namespace de.welrotix.ShopConnector.model.container
+{
+    /// <summary>
+    /// Holds one price record. The currency defaults to EUR and all amounts default to 0.
+    /// </summary>
+    public class Preis
+    {
+        public string PreisWaehrung { get; set; }
+        public float VerkaufspreisNetto { get; set; }
+        public float VerkraufspreisBrutto { get; set; }
+        public float PreisGiltab { get; set; }
+
+        public Preis()
+        {
+            PreisGiltab = 0;
+            VerkraufspreisBrutto = 0;
+            VerkaufspreisNetto = 0;
+            // Callers that never set a currency still get EUR.
+            PreisWaehrung = "EUR";
+        }
+
+    }
+}

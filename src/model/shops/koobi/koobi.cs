@@ -1,0 +1,100 @@
+using de.welrotix.ShopConnector.Properties;
+using de.welrotix.ShopConnector.model.shops.interfaces;
+using de.welrotix.ShopConnector.view;
+
+namespace de.welrotix.ShopConnector.model.shops.koobi
+{
+    /// <summary>
+    /// IShop over the PHP bridge. Unlike magento, funcCheck is ignored everywhere, so even a check
+    /// runs the real transfer.
+    /// </summary>
+    public class koobi : IShop
+    {
+
+        private readonly formWorker worker;
+
+        public koobi()
+        {
+            
+        }
+
+        public koobi(formWorker worker)
+        {
+            // The worker is only used for progress in the article and price exports and may be
+            // null.
+            this.worker = worker;
+        }
+
+        /// <summary>
+        /// gibt die Anzahl geholter Datensätze zurück
+        /// -1 Fehler
+        /// 0 keine Aufträge
+        /// >0 Anzahl geholter Datensätze
+        /// </summary>
+        public int HoleBestellungenVomShop(ref string error, bool funcCheck = false)
+        {
+            // Even with funcCheck set, this fetches orders for real.
+            return PHPShopMapper.HoleBestellungenVomShop(ref error);
+        }
+
+        public int HoleArtikellisteVomShop(ref string error, bool funcCheck = false)
+        {
+            return PHPShopMapper.HoleArtikelListeVomShop(ref error);
+        }
+
+        public int HoleArtikelVomShop(ref string error, bool funcCheck = false)
+        {
+
+            return PHPShopMapper.HoleArtikelVomShop(ref error);
+        }
+
+        public int KontrolliereVerbindungZumShop(ref string error, bool funcCheck = false)
+        {
+            return PHPFileConnector.Check_Con(ref error);
+        }
+
+        public int ExportArtikelZumShop(ref string error, bool funcCheck = false)     
+        {
+            return PHPShopMapper.ExportiereArtikelZumShop(ref error, worker);
+        }
+
+        public int SetzeBestellstatus(ref string error, bool funcCheck = false)
+        {
+            // The false argument is passed through unchanged to the mapper.
+            return PHPShopMapper.SetzeBestellstatus(ref error, false);
+        }
+
+        public int SetzeBestellstatusVonOrderID(ref string error, string orderID, bool funcCheck = false)
+        {
+           // Always asks the bridge with the name NOT_IMPLEMENTED, whatever orderID is.
+           return PHPFileConnector.Check_Function("NOT_IMPLEMENTED", ref error, true);
+        }
+
+        public int SetzeLagerbestand(ref string error, bool funcCheck = false)
+        {
+            return PHPShopMapper.ExportiereLagerbeständeZumShop(ref error);
+        }
+
+        public int ExportierePreisListenzuArtikel(ref string error, bool funcCheck = false)
+        {
+            return PHPFileConnector.Check_Function("NOT_IMPLEMENTED", ref error, true);
+        }
+
+        public int SetzeArtikelPreise(ref string error, bool funcCheck = false)
+        {
+            return PHPShopMapper.ExportiereArtikelpreiseZumShop(ref error, worker);
+        }
+
+        /// <summary>
+        /// fragt offene Aufträge vom Shop ab
+        /// </summary>
+        /// <returns>x ≥ 0 = Anzahl offener Bestellungen
+        ///          -1 = Fehlerhafter shopPHP-Aufruf 
+        ///          -500 oder <-500 = anderweitige Fehler
+        ///          -1000 = Kein Eintrag in der Datenbank</returns>
+        public int SucheAnzahlOffeneBestellungenImShop()
+        {
+            return PHPShopMapper.SucheAnzahlOffeneBestellungenImShop();
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using de.welrotix.ShopConnector.Properties;
+using de.welrotix.ShopConnector.model.shops.interfaces;
+using de.welrotix.ShopConnector.view;
+
+namespace de.welrotix.ShopConnector.model.shops.magento
+{
+    /// <summary>
+    /// IShop implementation that goes through the PHP bridge (PHPFileConnector / PHPShopMapper).
+    /// </summary>
+    public class magento : IShop
+    {
+
+        private readonly formWorker worker;
+
+        public magento()
+        {
+            
+        }
+
+        /// <summary>
+        /// The worker is passed on to the mapper for progress display in the exports and may be
+        /// null.
+        /// </summary>
+        public magento(formWorker worker)
+        {
+            this.worker = worker;
+        }
+
+        /// <summary>
+        /// gibt die Anzahl geholter Datensätze zurück
+        /// -1 Fehler
+        /// 0 keine Aufträge
+        /// >0 Anzahl geholter Datensätze
+        /// </summary>
+        public int HoleBestellungenVomShop(ref string error, bool funcCheck = false)
+        {
+            // funcCheck asks the bridge whether the named PHP function exists. Any result > 0 maps
+            // to 1, everything else to 0.
+            if (funcCheck)
+                if ((PHPFileConnector.Check_Function("daten_holen", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+
+            return PHPShopMapper.HoleBestellungenVomShop(ref error);
+        }
+
+        public int HoleArtikellisteVomShop(ref string error, bool funcCheck = false)
+        {
+
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("hole_Artikelliste_fuer_export", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+                return PHPShopMapper.HoleArtikelListeVomShop(ref error);
+        }
+
+        public int HoleArtikelVomShop(ref string error, bool funcCheck = false)
+        {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("artikeldaten_shop_zu_orgamax", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+
+            return PHPShopMapper.HoleArtikelVomShop(ref error);
+        }
+
+        public int KontrolliereVerbindungZumShop(ref string error, bool funcCheck = false)
+        {
+            // funcCheck is ignored; the connection is always tested.
+            return PHPFileConnector.Check_Con(ref error);
+        }
+
+        public int ExportArtikelZumShop(ref string error, bool funcCheck = false)     
+        {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("artikeldaten_orgamax_zu_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+            return PHPShopMapper.ExportiereArtikelZumShop(ref error, worker);
+        }
+
+        public int SetzeBestellstatus(ref string error, bool funcCheck = false)
+        {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("status_aendern", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+
+            // The false argument is passed through unchanged to the mapper.
+            return PHPShopMapper.SetzeBestellstatus(ref error, false);
+        }
+
+        public int SetzeBestellstatusVonOrderID(ref string error, string orderID, bool funcCheck = false)
+        {
+           // This and ExportierePreisListenzuArtikel always ask the bridge with the name
+           // NOT_IMPLEMENTED, whatever the arguments.
+           return PHPFileConnector.Check_Function("NOT_IMPLEMENTED", ref error, true);
+        }
+
+        public int SetzeLagerbestand(ref string error, bool funcCheck = false)
+        {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("setze_lagerbestand_im_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+            return PHPShopMapper.ExportiereLagerbeständeZumShop(ref error);
+        }
+
+        public int ExportierePreisListenzuArtikel(ref string error, bool funcCheck = false)
+        {
+            return PHPFileConnector.Check_Function("NOT_IMPLEMENTED", ref error, true);
+        }
+
+        public int SetzeArtikelPreise(ref string error, bool funcCheck = false)
+        {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("setze_Artikelpreise_im_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
+            return PHPShopMapper.ExportiereArtikelpreiseZumShop(ref error, worker);
+        }
+
+        /// <summary>
+        /// fragt offene Aufträge vom Shop ab
+        /// </summary>
+        /// <returns>x ≥ 0 = Anzahl offener Bestellungen
+        ///          -1 = Fehlerhafter shopPHP-Aufruf 
+        ///          -500 oder <-500 = anderweitige Fehler
+        ///          -1000 = Kein Eintrag in der Datenbank</returns>
+        public int SucheAnzahlOffeneBestellungenImShop()
+        {
+            return PHPShopMapper.SucheAnzahlOffeneBestellungenImShop();
+        }
+    }
+}
