@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 
 using de.welrotix.ShopConnector.Properties;
-using WelrotixAdminPaths;
 
 namespace de.welrotix.ShopConnector.helperclass
 {

@@ -2,6 +2,7 @@ using de.welrotix.ShopConnector.helperclass;
 using de.welrotix.ShopConnector.model.shops.ebay.handling;
 using de.welrotix.ShopConnector.model.shops.ebay.service;
 using de.welrotix.ShopConnector.model.shops.interfaces;
+using de.welrotix.ShopConnector.Serialization.XML;
 using de.welrotix.ShopConnector.Serialization.XML.Orders;
 using de.welrotix.ShopConnector.view;
 using System;

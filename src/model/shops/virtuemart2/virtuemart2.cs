@@ -5,7 +5,7 @@ namespace de.welrotix.ShopConnector.model.shops.virtuemart2
     /// <summary>
     /// VirtueMart 2 reuses the virtuemart connector unchanged. Only the constructors are forwarded.
     /// </summary>
-    public class virtuemart2 : virtuemart
+    public class virtuemart2 : virtuemart.virtuemart
     {
         public virtuemart2()
         {

@@ -1,27 +1,37 @@
+using shops = de.welrotix.ShopConnector.model.shops;
 using de.welrotix.ShopConnector.model.shops.interfaces;
 using System;
 
-namespace de.welrotix.ShopConnector.model
+namespace de.welrotix.ShopConnector.control
 {
     /// <summary>
     /// Maps a shop system name from the configuration to its IShop implementation.
     /// </summary>
-    class ShopCaller
+    class InitShopCommand
     {
         private IShop shop;
+        private readonly string shopSystem;
+        private readonly view.formWorker worker;
 
         /// <summary>
         /// Builds the shop without a worker. Export methods then receive a null worker.
         /// </summary>
-        public ShopCaller(string shopSystem)
+        public InitShopCommand(string shopSystem)
         {
             // A null shopSystem throws at ToLower.
             initShop(shopSystem);
         }
         /// <summary>
-        /// Builds the shop with the worker passed on, so export methods can use it.
+        /// Keeps the name and the worker; Execute builds the shop with the worker passed on, so
+        /// export methods can use it.
         /// </summary>
-        public ShopCaller(string shopSystem, view.formWorker worker)
+        public InitShopCommand(string shopSystem, view.formWorker worker)
+        {
+            this.shopSystem = shopSystem;
+            this.worker = worker;
+        }
+
+        public void Execute()
         {
             initShop(shopSystem, worker);
         }
