@@ -45,6 +45,24 @@ namespace de.welrotix.ShopConnector
             statusMeldungAnzeigen = null;
             return 1;
         }
+        /// <summary>
+        /// Hands a status message to the host's callback, if one is set, as a BSTR like the host's
+        /// other strings; the BSTR is freed when the callback returns.
+        /// </summary>
+        internal static void StatusMeldungSenden(string text)
+        {
+            var anzeige = statusMeldungAnzeigen;
+            if (anzeige == null) return;
+            IntPtr bstr = Marshal.StringToBSTR(text);
+            try
+            {
+                anzeige(bstr);
+            }
+            finally
+            {
+                Marshal.FreeBSTR(bstr);
+            }
+        }
 		//-------------------------------------------------------------------------------------------------------------------
 
 		//===================================================Spezielle Methoden für Amazon===================================

@@ -335,6 +335,8 @@ namespace de.welrotix.ShopConnector.view
             catch(Exception ex)
             {
                 Logger.LogError(ex);
+                // Closes the dialog on any failure too, so ShowDialog returns to the host.
+                this.closeForm();
             }
         }
 
@@ -345,6 +347,7 @@ namespace de.welrotix.ShopConnector.view
         /// </summary>
         public void setUserStatusMessage(string msg, int value = -1)
         {
+            ShopService.StatusMeldungSenden(msg);
             Task.Factory.StartNew(() =>
             {
                 tbStatusMessage.Text = msg;
