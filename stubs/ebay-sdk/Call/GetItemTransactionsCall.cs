@@ -1,9 +1,12 @@
-// Stand-in for the eBay .NET SDK's GetItemTransactionsCall: the item with ItemID and its
-// transactions, only the one with TransactionID when that is set.
+// Stand-in for the eBay .NET SDK's GetItemTransactionsCall: the stand-in account's item with
+// ItemID and its transactions, only the one with TransactionID when that is set.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 using eBay.Service.Core.Sdk;
 using eBay.Service.Core.Soap;
+using eBay.Service.Util;
 
 namespace eBay.Service.Call
 {
@@ -20,7 +23,15 @@ namespace eBay.Service.Call
 
         public void Execute()
         {
-            throw new NotImplementedException();
+            XElement item = StandInAccount.LoadAccount().Elements("Item").FirstOrDefault(i => (string)i.Attribute("ItemID") == ItemID);
+            if (item == null)
+                throw new InvalidOperationException("The item " + ItemID + " is unknown.");
+
+            Item = StandInAccount.ToItem(item);
+            TransactionList = item.Elements("Transaction")
+                .Where(t => String.IsNullOrEmpty(TransactionID) || (string)t.Attribute("TransactionID") == TransactionID)
+                .Select(StandInAccount.ToTransaction)
+                .ToList();
         }
     }
 }

@@ -1,8 +1,12 @@
-// Stand-in for the eBay .NET SDK's GetMyeBaySellingCall: lists the account's sold line items
-// created since CreateTimeFrom.
+// Stand-in for the eBay .NET SDK's GetMyeBaySellingCall: lists the stand-in account's sold line
+// items created since CreateTimeFrom, oldest first, each with the payment address the data file
+// gives for it.
 using System;
+using System.Linq;
+using System.Xml.Linq;
 using eBay.Service.Core.Sdk;
 using eBay.Service.Core.Soap;
+using eBay.Service.Util;
 
 namespace eBay.Service.Call
 {
@@ -17,7 +21,15 @@ namespace eBay.Service.Call
 
         public void Execute()
         {
-            throw new NotImplementedException();
+            SoldList = StandInAccount.LoadAccount().Elements("Item").Elements("Transaction")
+                .Where(t => (DateTime)t.Attribute("CreatedDate") >= CreateTimeFrom)
+                .Select(t => new OrderTransactionType
+                {
+                    Transaction = StandInAccount.ToTransaction(t),
+                    PaymentAddress = StandInAccount.ToAddress(t.Element("PaymentAddress"))
+                })
+                .OrderBy(o => o.Transaction.CreatedDate)
+                .ToArray();
         }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for the eBay .NET SDK's GetTokenStatusCall: tells whether the token in the
-// ApiContext is active.
-using System;
+// Stand-in for the eBay .NET SDK's GetTokenStatusCall: the token in the ApiContext is Active
+// when the stand-in account's state file holds it as issued, else Invalid.
+using System.Linq;
 using eBay.Service.Core.Sdk;
 using eBay.Service.Core.Soap;
+using eBay.Service.Util;
 
 namespace eBay.Service.Call
 {
@@ -16,7 +17,10 @@ namespace eBay.Service.Call
 
         public void Execute()
         {
-            throw new NotImplementedException();
+            string token = ApiContext.ApiCredential.eBayToken;
+            bool issued = !string.IsNullOrEmpty(token)
+                && StandInAccount.LoadState().Elements("Token").Any(t => (string)t.Attribute("Value") == token);
+            TokenStatus = new TokenStatusType { Status = issued ? TokenStatusCodeType.Active : TokenStatusCodeType.Invalid };
         }
     }
 }
