@@ -80,10 +80,9 @@ namespace de.welrotix.ShopConnector.model.shops.ebay.handling
                         newOrder.DeliveryKind   = order.Transaction[0].ShippingServiceSelected != null ? order.Transaction[0].ShippingServiceSelected.ShippingService : "";
                         newOrder.PaymentKind    = getPaymentType(order.Transaction[0].Status.PaymentMethodUsed);
                         newOrder.OrderMessage   = order.Transaction[0].BuyerCheckoutMessage ?? "";
-                        // "hh" is the 12-hour clock, so a morning and an evening sale of the same
-                        // item twelve hours apart give the same key, e.g. 09:15 and 21:15 both
-                        // become ...0915...
-                        newOrder.EbayKey        = order.Item[0].ItemID + "_" + order.Transaction[0].CreatedDate.ToString("yyyyMMddhhmmss");
+                        // "HH" is the 24-hour clock, so a morning and an evening sale of the same
+                        // item twelve hours apart get different keys, e.g. ...0915... and ...2115...
+                        newOrder.EbayKey        = order.Item[0].ItemID + "_" + order.Transaction[0].CreatedDate.ToString("yyyyMMddHHmmss");
                         newOrder.Weblink        = url;
                         newOrder.EbayOrderLineItem = order.Transaction[0].OrderLineItemID;
 
