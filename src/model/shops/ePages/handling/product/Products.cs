@@ -570,11 +570,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     else
                                     {
                                         string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                        // The product path uses the third segment of the split
-                                        // login, while the category path uses the whole login
-                                        // string.
                                         kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer,
-                                                            "/Shops/" + settings.WEBSERVICE_LOGIN + "/Categories/" + article.ArtikelKategorie);
+                                                            "/Shops/" + serviceSetting[2] + "/Categories/" + article.ArtikelKategorie);
                                     }
                                     
                                 }
@@ -843,7 +840,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     else
                                     {
                                         string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                        kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + settings.WEBSERVICE_LOGIN + "/Categories/" + article.ArtikelKategorie);
+                                        kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + serviceSetting[2] + "/Categories/" + article.ArtikelKategorie);
                                     }
 
                                 }
@@ -979,33 +976,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                             articleCount += 1;
 
                             packageCounter += 1;
-                            // With package splitting, the buffers are flushed when the last
-                            // article of the current package has been processed. packageCounter
-                            // counts articles within the package, so it reaches package.Count
-                            // exactly once per package.
-                            if (packageCounter == package.Count)
-                            {
-                                if (createInput.Count > 0)
-                                {
-                                    psc.Create(createInput.ToArray());
-                                    packageCounter = 0;
-                                    createInput.Clear();
-                                }
-                                if (updateInput.Count > 0)
-                                {
-                                    psc.Update(updateInput.ToArray());
-                                    packageCounter = 0;
-                                    updateInput.Clear();
-                                }
-
-                            }
 
 
                         }
 
-                        // This runs after each package. It catches anything still buffered, and a
-                        // null return from Create or Update is turned into an exception so the
-                        // outer handler writes a ROLLBACK protocol.
+                        // This runs after each package and sends what it buffered; a null return
+                        // from Create or Update is turned into an exception so the outer handler
+                        // writes a ROLLBACK protocol.
                         if (createInput.Count > 0 || updateInput.Count > 0)
                         {
                             if (psc.Create(createInput.ToArray()) == null) throw new Exception();
@@ -1013,9 +990,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         }
 
 
-                        // The lists were cleared at the package flush above. This branch is
-                        // therefore reached only when data remained after that flush; otherwise
-                        // the "already present" message is shown.
+                        // Reached when the package created or updated articles; otherwise the
+                        // "already present" message is shown. The buffers are cleared at its end.
                         if (updateInput.Count > 0 || createInput.Count > 0) // Wenn im Shop artikel vorhanden sind Kategorien zuweisen
                         {
                             worker.setUserStatusMessage("Artikelkategorien zu Artikel hinzufügen...");
@@ -1043,14 +1019,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                             if (syncSettings.SyncArtikelBild)
                             {
                                 worker.setUserStatusMessage("Exportiere Artikelbilder...");
-                                ASCIIEncoding encoder = new System.Text.ASCIIEncoding();
-                                // Images are uploaded for every article in the run, not only the
-                                // last package. Content is the ASCII bytes of the Artikelbild
-                                // string itself, not the contents of a file.
+                                // Images are uploaded for every article in the run that names
+                                // one, not only the last package; Content is the image file.
                                 if ((createInput.Count > 0 && createInput[0] != null) || (updateInput.Count > 0 && updateInput[0] != null))
                                 {
                                     foreach (Article article in articles.Values)
                                     {
+                                        if (string.IsNullOrEmpty(article.Artikelbild)) continue;
                                         ProductImageServiceRef.TUpload_Input input = new ProductImageServiceRef.TUpload_Input();
                                         ProductImageServiceRef.TImageData[] imageData = new[]
                                                                  {
@@ -1058,7 +1033,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                                                          {
                                                                              FileName = article.Artikelbild,
                                                                              Content =
-                                                                                 encoder.GetBytes(article.Artikelbild)
+                                                                                 File.ReadAllBytes(article.Artikelbild)
                                                                          }
                                                                  };
                                         input.ImageData = imageData;
@@ -1083,6 +1058,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                             }
 
                             worker.setUserStatusMessage("Alle Daten wurden Erfolgreich exportiert...", articles.Count + 1);
+                            createInput.Clear();
+                            updateInput.Clear();
                             
                         }
 
@@ -1266,7 +1243,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 else
                                 {
                                     string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                    kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + settings.WEBSERVICE_LOGIN + "/Categories/" + article.ArtikelKategorie);
+                                    kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + serviceSetting[2] + "/Categories/" + article.ArtikelKategorie);
                                 }
 
                             }
@@ -1502,7 +1479,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 else
                                 {
                                     string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                    kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + settings.WEBSERVICE_LOGIN + "/Categories/" + article.ArtikelKategorie);
+                                    kategorienListe.Add("/Shops/" + serviceSetting[2] + "/Products/" + article.Artikelnummer, "/Shops/" + serviceSetting[2] + "/Categories/" + article.ArtikelKategorie);
                                 }
 
                             }
@@ -1695,18 +1672,18 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                    if (syncSettings.SyncArtikelBild)
                    {
                        worker.setUserStatusMessage("Exportiere Artikelbilder...");
-                       ASCIIEncoding encoder = new ASCIIEncoding();
                        if ((createInput.Count > 0 && createInput[0] != null) || (updateInput.Count > 0 && updateInput[0] != null))
                        {
                            foreach (Article article in articles.Values)
                            {
+                               if (string.IsNullOrEmpty(article.Artikelbild)) continue;
                                ProductImageServiceRef.TUpload_Input input = new ProductImageServiceRef.TUpload_Input();
                                ProductImageServiceRef.TImageData[] imageData = new[]
                                                         {
                                                             new ProductImageServiceRef.TImageData
                                                                 {
                                                                     FileName = article.Artikelbild,
-                                                                    Content = encoder.GetBytes(article.Artikelbild)
+                                                                    Content = File.ReadAllBytes(article.Artikelbild)
                                                                 }
                                                         };
                                input.ImageData = imageData;
@@ -2421,7 +2398,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         // path is used. Otherwise a path is built from the login as
                         // "/Shops/<login>/Products/<Artikelnummer>", with no splitting of the
                         // login.
-                        if (alllegerbestaende[0] != null && alllegerbestaende[0].Length>0)
+                        if (alllegerbestaende.Length > 0 && alllegerbestaende[0].Length>0)
                         {
                             articleUpdateInput.Path = alllegerbestaende[0];
                         }
