@@ -915,10 +915,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 findStatus.NotInProcess = true;
                 findStatus.NotInProcessSpecified = true;
 
-                if (settings == null)
-                {
-                    settings = new Settings();
-                }
+                // Loaded anew on each call: an instance kept from an earlier call would save its
+                // stale values, such as an earlier shop URL, over the current ones below.
+                settings = new Settings();
 
                 // Values are compared against "true" after lowering case, so "True" and "TRUE"
                 // also count.
