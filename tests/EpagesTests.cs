@@ -1,0 +1,270 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Xml;
+using System.Xml.Linq;
+using de.welrotix.ShopConnector.helperclass;
+using Xunit;
+
+namespace de.welrotix.ShopConnector.Tests
+{
+    /// <summary>
+    /// The ePages stand-in (stubs/epages) on a free port with a fresh store from its data.json; the
+    /// store is written to a file after every change, so tests can read what the shop now holds.
+    /// </summary>
+    sealed class EpagesShop : StandInServer
+    {
+        private readonly string storeFile;
+
+        private EpagesShop(string storeFile)
+            : base(Path.Combine("stubs", "epages", "epages.py"),
+                   "\"" + Path.Combine(TestSupport.Root, "stubs", "epages", "data.json") + "\" --save \"" + storeFile + "\"")
+        {
+            this.storeFile = storeFile;
+        }
+
+        public EpagesShop() : this(Path.Combine(TestSupport.NewFolder(), "store.json"))
+        {
+        }
+
+        /// <summary>The product with this alias as the shop holds it now.</summary>
+        public XElement Product(string alias)
+        {
+            return Items("Products").Single(p => (string)p.Element("Alias") == alias);
+        }
+
+        public XElement[] Items(string kind)
+        {
+            using (var reader = JsonReaderWriterFactory.CreateJsonReader(File.ReadAllBytes(storeFile), XmlDictionaryReaderQuotas.Max))
+            {
+                return XElement.Load(reader).Element(kind).Elements("item").ToArray();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The ePages and strato jobs as the host runs them through ShopService, against the ePages
+    /// stand-in. Its seed: products A-1000 (catalog Tassen) and B-2000 (catalog Getraenke, with
+    /// deposit), price list Haendler, and orders 1001 (open), 1002 (cancelled), 1003 (in process).
+    /// </summary>
+    public class EpagesTests : IDisposable
+    {
+        const string Login = "/Shops/DemoShop/Users/admin";
+        private EpagesShop shop = new EpagesShop();
+        private readonly string folder = TestSupport.NewFolder();
+
+        public EpagesTests()
+        {
+            string ignored;
+            ShopService.DeInit(out ignored);
+        }
+
+        public void Dispose()
+        {
+            string ignored;
+            ShopService.DeInit(out ignored);
+            shop.Dispose();
+            TestSupport.SetGenerellConfig("PackageSplitting", "true");
+            SetStratoOrderConfig("DoNotImportCancelledOrders", "True");
+        }
+
+        private void Init(string shopName = "ePages", string url = null, string login = Login)
+        {
+            string message;
+            Assert.Equal(1, ShopService.InitShop("mb", shopName, url ?? shop.Url, login, "geheim", out message));
+        }
+
+        /// <summary>A copy of a sample input in the test's folder, since the jobs append their protocol to it.</summary>
+        private string Copy(string name)
+        {
+            string copy = Path.Combine(folder, name);
+            File.Copy(TestSupport.Data(Path.Combine("epages", name)), copy, true);
+            return copy;
+        }
+
+        private static XElement Protocol(string file)
+        {
+            return XDocument.Load(file).Root.Elements("Exportprotokoll").Last();
+        }
+
+        private static void SetStratoOrderConfig(string key, string value)
+        {
+            string path = new ConfigFilePath().GetConfigFilePath();
+            var document = new XmlDocument();
+            document.Load(path);
+            document.SelectSingleNode("velviFenConfig/shops/strato/order/" + key).InnerText = value;
+            document.Save(path);
+        }
+
+        [Fact]
+        public void InitShop_checks_the_connection_with_the_login()
+        {
+            string message;
+            Assert.Equal(-1, ShopService.InitShop("mb", "ePages", shop.Url, Login, "falsch", out message));
+            Assert.Equal("Es konnte keine Verbindung zum Webshop hergestellt werden. Bitte kontrollieren Sie Ihre Einstellungen", message);
+
+            ShopService.DeInit(out message);
+            Assert.Equal(1, ShopService.InitShop("mb", "ePages", shop.Url, Login, "geheim", out message));
+            Assert.Equal(1, ShopService.FunctionSupported("CHECKCON", out message));
+            Assert.Equal(-1, ShopService.FunctionSupported("Unbekannt", out message));
+        }
+
+        [Fact]
+        public void GetOrders_writes_the_open_orders_with_customer_lines_and_deposit()
+        {
+            Init();
+            string file = Path.Combine(folder, "orders.xml"), message;
+
+            Assert.Equal(1, ShopService.GetOrders(file, out message));
+
+            var order = XDocument.Load(file).Root.Elements("Bestellvorgang").Single();
+            Assert.Equal("1001", (string)order.Element("BestellnummerShop"));
+            Assert.Equal("Bitte beim Nachbarn abgeben", (string)order.Element("AnmerkungenBestellung"));
+            Assert.Equal("Paket", (string)order.Element("Lieferart"));
+            Assert.Equal("Invoice", (string)order.Element("Zahlungsart"));
+            var customer = order.Element("Kundendaten");
+            Assert.Equal("K-1001", (string)customer.Element("Kunde").Element("KundennummerWebshop"));
+            Assert.Equal("DE", (string)customer.Element("Kunde").Element("Laendercode"));
+            Assert.Equal("4.9", (string)customer.Element("Frachtkosten").Element("FrachtkostenBrutto"));
+            Assert.Equal(new[] { "A-1000:2", "B-2000:1", "Pfand:1" },
+                order.Elements("BestellArtikel").Select(a => a.Element("ArtikelnummerShop").Value + ":" + a.Element("Menge").Value));
+            Assert.Equal("3.3", order.Elements("BestellArtikel").Last().Element("abweichenderEinzelpreisBrutto").Value);
+        }
+
+        [Fact]
+        public void The_strato_login_and_order_filters_decide_which_orders_are_imported()
+        {
+            Init("strato", shop.Url + "/shop.strato/wiso-soap", "DemoShop");
+            string file = Path.Combine(folder, "orders.xml"), message;
+            SetStratoOrderConfig("DoNotImportCancelledOrders", "False");
+
+            Assert.Equal(1, ShopService.GetOrders(file, out message));
+
+            Assert.Equal(new[] { "1001", "1002" }, XDocument.Load(file).Root.Elements("Bestellvorgang").Select(o => o.Element("BestellnummerShop").Value));
+        }
+
+        [Fact]
+        public void SetOrderStatus_stamps_the_orders_of_the_file_so_none_is_open_any_more()
+        {
+            Init();
+            string message;
+            Assert.Equal(1, ShopService.GetUnimportedOrdersCount(out message));
+
+            Assert.Equal(1, ShopService.SetOrderStatus(TestSupport.Data(Path.Combine("epages", "order_status.xml")), out message));
+
+            var order = shop.Items("Orders").Single(o => (string)o.Element("Alias") == "1001");
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.StartsWith(today, (string)order.Element("ViewedOn"));
+            Assert.StartsWith(today, (string)order.Element("InProcessOn"));
+            Assert.Equal(0, ShopService.GetUnimportedOrdersCount(out message));
+        }
+
+        [Fact]
+        public void GetWebshopArticleList_writes_number_and_name_of_every_article()
+        {
+            Init();
+            string file = Path.Combine(folder, "list.xml"), message;
+
+            Assert.Equal(1, ShopService.GetWebshopArticleList(file, out message));
+
+            Assert.Equal(new[] { "A-1000:Kaffeebecher", "B-2000:Mineralwasser" }, XDocument.Load(file).Root.Elements("row")
+                .Select(r => r.Element("ArtikelnummerWebshop").Value + ":" + r.Element("Artikelbeschreibung").Value).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetArticles_writes_the_articles_with_their_catalog_with_and_without_package_splitting()
+        {
+            Init();
+            foreach (string splitting in new[] { "true", "false" })
+            {
+                TestSupport.SetGenerellConfig("PackageSplitting", splitting);
+                string file = Path.Combine(folder, "articles-" + splitting + ".xml"), message;
+
+                Assert.Equal(1, ShopService.GetArticles(file, out message));
+
+                var row = XDocument.Load(file).Root.Elements("row").Single(r => r.Element("ArtikelnummerWebshop").Value == "B-2000");
+                Assert.Equal("Mineralwasser|2|Kiste(n)|Getränke|14.5|Kiste mit 12 Flaschen|6.49", string.Join("|", new[]
+                    { "Artikelbeschreibung", "MwStCode", "Einheit", "Artikelkategorie", "Gewicht", "Anmerkungen", "ArtikelpreisBrutto" }
+                    .Select(name => row.Element(name).Value)));
+            }
+        }
+
+        [Fact]
+        public void SetArticles_creates_new_articles_with_catalog_and_image_and_keeps_existing_ones()
+        {
+            foreach (string splitting in new[] { "true", "false" })
+            {
+                TestSupport.SetGenerellConfig("PackageSplitting", splitting);
+                Init();
+                string image = TestSupport.Data(Path.Combine("epages", "becher.png")), file = Copy("articles.xml"), message;
+                File.WriteAllText(file, File.ReadAllText(file).Replace("tests/data/epages/becher.png", image));
+
+                Assert.Equal(1, ShopService.SetArticles(file, out message));
+
+                var created = shop.Product("NEU-1");
+                Assert.Equal("Stofftasche", (string)created.Element("Name").Element("item").Element("Value"));
+                Assert.Equal("/TaxMatrixGermany/reduced", (string)created.Element("TaxClass"));
+                Assert.Equal("/Shops/DemoShop/Categories/Taschen", (string)created.Element("Catalogs").Element("item"));
+                Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(image)), (string)created.Element("Images").Element("item").Element("Content"));
+                var withoutImage = shop.Product("NEU-2");
+                Assert.Equal("/Shops/DemoShop/Categories/Tassen", (string)withoutImage.Element("Catalogs").Element("item"));
+                Assert.Null(withoutImage.Element("Images"));
+                Assert.Equal("Kaffeebecher", (string)shop.Product("A-1000").Element("Name").Element("item").Element("Value"));
+                Assert.Equal("SUCCESS|3|3", string.Join("|", Protocol(file).Elements().Select(e => e.Value)));
+
+                ShopService.DeInit(out message);
+                shop.Dispose();
+                shop = new EpagesShop();
+            }
+        }
+
+        [Fact]
+        public void SetArticlePrices_updates_known_articles_and_skips_unknown_ones()
+        {
+            Init();
+            string file = Copy("prices.xml"), message;
+
+            Assert.Equal(1, ShopService.SetArticlePrices(file, out message));
+
+            var price = shop.Product("A-1000").Element("ProductPrices").Element("item");
+            Assert.Equal("11.9|gross", (string)price.Element("Price") + "|" + (string)price.Element("TaxModel"));
+            Assert.Equal(2, shop.Items("Products").Length);
+            Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
+        }
+
+        [Fact]
+        public void SetStockValues_sets_stock_and_alert_level_and_passes_over_unknown_articles()
+        {
+            Init();
+            string file = Copy("stock.xml"), message;
+
+            Assert.Equal(1, ShopService.SetStockValues(file, out message));
+
+            Assert.Equal("37|2", (string)shop.Product("A-1000").Element("StockLevel") + "|" + (string)shop.Product("A-1000").Element("StockLevelAlert"));
+            Assert.Equal("5.5", (string)shop.Product("B-2000").Element("StockLevel"));
+            Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
+
+            ShopService.SetStockValues(Copy("stock_unknown_article.xml"), out message);
+
+            Assert.Equal("6", (string)shop.Product("B-2000").Element("StockLevel"));
+        }
+
+        [Fact]
+        public void SetPriceLists_updates_existing_lists_creates_new_ones_and_sets_their_scale_prices()
+        {
+            Init();
+            string file = Copy("pricelists.xml"), message;
+
+            Assert.Equal(1, ShopService.SetPriceLists(file, out message));
+
+            var lists = shop.Items("PriceLists");
+            Func<string, string> scales = alias => string.Join(" ", lists.Single(l => (string)l.Element("Alias") == alias)
+                .Element("Products").Elements("item").Select(p => p.Element("Product").Value + " " + string.Join(" ",
+                    p.Element("ScalePrices").Elements("item").Select(s => s.Element("Quantity").Value + "=" + s.Element("Price").Value))));
+            Assert.Equal("/Shops/DemoShop/Products/A-1000 10=7.1 50=6.2", scales("Haendler"));
+            Assert.Equal("/Shops/DemoShop/Products/B-2000 5=5.99", scales("Gastro"));
+            Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
+        }
+    }
+}
