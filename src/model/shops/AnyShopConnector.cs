@@ -35,7 +35,7 @@ namespace de.welrotix.ShopConnector.model.shops
 
             HttpClient httpClient = new HttpClient();
             httpClient.Timeout = new TimeSpan(1, 0, 0);
-            httpClient.DefaultRequestHeaders.Add("User-Agent", settings.WEBSERVICE_LOGIN);
+            httpClient.DefaultRequestHeaders.TryAddWithoutValidation("User-Agent", settings.WEBSERVICE_LOGIN);
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("text/xml"));
 
             return httpClient;
