@@ -219,7 +219,7 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                 // A reply that contains neither keyword gives 0.
                 return webresponse != null ? 0 : -1;
             }
-            catch (WebException webExc)
+            catch (Exception webExc)
             {
                 Logger.LogError(webExc);
                 // error is cleared, so the details are only in the log.
