@@ -509,9 +509,11 @@ namespace de.welrotix.ShopConnector
 				return 1;
 			}
 
+			int supported = 1;
 			try 
 			{
-				// Each name calls the matching shop method with the last argument set to true.
+				// Each name calls the matching shop method with the last argument set to true and
+				// hands on its answer (the open order count only counts as 1).
 				// "SetPriceLists" goes to the same article export as "SetArticles". An unknown
 				// name throws and returns -1.
 				switch (functionName)
@@ -520,35 +522,35 @@ namespace de.welrotix.ShopConnector
 						shop.SucheAnzahlOffeneBestellungenImShop();
 						break;
 					case "GetOrders":
-						shop.HoleBestellungenVomShop(ref Fehlermeldung, true);
+						supported = shop.HoleBestellungenVomShop(ref Fehlermeldung, true);
 						break;
 					case "GetWebshopArticleList":
-						shop.HoleArtikellisteVomShop(ref Fehlermeldung, true);
+						supported = shop.HoleArtikellisteVomShop(ref Fehlermeldung, true);
 						break;
 					case "GetArticles":
-						shop.HoleArtikelVomShop(ref Fehlermeldung, true);
+						supported = shop.HoleArtikelVomShop(ref Fehlermeldung, true);
 						break;
 					case "CHECKCON":
-						shop.KontrolliereVerbindungZumShop(ref Fehlermeldung, true);
+						supported = shop.KontrolliereVerbindungZumShop(ref Fehlermeldung, true);
 						break;
 					case "SetArticles":
-						shop.ExportArtikelZumShop(ref Fehlermeldung, true);
+						supported = shop.ExportArtikelZumShop(ref Fehlermeldung, true);
 						break;
 					case "SetArticlePrices":
-						shop.SetzeArtikelPreise(ref Fehlermeldung, true);
+						supported = shop.SetzeArtikelPreise(ref Fehlermeldung, true);
 						break;
 					case "SetOrderStatus":
-						shop.SetzeBestellstatus(ref Fehlermeldung, true);
+						supported = shop.SetzeBestellstatus(ref Fehlermeldung, true);
 						break;
 					case "SetzeBestellstatusVonOrderID":
 						// The order ID is passed as an empty string here.
-						shop.SetzeBestellstatusVonOrderID(ref Fehlermeldung, "", true);
+						supported = shop.SetzeBestellstatusVonOrderID(ref Fehlermeldung, "", true);
 						break;
 					case "SetStockValues":
-						shop.SetzeLagerbestand(ref Fehlermeldung, true);
+						supported = shop.SetzeLagerbestand(ref Fehlermeldung, true);
 						break;
 					case "SetPriceLists":
-						shop.ExportArtikelZumShop(ref Fehlermeldung, true);
+						supported = shop.ExportArtikelZumShop(ref Fehlermeldung, true);
 						break;
 					default:
 						throw new Exception();
@@ -562,7 +564,7 @@ namespace de.welrotix.ShopConnector
 				Fehlermeldung = "";
 				return -1;
 			}
-			return 1;
+			return supported;
 		}
 
         /// <summary>
