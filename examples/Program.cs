@@ -3,7 +3,6 @@
 // Calls the ShopService methods named on the command line in order, in one process, each with the
 // string arguments that follow its name, and prints each return value and out/ref string.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -34,17 +33,14 @@ namespace ExampleHost
                     return 2;
                 }
                 i++;
-                var given = new List<string>();
-                while (i < args.Length && !methods.ContainsKey(args[i]))
-                    given.Add(args[i++]);
-
+                // Each method takes as many of the following arguments as it has string inputs,
+                // so an argument may itself be a method name (FunctionSupported GetOrders).
                 ParameterInfo[] parameters = method.GetParameters();
                 var values = new object[parameters.Length];
-                int next = 0;
                 for (int p = 0; p < parameters.Length; p++)
                 {
-                    if (!parameters[p].IsOut && next < given.Count)
-                        values[p] = given[next++];
+                    if (!parameters[p].IsOut && i < args.Length)
+                        values[p] = args[i++];
                 }
                 object result = method.Invoke(null, values);
                 Console.WriteLine(method.Name + " = " + result);
