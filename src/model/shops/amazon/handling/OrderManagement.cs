@@ -42,13 +42,15 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             }
                             try {
                                 // In the first pass, a report whose first "BillingData" has no
-                                // "Address" child is deleted. A load failure here is only logged,
-                                // so the file still goes on to the repair and the parse below.
+                                // "Address" child is deleted and skipped. A load failure here is
+                                // only logged, so the file still goes on to the repair and the
+                                // parse below.
                                 XElement xElement = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
                                 if (xElement != null) {
                                     XElement xa = xElement.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
                                     if (xa == null) {
                                         File.Delete(filename);
+                                        continue;
                                     }
                                 }
                             } catch (Exception ex) {
@@ -98,11 +100,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                     }
                     if (xOrderService.Count > 0) {
                         List<string> orderstatustofind = orderService.GetOrderStatusToFind();
-                        // The second pass walks the same file list read at the start. Each order
-                        // report is matched to the details fetched above, and each file is deleted
-                        // after its orders are handled.
+                        // The second pass walks the same file list read at the start, less the
+                        // files the first pass deleted. Each order report is matched to the
+                        // details fetched above, and each file is deleted after its orders are
+                        // handled.
                         foreach (string filename in files) {
-                            if (filename.EndsWith("xml")) {
+                            if (filename.EndsWith("xml") && File.Exists(filename)) {
                                 FileInfo fi = new FileInfo(filename);
                                 if (fi.Length == 0) {
                                     File.Delete(filename);
