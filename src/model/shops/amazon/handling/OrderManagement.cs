@@ -160,7 +160,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // of the first "FulfillmentData", by position, not
                                                         // by name.
                                                         XmlElement xFulfillm = (XmlElement)((XmlElement)elem.GetElementsByTagName("FulfillmentData")[0]).ChildNodes[1];
-                                                        XmlWriter.WriteElementString("Lieferart", xFulfillm.InnerText);
+                                                        XmlWriter.WriteElementString("Lieferart", xFulfillm != null ? xFulfillm.InnerText : "");
                                                     }
                                                     else {
                                                         XmlWriter.WriteElementString("Lieferart", "");
@@ -338,8 +338,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // "FulfillmentCenterID", the address is taken to be
                                                         // the fourth child. Otherwise the last child named
                                                         // "Address" is used, and if none exists the third
-                                                        // child itself stays selected.
-                                                        if (xfdel.Name.ToLower() == "FulfillmentCenterID".ToLower()) {
+                                                        // child itself stays selected (none with fewer than
+                                                        // three children).
+                                                        if (xfdel != null && xfdel.Name.ToLower() == "FulfillmentCenterID".ToLower()) {
                                                             xfdel = (XmlElement)((XmlElement)elem.GetElementsByTagName("FulfillmentData")[0]).ChildNodes[3];
                                                         }
                                                         else {
