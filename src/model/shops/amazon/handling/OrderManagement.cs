@@ -4,6 +4,7 @@ using de.welrotix.ShopConnector.view;
 using MarketplaceWebServiceOrders.Model;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -492,25 +493,25 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     double codfeeDifference = 0;
                                                     foreach (OrderItem oi in xOrderItems) {
                                                         if (oi.IsSetCODFee()) {
-                                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount.Replace(".", ","));
+                                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetCODFeeDiscount()) {
-                                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount.Replace(".", ","));
+                                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetPromotionDiscount()) {
-                                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount.Replace(".", ","));
+                                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetShippingPrice()) {
-                                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount.Replace(".", ","));
+                                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetGiftWrapPrice()) {
-                                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount.Replace(".", ","));
+                                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount, CultureInfo.InvariantCulture);
                                                             if (oi.IsSetGiftWrapTax()) {
-                                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount.Replace(".", ","));
+                                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount, CultureInfo.InvariantCulture);
                                                             }
                                                         }
                                                         if (oi.IsSetShippingDiscount()) {
-                                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount.Replace(".", ","));
+                                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                     }
                                                     XmlWriter.WriteStartElement("Frachtkosten");
@@ -570,7 +571,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             // divided by the quantity: ItemPrice "19.98" with
                                                             // quantity 2 gives 9.99. Zero quantities never get
                                                             // here because of the check above.
-                                                            XmlWriter.WriteValue(Convert.ToDouble((oi.ItemPrice.Amount.Replace('.', ','))) / Convert.ToDouble(oi.QuantityOrdered));
+                                                            XmlWriter.WriteValue(Convert.ToDouble(oi.ItemPrice.Amount, CultureInfo.InvariantCulture) / Convert.ToDouble(oi.QuantityOrdered));
                                                             XmlWriter.WriteEndElement();
                                                             XmlWriter.WriteStartElement("abweichendeMwStProzent");
                                                             XmlWriter.WriteEndElement();
@@ -899,25 +900,25 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     double codfeeDifference = 0;
                                     foreach (OrderItem oi in xOrderItems) {
                                         if (oi.IsSetCODFee()) {
-                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount.Replace(".", ","));
+                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetCODFeeDiscount()) {
-                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount.Replace(".", ","));
+                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetPromotionDiscount()) {
-                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount.Replace(".", ","));
+                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetShippingPrice()) {
-                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount.Replace(".", ","));
+                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetGiftWrapPrice()) {
-                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount.Replace(".", ","));
+                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount, CultureInfo.InvariantCulture);
                                             if (oi.IsSetGiftWrapTax()) {
-                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount.Replace(".", ","));
+                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount, CultureInfo.InvariantCulture);
                                             }
                                         }
                                         if (oi.IsSetShippingDiscount()) {
-                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount.Replace(".", ","));
+                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                     }
                                     XmlWriter.WriteStartElement("Frachtkosten");
@@ -970,7 +971,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                             // before dividing by quantity: price "16.80", tax
                                             // "3.18", quantity 2 gives (16.80 + 3.18) / 2 = 9.99.
                                             // The seller-shipped path divides ItemPrice alone.
-                                            XmlWriter.WriteValue((Convert.ToDouble(oi.ItemPrice.Amount.Replace('.', ',')) + Convert.ToDouble(oi.ItemTax.Amount.Replace('.', ','))) / Convert.ToDouble(oi.QuantityOrdered));
+                                            XmlWriter.WriteValue((Convert.ToDouble(oi.ItemPrice.Amount, CultureInfo.InvariantCulture) + Convert.ToDouble(oi.ItemTax.Amount, CultureInfo.InvariantCulture)) / Convert.ToDouble(oi.QuantityOrdered));
                                             XmlWriter.WriteEndElement();
                                             XmlWriter.WriteStartElement("abweichendeMwStProzent");
                                             XmlWriter.WriteEndElement();
