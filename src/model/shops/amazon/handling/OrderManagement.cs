@@ -817,7 +817,6 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     }
                                     else {
                                         XmlWriter.WriteElementString("Firmenname", fbaData._bill_address_2.Equals("") ? "" : fbaData._bill_address_1);
-                                        XmlWriter.WriteElementString("Firmenzusatzname", "");
                                     }
                                     XmlWriter.WriteElementString("Firmenzusatzname", "");
                                     XmlWriter.WriteElementString("PersonAnrede", "");
