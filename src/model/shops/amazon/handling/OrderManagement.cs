@@ -825,9 +825,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     XmlWriter.WriteElementString("PersonNachname", pNName);
                                     XmlWriter.WriteElementString("PersonVorname", pVName);
                                     XmlWriter.WriteElementString("Strasse", fbaData._bill_address_2.Equals("") ? fbaData._bill_address_1 : fbaData._bill_address_2);
-                                    XmlWriter.WriteElementString("Postleitzahl", fbaData._ship_postal_code);
-                                    XmlWriter.WriteElementString("Ort", fbaData._ship_city);
-                                    XmlWriter.WriteElementString("Laendercode", fbaData._ship_country);
+                                    XmlWriter.WriteElementString("Postleitzahl", fbaData._bill_postal_code);
+                                    XmlWriter.WriteElementString("Ort", fbaData._bill_city);
+                                    XmlWriter.WriteElementString("Laendercode", fbaData._bill_country);
                                     XmlWriter.WriteElementString("Land", "");
                                     XmlWriter.WriteElementString("Email", fbaData._buyer_email);
                                     XmlWriter.WriteElementString("Telefon", fbaData._buyer_phone_number);
