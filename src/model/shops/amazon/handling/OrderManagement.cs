@@ -650,9 +650,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // the path from the report folder and ".txt".
                             Dictionary<int, Dictionary<string, string>> fileData = buildAmazonDataArray(Path.GetFileNameWithoutExtension(filename));
                             if (fileData == null) {
-                                // A report that cannot be parsed stops the whole file loop, so
-                                // later report files stay unprocessed this run.
-                                break;
+                                // A report that cannot be parsed is skipped and kept, so the
+                                // later report files are still processed.
+                                continue;
                             }
                             // Duplicate order rows are removed before any service call, so each
                             // order is requested and written once per file.
