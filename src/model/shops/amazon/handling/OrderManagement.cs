@@ -117,6 +117,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 doc.XmlResolver = null;
                                 doc.Load(filename);
                                 foreach (XmlNode node in doc.GetElementsByTagName("OrderReport")) {
+                                    // Each order is written to a buffer first and copied to the
+                                    // shared writer only when it is complete, so an order that
+                                    // fails halfway leaves no open elements behind.
+                                    XmlTextWriter target = XmlWriter;
+                                    StringWriter orderBuffer = new StringWriter();
+                                    XmlWriter = new XmlTextWriter(orderBuffer);
                                     try {
                                         XmlElement elem = (XmlElement)node;
                                         string orderId = "";
@@ -590,6 +596,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // progress message change only after the whole order
                                                     // has been written.
                                                     XmlWriter.WriteEndElement();
+                                                    XmlWriter.Flush();
+                                                    target.WriteRaw(orderBuffer.ToString());
                                                     countOrder++;
                                                     totalordercounter++;
                                                     worker.setUserStatusMessage(totalordercounter + " Bestellung(en) abgeholt ...", -1);
@@ -598,6 +606,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         }
                                     } catch (Exception ex) {
                                         Logger.LogError(ex);
+                                    } finally {
+                                        XmlWriter = target;
                                     }
                                 }
                                 // The report file is deleted after all its orders have been
