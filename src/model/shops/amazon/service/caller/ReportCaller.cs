@@ -380,15 +380,16 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
 
         /// <summary>
         /// Unlike getReport, this method always writes .txt and never deletes the file on failure.
-        /// A service error from GetReport also leaves the stream open.
+        /// A service error from GetReport closes the stream before it is logged.
         /// </summary>
         public bool getFBAReport(String reportID)
         {
+            FileStream fs = null;
             try
             {
                 GetReportRequest request = new GetReportRequest();
 
-                FileStream fs = new FileStream(ShopConnectorPaths.AmazonPath() + reportID + ".txt", 
+                fs = new FileStream(ShopConnectorPaths.AmazonPath() + reportID + ".txt", 
                     FileMode.OpenOrCreate);
 
                 request.Merchant = Amazon_merchantId;
@@ -419,6 +420,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
             }
             catch (MarketplaceWebServiceException ex)
             {
+                fs.Close();
                 Logger.LogError(ex);
                 return false;
             }
