@@ -136,6 +136,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
                 serviceReportUrls = new Dictionary<string, string>();
                 serviceReportUrls.Add("de", "https://mws.amazonservices.de");
                 serviceReportUrls.Add("com", "https://mws.amazonservices.com");
+                // "us" is the language the order config maps to the "com" endpoint.
+                serviceReportUrls.Add("us", "https://mws.amazonservices.com");
                 serviceReportUrls.Add("es", "https://mws.amazonservices.es");
                 serviceReportUrls.Add("fr", "https://mws.amazonservices.fr");
                 serviceReportUrls.Add("jp", "https://mws.amazonservices.jp");
