@@ -128,8 +128,10 @@ namespace de.welrotix.ShopConnector.model.shops.ebay.service
                 // dialog closes, so the token is fetched only afterwards.
                 Thread t = new Thread(delegate ()
                 {
-                    formEbayAuth web = new formEbayAuth(url, settings.ebay_sandbox);
-                    dr = web.ShowDialog();
+                    using (formEbayAuth web = new formEbayAuth(url, settings.ebay_sandbox))
+                    {
+                        dr = web.ShowDialog();
+                    }
                 });
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
