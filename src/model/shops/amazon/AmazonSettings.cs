@@ -250,6 +250,14 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
             {
                 serviceURL = getOrderServiceURL("uk");
             }
+            else if (language.ToLower().Contains("es"))
+            {
+                serviceURL = getOrderServiceURL("es");
+            }
+            else if (language.ToLower().Contains("fr"))
+            {
+                serviceURL = getOrderServiceURL("fr");
+            }
             return new MarketplaceWebServiceOrders.MarketplaceWebServiceOrdersConfig
             {
                 ServiceURL = serviceURL,
