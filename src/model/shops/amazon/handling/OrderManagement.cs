@@ -4,6 +4,7 @@ using de.welrotix.ShopConnector.view;
 using MarketplaceWebServiceOrders.Model;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -42,13 +43,15 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             }
                             try {
                                 // In the first pass, a report whose first "BillingData" has no
-                                // "Address" child is deleted. A load failure here is only logged,
-                                // so the file still goes on to the repair and the parse below.
+                                // "Address" child is deleted and skipped. A load failure here is
+                                // only logged, so the file still goes on to the repair and the
+                                // parse below.
                                 XElement xElement = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
                                 if (xElement != null) {
                                     XElement xa = xElement.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
                                     if (xa == null) {
                                         File.Delete(filename);
+                                        continue;
                                     }
                                 }
                             } catch (Exception ex) {
@@ -98,11 +101,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                     }
                     if (xOrderService.Count > 0) {
                         List<string> orderstatustofind = orderService.GetOrderStatusToFind();
-                        // The second pass walks the same file list read at the start. Each order
-                        // report is matched to the details fetched above, and each file is deleted
-                        // after its orders are handled.
+                        // The second pass walks the same file list read at the start, less the
+                        // files the first pass deleted. Each order report is matched to the
+                        // details fetched above, and each file is deleted after its orders are
+                        // handled.
                         foreach (string filename in files) {
-                            if (filename.EndsWith("xml")) {
+                            if (filename.EndsWith("xml") && File.Exists(filename)) {
                                 FileInfo fi = new FileInfo(filename);
                                 if (fi.Length == 0) {
                                     File.Delete(filename);
@@ -113,6 +117,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 doc.XmlResolver = null;
                                 doc.Load(filename);
                                 foreach (XmlNode node in doc.GetElementsByTagName("OrderReport")) {
+                                    // Each order is written to a buffer first and copied to the
+                                    // shared writer only when it is complete, so an order that
+                                    // fails halfway leaves no open elements behind.
+                                    XmlTextWriter target = XmlWriter;
+                                    StringWriter orderBuffer = new StringWriter();
+                                    XmlWriter = new XmlTextWriter(orderBuffer);
                                     try {
                                         XmlElement elem = (XmlElement)node;
                                         string orderId = "";
@@ -133,10 +143,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                             List<OrderItem> xOrderItems = orderService.GetOrderItemsService(orderId);
                                             if (xOrderItems != null) {
                                                 // An order is written only when its OrderStatus
-                                                // matches none of the status entries. Each entry is
-                                                // lowercased and compared exactly, so the comparison
-                                                // is against OrderStatus as returned.
-                                                if (!orderstatustofind.Any(os => os.ToLower() == xOrder.OrderStatus)) {
+                                                // is one of the statuses to find (by default
+                                                // Unshipped and PartiallyShipped), in any letter
+                                                // case.
+                                                if (orderstatustofind.Any(os => string.Equals(os, xOrder.OrderStatus, StringComparison.OrdinalIgnoreCase))) {
                                                     XmlWriter.WriteStartElement("Bestellvorgang");
                                                     XmlWriter.WriteElementString("BestellnummerShop", orderId);
                                                     XmlWriter.WriteStartElement("BestellwertBrutto");
@@ -157,7 +167,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // of the first "FulfillmentData", by position, not
                                                         // by name.
                                                         XmlElement xFulfillm = (XmlElement)((XmlElement)elem.GetElementsByTagName("FulfillmentData")[0]).ChildNodes[1];
-                                                        XmlWriter.WriteElementString("Lieferart", xFulfillm.InnerText);
+                                                        XmlWriter.WriteElementString("Lieferart", xFulfillm != null ? xFulfillm.InnerText : "");
                                                     }
                                                     else {
                                                         XmlWriter.WriteElementString("Lieferart", "");
@@ -335,8 +345,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // "FulfillmentCenterID", the address is taken to be
                                                         // the fourth child. Otherwise the last child named
                                                         // "Address" is used, and if none exists the third
-                                                        // child itself stays selected.
-                                                        if (xfdel.Name.ToLower() == "FulfillmentCenterID".ToLower()) {
+                                                        // child itself stays selected (none with fewer than
+                                                        // three children).
+                                                        if (xfdel != null && xfdel.Name.ToLower() == "FulfillmentCenterID".ToLower()) {
                                                             xfdel = (XmlElement)((XmlElement)elem.GetElementsByTagName("FulfillmentData")[0]).ChildNodes[3];
                                                         }
                                                         else {
@@ -488,25 +499,25 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     double codfeeDifference = 0;
                                                     foreach (OrderItem oi in xOrderItems) {
                                                         if (oi.IsSetCODFee()) {
-                                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount.Replace(".", ","));
+                                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetCODFeeDiscount()) {
-                                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount.Replace(".", ","));
+                                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetPromotionDiscount()) {
-                                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount.Replace(".", ","));
+                                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetShippingPrice()) {
-                                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount.Replace(".", ","));
+                                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                         if (oi.IsSetGiftWrapPrice()) {
-                                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount.Replace(".", ","));
+                                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount, CultureInfo.InvariantCulture);
                                                             if (oi.IsSetGiftWrapTax()) {
-                                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount.Replace(".", ","));
+                                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount, CultureInfo.InvariantCulture);
                                                             }
                                                         }
                                                         if (oi.IsSetShippingDiscount()) {
-                                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount.Replace(".", ","));
+                                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount, CultureInfo.InvariantCulture);
                                                         }
                                                     }
                                                     XmlWriter.WriteStartElement("Frachtkosten");
@@ -566,7 +577,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             // divided by the quantity: ItemPrice "19.98" with
                                                             // quantity 2 gives 9.99. Zero quantities never get
                                                             // here because of the check above.
-                                                            XmlWriter.WriteValue(Convert.ToDouble((oi.ItemPrice.Amount.Replace('.', ','))) / Convert.ToDouble(oi.QuantityOrdered));
+                                                            XmlWriter.WriteValue(Convert.ToDouble(oi.ItemPrice.Amount, CultureInfo.InvariantCulture) / Convert.ToDouble(oi.QuantityOrdered));
                                                             XmlWriter.WriteEndElement();
                                                             XmlWriter.WriteStartElement("abweichendeMwStProzent");
                                                             XmlWriter.WriteEndElement();
@@ -585,6 +596,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // progress message change only after the whole order
                                                     // has been written.
                                                     XmlWriter.WriteEndElement();
+                                                    XmlWriter.Flush();
+                                                    target.WriteRaw(orderBuffer.ToString());
                                                     countOrder++;
                                                     totalordercounter++;
                                                     worker.setUserStatusMessage(totalordercounter + " Bestellung(en) abgeholt ...", -1);
@@ -593,6 +606,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         }
                                     } catch (Exception ex) {
                                         Logger.LogError(ex);
+                                    } finally {
+                                        XmlWriter = target;
                                     }
                                 }
                                 // The report file is deleted after all its orders have been
@@ -645,9 +660,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // the path from the report folder and ".txt".
                             Dictionary<int, Dictionary<string, string>> fileData = buildAmazonDataArray(Path.GetFileNameWithoutExtension(filename));
                             if (fileData == null) {
-                                // A report that cannot be parsed stops the whole file loop, so
-                                // later report files stay unprocessed this run.
-                                break;
+                                // A report that cannot be parsed is skipped and kept, so the
+                                // later report files are still processed.
+                                continue;
                             }
                             // Duplicate order rows are removed before any service call, so each
                             // order is requested and written once per file.
@@ -812,7 +827,6 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     }
                                     else {
                                         XmlWriter.WriteElementString("Firmenname", fbaData._bill_address_2.Equals("") ? "" : fbaData._bill_address_1);
-                                        XmlWriter.WriteElementString("Firmenzusatzname", "");
                                     }
                                     XmlWriter.WriteElementString("Firmenzusatzname", "");
                                     XmlWriter.WriteElementString("PersonAnrede", "");
@@ -821,9 +835,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     XmlWriter.WriteElementString("PersonNachname", pNName);
                                     XmlWriter.WriteElementString("PersonVorname", pVName);
                                     XmlWriter.WriteElementString("Strasse", fbaData._bill_address_2.Equals("") ? fbaData._bill_address_1 : fbaData._bill_address_2);
-                                    XmlWriter.WriteElementString("Postleitzahl", fbaData._ship_postal_code);
-                                    XmlWriter.WriteElementString("Ort", fbaData._ship_city);
-                                    XmlWriter.WriteElementString("Laendercode", fbaData._ship_country);
+                                    XmlWriter.WriteElementString("Postleitzahl", fbaData._bill_postal_code);
+                                    XmlWriter.WriteElementString("Ort", fbaData._bill_city);
+                                    XmlWriter.WriteElementString("Laendercode", fbaData._bill_country);
                                     XmlWriter.WriteElementString("Land", "");
                                     XmlWriter.WriteElementString("Email", fbaData._buyer_email);
                                     XmlWriter.WriteElementString("Telefon", fbaData._buyer_phone_number);
@@ -895,25 +909,25 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     double codfeeDifference = 0;
                                     foreach (OrderItem oi in xOrderItems) {
                                         if (oi.IsSetCODFee()) {
-                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount.Replace(".", ","));
+                                            codfeeDifference = codfeeDifference + Convert.ToDouble(oi.CODFee.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetCODFeeDiscount()) {
-                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount.Replace(".", ","));
+                                            codfeeDifference = codfeeDifference - Convert.ToDouble(oi.CODFeeDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetPromotionDiscount()) {
-                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount.Replace(".", ","));
+                                            promotionDiscount = promotionDiscount + Convert.ToDouble(oi.PromotionDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetShippingPrice()) {
-                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount.Replace(".", ","));
+                                            shippingPrice = shippingPrice + Convert.ToDouble(oi.ShippingPrice.Amount, CultureInfo.InvariantCulture);
                                         }
                                         if (oi.IsSetGiftWrapPrice()) {
-                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount.Replace(".", ","));
+                                            giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapPrice.Amount, CultureInfo.InvariantCulture);
                                             if (oi.IsSetGiftWrapTax()) {
-                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount.Replace(".", ","));
+                                                giftWrapPrice = giftWrapPrice + Convert.ToDouble(oi.GiftWrapTax.Amount, CultureInfo.InvariantCulture);
                                             }
                                         }
                                         if (oi.IsSetShippingDiscount()) {
-                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount.Replace(".", ","));
+                                            shippingPrice = shippingPrice - Convert.ToDouble(oi.ShippingDiscount.Amount, CultureInfo.InvariantCulture);
                                         }
                                     }
                                     XmlWriter.WriteStartElement("Frachtkosten");
@@ -966,7 +980,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                             // before dividing by quantity: price "16.80", tax
                                             // "3.18", quantity 2 gives (16.80 + 3.18) / 2 = 9.99.
                                             // The seller-shipped path divides ItemPrice alone.
-                                            XmlWriter.WriteValue((Convert.ToDouble(oi.ItemPrice.Amount.Replace('.', ',')) + Convert.ToDouble(oi.ItemTax.Amount.Replace('.', ','))) / Convert.ToDouble(oi.QuantityOrdered));
+                                            XmlWriter.WriteValue((Convert.ToDouble(oi.ItemPrice.Amount, CultureInfo.InvariantCulture) + Convert.ToDouble(oi.ItemTax.Amount, CultureInfo.InvariantCulture)) / Convert.ToDouble(oi.QuantityOrdered));
                                             XmlWriter.WriteEndElement();
                                             XmlWriter.WriteStartElement("abweichendeMwStProzent");
                                             XmlWriter.WriteEndElement();
