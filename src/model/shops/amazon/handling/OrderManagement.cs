@@ -143,10 +143,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                             List<OrderItem> xOrderItems = orderService.GetOrderItemsService(orderId);
                                             if (xOrderItems != null) {
                                                 // An order is written only when its OrderStatus
-                                                // is one of the statuses to find (by default
-                                                // Unshipped and PartiallyShipped), in any letter
-                                                // case.
-                                                if (orderstatustofind.Any(os => string.Equals(os, xOrder.OrderStatus, StringComparison.OrdinalIgnoreCase))) {
+                                                // matches none of the status entries. Each entry is
+                                                // lowercased and compared exactly, so the comparison
+                                                // is against OrderStatus as returned.
+                                                if (!orderstatustofind.Any(os => os.ToLower() == xOrder.OrderStatus)) {
                                                     XmlWriter.WriteStartElement("Bestellvorgang");
                                                     XmlWriter.WriteElementString("BestellnummerShop", orderId);
                                                     XmlWriter.WriteStartElement("BestellwertBrutto");
