@@ -324,6 +324,17 @@ namespace de.welrotix.ShopConnector.Tests
             lock (statuses) Assert.Contains(UserMessages.ARTICLE_EXPORT_ERROR, statuses);
             lock (statuses) Assert.Contains(UserMessages.ARTICLESTOCK_EXPORT_ERROR, statuses);
         }
+
+        [Fact]
+        public void The_exports_in_packages_report_each_package()
+        {
+            string message;
+            ShopService.SetArticles(Input("articles.xml"), out message);
+            ShopService.SetStockValues(Input("stock.xml"), out message);
+
+            lock (statuses) Assert.Contains("Upload von Paket: 1 von 1", statuses);
+            lock (statuses) Assert.Contains("Lagerbestandsexport - Upload von Paket: 1 von 1", statuses);
+        }
     }
 
     /// <summary>shopware4 over its plugin, ERP "mb"; the plugin's import limit 2 makes GetArticles page.</summary>
