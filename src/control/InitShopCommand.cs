@@ -176,10 +176,9 @@ namespace de.welrotix.ShopConnector.control
                     // Setze das osCommerce-Classe für die Api-Methoden
                     shop = new shops.oscommerce.oscommerce(worker);
                     break;
-                // magento2 is built without the worker here.
                 case "magento2":
                     // Setze das Magento-Classe für die Api-Methoden
-                    shop = new shops.magento.magento2();
+                    shop = new shops.magento.magento2(worker);
                     break;
                 case "magento":
                     // Setze das Magento-Classe für die Api-Methoden
