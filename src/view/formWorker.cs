@@ -75,10 +75,11 @@ namespace de.welrotix.ShopConnector.view
 
         private void formWorker_Load(object sender, EventArgs e)
         {
-            // Without the visible flag, the window is hidden but the job still runs.
+            // Without the visible flag, the window is made fully transparent but the job still
+            // runs. Hide has no effect here, as the dialog is shown after Load.
             if (!isVisable)
             {
-                this.Hide();
+                this.Opacity = 0;
             }
             else
             {
@@ -92,8 +93,10 @@ namespace de.welrotix.ShopConnector.view
             try
             {
                 // The job runs on a thread-pool task so the window can paint; a fault inside
-                // runMethod is caught and logged there, not here.
-                this.task = Task.Factory.StartNew(this.runMethod);
+                // runMethod is caught and logged there, not here. The field is set before the
+                // task starts, since runMethod waits on it.
+                this.task = new Task(this.runMethod);
+                this.task.Start();
             }
             catch (Exception ex)
             {
