@@ -629,6 +629,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int GetUnimportedOrdersCount([MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
         {
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             // For Amazon and eBay this returns 0 instead of -1, so the caller reads it as no open
             // orders and not as an error.
             if (shop.GetType().ToString().Contains("amazon"))
@@ -651,6 +656,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int GetWebshopArticleList([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
         {
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             // For the marketplaces this returns 1, that is success with no list written. The
             // setters below return 0 in the same case.
             if (shop.GetType().ToString().Contains("amazon"))
@@ -684,6 +694,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int SetArticles([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
         {
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             if (shop.GetType().ToString().Contains("amazon"))
             {
                 Fehlermeldung = "Diese Funktion wird von Amazon derzeitig nicht untersützt.";
@@ -705,6 +720,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int SetOrderStatus([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
         {
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             if (shop.GetType().ToString().Contains("amazon"))
             {
                 Fehlermeldung = "Diese Funktion wird von Amazon derzeitig nicht untersützt.";
@@ -735,14 +755,19 @@ namespace de.welrotix.ShopConnector
 					if (shop.GetType() == (new de.welrotix.ShopConnector.model.shops.amazon.amazon().GetType()))
 					{
 						Properties.Settings s = new Properties.Settings();
-						// The key is cleared only on this Settings instance. Nothing calls Save on
-						// it here.
+						// Saved, so the key is cleared in the stored settings too.
 						s.amazon_secrectAccessKey = "";
+						s.Save();
 					}
 
 					shop = null;
 				}
 				// Clearing the worker means the next Init call builds a new worker and a new shop.
+				// Its dialog is released first, since a closed dialog is not disposed.
+				if (worker != null)
+				{
+					worker.Dispose();
+				}
 				worker = null;
 			}
 			catch (Exception E)
@@ -760,6 +785,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int SetStockValues([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
 		{
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             if (shop.GetType().ToString().Contains("amazon"))
             {
                 Fehlermeldung = "Diese Funktion wird von Amazon derzeitig nicht untersützt.";
@@ -781,6 +811,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int SetPriceLists([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung)
 		{
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             if (shop.GetType().ToString().Contains("amazon"))
             {
                 Fehlermeldung = "Diese Funktion wird von Amazon derzeitig nicht untersützt.";
@@ -804,6 +839,11 @@ namespace de.welrotix.ShopConnector
         /// <returns></returns>
         public static int SetArticlePrices([MarshalAs(UnmanagedType.BStr)]String XMLFile, [MarshalAs(UnmanagedType.BStr)]out String Fehlermeldung) 
 		{
+            if (shop == null)
+            {
+                Fehlermeldung = "Der von Ihnen gewählte Webshop wurde im System nicht gefunden, bitte wählen Sie einen anderen aus.";
+                return -1;
+            }
             if (shop.GetType().ToString().Contains("amazon"))
             {
                 Fehlermeldung = "Diese Funktion wird von Amazon derzeitig nicht untersützt.";
