@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Xml;
 using System.Xml.Linq;
 using de.welrotix.ShopConnector.helperclass;
+using de.welrotix.ShopConnector.model.container;
 using Xunit;
 
 namespace de.welrotix.ShopConnector.Tests
@@ -265,6 +267,120 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.Equal("/Shops/DemoShop/Products/A-1000 10=7.1 50=6.2", scales("Haendler"));
             Assert.Equal("/Shops/DemoShop/Products/B-2000 5=5.99", scales("Gastro"));
             Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
+        }
+
+        // ---- The export files as XmlFileCaller and SplittedArticleBuilder read them for these jobs
+
+        /// <summary>Writes one article row of an Artikelexport file with the given number and fields.</summary>
+        private string ArticleFile(string number, string fields)
+        {
+            string file = Path.Combine(folder, number + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Artikelexport><row><ArtikelnummerWebshop>" + number +
+                "</ArtikelnummerWebshop><Artikelbeschreibung>Teedose</Artikelbeschreibung><MwStCode>1</MwStCode><Einheit>Stk.</Einheit>" +
+                "<Artikelkategorie>Tassen</Artikelkategorie>" + fields + "</row></Artikelexport>");
+            return file;
+        }
+
+        [Fact]
+        public void SetArticles_reads_the_numbers_of_the_file_alike_under_a_German_and_an_English_culture()
+        {
+            Init();
+            CultureInfo before = CultureInfo.CurrentCulture, beforeDefault = CultureInfo.DefaultThreadCurrentCulture;
+            try
+            {
+                foreach (string culture in new[] { "de-DE", "en-US" })
+                {
+                    CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(culture);
+                    string message, file = ArticleFile("DOSE-" + culture,
+                        "<Gewicht>0.15</Gewicht><ArtikelpreisBrutto>5.00</ArtikelpreisBrutto><ArtikelPreisBeziehtSichAufMenge>0.5</ArtikelPreisBeziehtSichAufMenge>");
+
+                    Assert.Equal(1, ShopService.SetArticles(file, out message));
+
+                    var created = shop.Product("DOSE-" + culture);
+                    Assert.Equal(culture + " 0.15|0.5", culture + " " + (string)created.Element("Weight") + "|" + (string)created.Element("PriceQuantity"));
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
+                CultureInfo.DefaultThreadCurrentCulture = beforeDefault;
+            }
+        }
+
+        [Fact]
+        public void SetArticles_in_packages_that_come_out_even_ends_with_the_success_message()
+        {
+            var statuses = new System.Collections.Generic.List<string>();
+            ShopService.StatusMeldungAnzeigen callback = text => { lock (statuses) statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text)); };
+            ShopService.InitStatusMeldungAnzeigen(callback);
+            string amount = ConfigFileReader.getValueFromGenerellConfig_Int("PackageSplittingAmount").ToString();
+            try
+            {
+                TestSupport.SetGenerellConfig("PackageSplittingAmount", "1");
+                Init();
+                string message;
+
+                Assert.Equal(1, ShopService.SetArticles(ArticleFile("DOSE-1", "<ArtikelpreisBrutto>5.00</ArtikelpreisBrutto>"), out message));
+
+                lock (statuses) Assert.Contains("Alle Daten wurden Erfolgreich exportiert...", statuses);
+                lock (statuses) Assert.DoesNotContain(statuses, s => s.Contains("im Shop bereits vorhanden"));
+            }
+            finally
+            {
+                ShopService.DeInitStatusMeldungAnzeigen();
+                TestSupport.SetGenerellConfig("PackageSplittingAmount", amount);
+                GC.KeepAlive(callback);
+            }
+        }
+
+        [Fact]
+        public void SetPriceLists_reports_a_price_it_cannot_read_as_an_error()
+        {
+            var statuses = new System.Collections.Generic.List<string>();
+            ShopService.StatusMeldungAnzeigen callback = text => { lock (statuses) statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text)); };
+            ShopService.InitStatusMeldungAnzeigen(callback);
+            try
+            {
+                Init();
+                string message, file = Copy("pricelists.xml");
+                File.WriteAllText(file, File.ReadAllText(file).Replace("<VerkaufsPreisNetto>7.10<", "<VerkaufsPreisNetto>7.10 EUR<"));
+
+                ShopService.SetPriceLists(file, out message);
+
+                lock (statuses) Assert.Contains(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_ERROR, statuses);
+                lock (statuses) Assert.DoesNotContain(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_NO_MAPPING, statuses);
+                Assert.Equal("ROLLBACK", Protocol(file).Element("Export_Status").Value);
+            }
+            finally
+            {
+                ShopService.DeInitStatusMeldungAnzeigen();
+                GC.KeepAlive(callback);
+            }
+        }
+
+        [Fact]
+        public void The_article_readers_answer_a_missing_export_file_with_its_error_and_no_articles()
+        {
+            var settings = new Properties.Settings();
+            string before = settings.WEBSERVICE_RESULT_FILEPATH;
+            settings.WEBSERVICE_RESULT_FILEPATH = Path.Combine(folder, "fehlt.xml");
+            settings.Save();
+            try
+            {
+                string articlesError = "", pricesError = "";
+                SyncSettings sync = null;
+
+                Assert.Null(XmlFileCaller.ReadXmlArticles(ref articlesError, ref sync));
+                Assert.Null(XmlFileCaller.ReadXmlArticlePrices(ref pricesError, ref sync));
+
+                Assert.Contains("fehlt.xml", articlesError);
+                Assert.Contains("fehlt.xml", pricesError);
+            }
+            finally
+            {
+                settings.WEBSERVICE_RESULT_FILEPATH = before;
+                settings.Save();
+            }
         }
     }
 }

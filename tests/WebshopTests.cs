@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
+using de.welrotix.ShopConnector.helperclass;
+using de.welrotix.ShopConnector.Serialization.XML;
+using de.welrotix.ShopConnector.Serialization.XML.Orders;
 using de.welrotix.ShopConnector.view;
 using Xunit;
 
@@ -302,6 +305,62 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.False(File.Exists(Output("fehlt.xml")));
             Assert.Equal(open, OpenOrders().Count);
             lock (statuses) Assert.DoesNotContain(UserMessages.ORDER_CHANGE_STATES_SUCCESS, statuses);
+        }
+    }
+
+    // ---- The PHP transfer and the file helpers (CipherUtility, IniFileSucher, XMLFileRepair, XmlSaver)
+
+    /// <summary>Paged packages of the PHP bridge come encrypted with the password; what they hold comes back whole.</summary>
+    public class PagedPackageTransferTests : WebshopTestBase, IClassFixture<PasswordWebshopStandIn>
+    {
+        public PagedPackageTransferTests(PasswordWebshopStandIn shop) : base(shop) { }
+
+        [Fact]
+        public void GetArticles_in_encrypted_packages_keeps_the_line_breaks_of_a_text()
+        {
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "2");
+            Init("orgamax", "Gambio GX2", "shopconnector", "geheim");
+            string message, file = Output("zeilen.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<Artikelexport>\n  <row>\n    <ArtikelnummerWebshop>ZEILEN-1</ArtikelnummerWebshop>\n" +
+                "    <Artikelbeschreibung>Teedose</Artikelbeschreibung>\n    <Anmerkungen>Zeile eins\nZeile zwei</Anmerkungen>\n  </row>\n</Artikelexport>\n");
+            Assert.Equal(1, ShopService.SetArticles(file, out message));
+
+            Assert.Equal("Zeile eins\nZeile zwei", Field(ArticlesInShop(), "ZEILEN-1", "Anmerkungen"));
+        }
+    }
+
+    /// <summary>The helpers no job reaches with plain input, called as the program calls them.</summary>
+    public class FileHelperTests
+    {
+        private readonly string folder = TestSupport.NewFolder();
+
+        [Fact]
+        public void GetValueFromIni_takes_the_key_itself_and_not_one_that_begins_with_it()
+        {
+            string ini = Path.Combine(folder, "shop.ini");
+            File.WriteAllText(ini, "[Shop]\nPfadAlt=C:\\alt\nPfad=C:\\neu\n");
+
+            Assert.Equal("C:\\neu", IniFileSucher.GetValueFromIni("Shop", "Pfad", ini));
+        }
+
+        [Fact]
+        public void XMLFileRepair_escapes_a_bare_ampersand_and_keeps_the_character_references()
+        {
+            string xml = Path.Combine(folder, "report.xml");
+            File.WriteAllText(xml, "<Report>\n<Name>Brot & Butter &#x41; &#9; &#128512; &amp;</Name>\n</Report>\n");
+
+            new XMLFileRepair(xml);
+
+            Assert.Equal("Brot & Butter A \t \U0001F600 &", XDocument.Load(xml).Root.Element("Name").Value);
+        }
+
+        [Fact]
+        public void XmlSaver_lets_go_of_the_file_when_it_cannot_write_the_data()
+        {
+            string file = Path.Combine(folder, "orders.xml");
+            Assert.Equal(-1, new XmlSaver<object>().Save(new List<object> { new EbayOrder() }, file, "OrderNotification"));
+
+            File.WriteAllText(file, "frei");
         }
     }
 

@@ -65,7 +65,7 @@ namespace de.welrotix.ShopConnector.helperclass
                 }
             }
 
-            return string.Join("", lines); // https://stackoverflow.com/questions/31351138/the-input-is-not-a-valid-base-64-string-as-it-contains-a-non-base-64-character
+            return string.Join("\n", lines); // ReadLine takes the line breaks off, so they are put back between the lines
         }
 
         private static byte[] getValidKey(Encoding encoding, string password)

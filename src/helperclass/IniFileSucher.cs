@@ -76,7 +76,7 @@ namespace de.welrotix.ShopConnector.helperclass
                                 {
                                     break;
                                 }
-                                if (tmpstr.StartsWith(key) == true)
+                                if (tmpstr.Split('=')[0].Trim().Equals(key))
                                 {
                                     // Everything after the first '=' is taken as the value. A line
                                     // without '=' yields the whole line.

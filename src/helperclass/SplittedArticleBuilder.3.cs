@@ -10,8 +10,7 @@ namespace de.welrotix.ShopConnector.helperclass
     {
         /// <summary>
         /// The keys are dropped. Batches follow the dictionary's enumeration order. With 5 entries
-        /// and a size of 2 the result is [2, 2, 1]. With 4 entries it is [2, 2, 0], because a
-        /// trailing empty batch is always added.
+        /// and a size of 2 the result is [2, 2, 1]. With 4 entries it is [2, 2].
         /// </summary>
         public List<List<T>> SplitDictionary(Dictionary<K, T> dic)
         {
@@ -34,9 +33,11 @@ namespace de.welrotix.ShopConnector.helperclass
                     subSplit = new List<T>();
                 }
             }
-            // Adds the remainder. An empty dictionary therefore yields one empty batch, never an
-            // empty outer list.
-            split.Add(subSplit);
+            // Adds the remainder, if any. An empty dictionary therefore yields an empty outer list.
+            if (subSplit.Count > 0)
+            {
+                split.Add(subSplit);
+            }
             return split;
         }
 

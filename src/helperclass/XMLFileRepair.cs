@@ -66,9 +66,10 @@ namespace de.welrotix.ShopConnector.helperclass
                     if (counter >= line)
                     {
                         string before = lines[lines.Count - 1];
-                        // Keeps entity references of 2–6 letters or 2–4 digits, so "&amp;" and
-                        // "&#38;" stay as they are, while "&x" becomes "&amp;x".
-                        Regex regex = new Regex(@"&(?![a-zA-Z]{2,6};|#[0-9]{2,4};)");
+                        // Keeps entity references of 2–6 letters and decimal or hexadecimal
+                        // character references, so "&amp;", "&#38;" and "&#x26;" stay as they are,
+                        // while "&x" becomes "&amp;x".
+                        Regex regex = new Regex(@"&(?![a-zA-Z]{2,6};|#[0-9]+;|#x[0-9a-fA-F]+;)");
                         lines[lines.Count - 1] = regex.Replace(lines[lines.Count - 1], "&amp;");
                         if (before != lines[lines.Count - 1])
                         {

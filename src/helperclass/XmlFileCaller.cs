@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml;
 using System.Windows.Forms;
 
@@ -19,8 +20,9 @@ namespace de.welrotix.ShopConnector.helperclass
         /// <summary>
         /// Reads each "row" element into an Article, keyed by ArtikelnummerWebshop. It returns null
         /// in two cases: when a row has no article number, which writes no protocol, and when an
-        /// exception escapes, which writes the rollback protocol. Bad numeric fields only log,
-        /// store 0 and set productError, so the loop goes on.
+        /// exception escapes, which writes the rollback protocol into a file that has the
+        /// Artikelexport root. Bad numeric fields only log, store 0 and set productError, so the
+        /// loop goes on.
         /// </summary>
         public static Dictionary<string, Article> ReadXmlArticles(ref string productError, ref SyncSettings syncSettings)
         {
@@ -84,10 +86,9 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                // An empty value is stored as 0 but still counts as synced. This
-                                // value goes to Convert.ToSingle without the '.' to ',' swap, so
-                                // it is parsed exactly as written under the current culture.
-                                a.Mwstcode = !el.GetElementsByTagName("MwStCode")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("MwStCode")[0].InnerText) : 0; syncSettings.SyncMwst = true;
+                                // An empty value is stored as 0 but still counts as synced. Like
+                                // the decimal fields below, ',' becomes '.' before parsing.
+                                a.Mwstcode = !el.GetElementsByTagName("MwStCode")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("MwStCode")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0; syncSettings.SyncMwst = true;
                             }
                             catch (Exception ev)
                             {
@@ -106,14 +107,14 @@ namespace de.welrotix.ShopConnector.helperclass
                             syncSettings.SyncKategorie = true;
                             a.ArtikelKategorie = el.GetElementsByTagName("Artikelkategorie")[0].InnerText;
                         }
-                        // Decimal fields swap '.' for ',' before parsing with the current culture.
-                        // "1.5" becomes "1,5", which reads as 1.5 where the culture uses a decimal
-                        // comma.
+                        // Decimal fields swap ',' for '.' before parsing with the invariant culture.
+                        // "1,5" becomes "1.5", so "1.5" and "1,5" both read as 1.5 whatever the
+                        // host's culture.
                         if (el.GetElementsByTagName("Gewicht") != null && el.GetElementsByTagName("Gewicht").Count > 0 && el.GetElementsByTagName("Gewicht")[0].InnerText != null && !el.GetElementsByTagName("Gewicht")[0].InnerText.Equals("DSC_IGNORE"))
                         {
                             try
                             {
-                                a.Gewicht = !el.GetElementsByTagName("Gewicht")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Gewicht")[0].InnerText.Replace('.', ',')) : 0;
+                                a.Gewicht = !el.GetElementsByTagName("Gewicht")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Gewicht")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 // The flag is set after the parse, so a value that fails to parse
                                 // leaves the field unsynced for this row. A flag set by an earlier
                                 // row stays set.
@@ -132,7 +133,7 @@ namespace de.welrotix.ShopConnector.helperclass
                             {
                                 // Unlike the other numeric fields, a bad Volumen keeps the
                                 // Article's existing value rather than resetting it to 0.
-                                a.Volumen = !el.GetElementsByTagName("Volumen")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Volumen")[0].InnerText.Replace('.', ',')) : 0;
+                                a.Volumen = !el.GetElementsByTagName("Volumen")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Volumen")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncVolumen = true;
                             }
                             catch (Exception et)
@@ -151,7 +152,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.ArtikelpreisNetto = !el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Replace('.', ',')) : 0;
+                                a.ArtikelpreisNetto = !el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisNetto = true;
                             }
                             catch (Exception eb)
@@ -165,7 +166,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.ArtikelpreisBrutto = !el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Replace('.', ',')) : 0;
+                                a.ArtikelpreisBrutto = !el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisBrutto = true;
                             }
                             catch (Exception ez)
@@ -175,12 +176,12 @@ namespace de.welrotix.ShopConnector.helperclass
                                 productError = "Der ArtikelpreisBrutto hat kein gültiges Format... Artikelexport wird beendet";
                             }
                         }
-                        // The price quantity is parsed without the '.' to ',' swap, like MwStCode.
+                        // The price quantity is parsed with the ',' to '.' swap, like MwStCode.
                         if (el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge") != null && el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge").Count > 0 && el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText != null && !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("DSC_IGNORE"))
                         {
                             try
                             {
-                                a.ProductPriceQuantity = !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText) : 0;
+                                a.ProductPriceQuantity = !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArticlesPriceQuantity = true;
                             }
                             catch (Exception ec)
@@ -202,7 +203,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.Einkaufspreis = !el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Replace('.', ',')) : 0;
+                                a.Einkaufspreis = !el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncEinkaufspreis = true;
                             }
                             catch (Exception eo)
@@ -236,7 +237,7 @@ namespace de.welrotix.ShopConnector.helperclass
                 {
                     // The rollback protocol is written into the same file the export was read
                     // from. It records status ROLLBACK and counts of 0, appended under the root
-                    // "Artikelexport" element.
+                    // "Artikelexport" element. A file without that root gets no protocol.
                     Logger.LogError(ex);
                     // If the document was never built, it is loaded again from disk. A second load
                     // can throw again, and that reaches the outer handler.
@@ -257,9 +258,12 @@ namespace de.welrotix.ShopConnector.helperclass
                     XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     uploadnumber.InnerText = "0";
                     exportprothocol.AppendChild(uploadnumber);
-                    artikelExport.AppendChild(exportprothocol);
-                    xmlDoc.AppendChild(artikelExport);
-                    xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                    if (artikelExport != null)
+                    {
+                        artikelExport.AppendChild(exportprothocol);
+                        xmlDoc.AppendChild(artikelExport);
+                        xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                    }
 
                     productError = ex.Message;
                     return null;
@@ -274,8 +278,8 @@ namespace de.welrotix.ShopConnector.helperclass
                     xmlDoc.Load(s.WEBSERVICE_RESULT_FILEPATH);
                 }
 
-                // A failed lookup is only logged here, so artikelExport can stay null when the
-                // protocol is appended below.
+                // A failed lookup is only logged here. A file without the root, such as a missing
+                // or malformed one, gets no protocol.
                 XmlNode artikelExport = null;
                 try
                 {
@@ -297,9 +301,12 @@ namespace de.welrotix.ShopConnector.helperclass
                 uploadnumber.InnerText = "0";
                 exportprothocol.AppendChild(uploadnumber);
 
-                artikelExport.AppendChild(exportprothocol);
-                xmlDoc.AppendChild(artikelExport);
-                xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                if (artikelExport != null)
+                {
+                    artikelExport.AppendChild(exportprothocol);
+                    xmlDoc.AppendChild(artikelExport);
+                    xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                }
 
 
 
@@ -347,7 +354,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.ArtikelpreisNetto = !el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Replace('.', ',')) : 0;
+                                a.ArtikelpreisNetto = !el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisNetto = true;
                             }
                             catch (Exception ex)
@@ -361,7 +368,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.ArtikelpreisBrutto = !el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Replace('.', ',')) : 0;
+                                a.ArtikelpreisBrutto = !el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisBrutto = true;
                             }
                             catch (Exception ex)
@@ -379,7 +386,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.ProductPriceQuantity = !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText) : 0;
+                                a.ProductPriceQuantity = !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArticlesPriceQuantity = true;
                             }
                             catch (Exception ex)
@@ -394,7 +401,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             try
                             {
-                                a.Einkaufspreis = !el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Replace('.', ',')) : 0;
+                                a.Einkaufspreis = !el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncEinkaufspreis = true;
                             }
                             catch (Exception ex)
@@ -433,9 +440,12 @@ namespace de.welrotix.ShopConnector.helperclass
                     XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     uploadnumber.InnerText = "0";
                     exportprothocol.AppendChild(uploadnumber);
-                    lagerbestandExport.AppendChild(exportprothocol);
-                    xmlDoc.AppendChild(lagerbestandExport);
-                    xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                    if (lagerbestandExport != null)
+                    {
+                        lagerbestandExport.AppendChild(exportprothocol);
+                        xmlDoc.AppendChild(lagerbestandExport);
+                        xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                    }
 
                     productError = ex.Message;
                     return null;
@@ -443,7 +453,7 @@ namespace de.welrotix.ShopConnector.helperclass
             }
             catch (Exception outerEx)
             {
-                // This handler looks up the "Artikelexport" root instead.
+                // This handler looks up the same "Artikelpreisexport" root.
                 if (xmlDoc == null)
                 {
                     xmlDoc = new XmlDocument();
@@ -453,7 +463,7 @@ namespace de.welrotix.ShopConnector.helperclass
                 XmlNode artikelExport = null;
                 try
                 {
-                    artikelExport = xmlDoc.SelectSingleNode("Artikelexport");
+                    artikelExport = xmlDoc.SelectSingleNode("Artikelpreisexport");
                 }
                 catch (Exception ex)
                 {
@@ -471,9 +481,12 @@ namespace de.welrotix.ShopConnector.helperclass
                 uploadnumber.InnerText = "0";
                 exportprothocol.AppendChild(uploadnumber);
 
-                artikelExport.AppendChild(exportprothocol);
-                xmlDoc.AppendChild(artikelExport);
-                xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                if (artikelExport != null)
+                {
+                    artikelExport.AppendChild(exportprothocol);
+                    xmlDoc.AppendChild(artikelExport);
+                    xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
+                }
 
 
                 productError = outerEx.Message;
@@ -526,7 +539,7 @@ namespace de.welrotix.ShopConnector.helperclass
                             // and not as a real stock level.
                             if (!el.GetElementsByTagName("LagerBestandAktuell")[0].InnerText.Equals(""))
                             {
-                                l.LagerBestandAktuell = Convert.ToSingle(el.GetElementsByTagName("LagerBestandAktuell")[0].InnerText.Replace('.', ','));
+                                l.LagerBestandAktuell = Convert.ToSingle(el.GetElementsByTagName("LagerBestandAktuell")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                 syncSettings.SyncLagerbestand = true;
                             }
                             else
@@ -549,7 +562,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         {
                             if (!el.GetElementsByTagName("LagerMindestBestand")[0].InnerText.Equals(""))
                             {
-                                l.LagerMindestBestand = Convert.ToSingle(el.GetElementsByTagName("LagerMindestBestand")[0].InnerText.Replace('.', ','));
+                                l.LagerMindestBestand = Convert.ToSingle(el.GetElementsByTagName("LagerMindestBestand")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                 syncSettings.SyncMindestbestand = true;
                             }
                             else
@@ -676,20 +689,20 @@ namespace de.welrotix.ShopConnector.helperclass
                                     }
                                     if (el.GetElementsByTagName("VerkaufsPreisNetto").Count > 0 && ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisNetto")[0] != null && !ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisNetto")[0].InnerText.Equals(""))
                                     {
-                                        // Price values swap '.' for ',' and parse under the
-                                        // current culture. There is no per-field catch, so one bad
+                                        // Price values swap ',' for '.' and parse under the
+                                        // invariant culture. There is no per-field catch, so one bad
                                         // value sends the whole read to the rollback handler.
-                                        artikelpreis.VerkaufspreisNetto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisNetto")[0].InnerText.Replace('.', ','));
+                                        artikelpreis.VerkaufspreisNetto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisNetto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                     }
                                     if (el.GetElementsByTagName("VerkaufsPreisBrutto").Count > 0 && ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0] != null && !ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Equals(""))
                                     {
-                                        artikelpreis.VerkraufspreisBrutto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Replace('.', ','));
+                                        artikelpreis.VerkraufspreisBrutto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                     }
                                     if (el.GetElementsByTagName("PreisGiltAb").Count > 0 && ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0] != null && !ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0].InnerText.Equals(""))
                                     {
                                         // PreisGiltAb is parsed as a number, so it holds a
                                         // quantity threshold such as 10, not a date.
-                                        artikelpreis.PreisGiltab = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0].InnerText.Replace('.', ','));
+                                        artikelpreis.PreisGiltab = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                     }
                                     a.Preise.Add(artikelpreis);
                                 }
@@ -704,7 +717,7 @@ namespace de.welrotix.ShopConnector.helperclass
             catch (Exception ex)
             {
                 // This handler writes the rollback protocol under "PreislistenExport". It logs the
-                // error and returns null, but does not set productError.
+                // error, passes its message on in productError and returns null.
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(s.WEBSERVICE_RESULT_FILEPATH);
                 XmlNode preislistenExport = xmlDoc.SelectSingleNode("PreislistenExport");
@@ -722,6 +735,7 @@ namespace de.welrotix.ShopConnector.helperclass
                 preislistenExport.AppendChild(exportprothocol);
                 xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
 
+                productError = ex.Message;
                 Logger.LogError(ex.Message + " -> " + ex.StackTrace);
                 return null;
             }

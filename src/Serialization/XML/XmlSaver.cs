@@ -8,11 +8,13 @@ using de.welrotix.ShopConnector.helperclass;
 namespace de.welrotix.ShopConnector.Serialization.XML
 {
     /// <summary>
-    /// Writes a list of T to a file as XML. A serializer is built on every call because the root
-    /// name can differ between calls.
+    /// Writes a list of T to a file as XML. A serializer is built once for each root name and kept,
+    /// since each one built with a root attribute loads an assembly of its own that stays loaded.
     /// </summary>
     public class XmlSaver<T>
     {
+        private static readonly Dictionary<string, XmlSerializer> serializers = new Dictionary<string, XmlSerializer>();
+
         /// <summary>
         /// Generic save method
         /// </summary>
@@ -25,26 +27,33 @@ namespace de.welrotix.ShopConnector.Serialization.XML
             // Try to save the data as xml
             try
             {
-                // Initialize the xml serializer
-                XmlSerializer serializer = new XmlSerializer(typeof(List<T>), new XmlRootAttribute(rootName));
-
-                // Initialize the file stream
-                FileStream stream = new FileStream(path, FileMode.Create);
-
-                // If we want to remove the default namespace entries, we have to use a special writer
-                if (removeNamespaces)
+                // Get the xml serializer for this root name, or initialize it
+                XmlSerializer serializer;
+                lock (serializers)
                 {
-                    // Serialize the data to the file stream using the special writer
-                    serializer.Serialize(new NoTypeAttributeXmlWriter(stream, System.Text.Encoding.UTF8), data);
-                }
-                else
-                {
-                    // Serialize the data to the file stream
-                    serializer.Serialize(stream, data);
+                    if (!serializers.TryGetValue(rootName, out serializer))
+                    {
+                        serializer = new XmlSerializer(typeof(List<T>), new XmlRootAttribute(rootName));
+                        serializers.Add(rootName, serializer);
+                    }
                 }
 
-                // Close the stream
-                stream.Close();
+                // Initialize the file stream; it is closed also when serializing fails
+                using (FileStream stream = new FileStream(path, FileMode.Create))
+                {
+                    // If we want to remove the default namespace entries, we have to use a special writer
+                    if (removeNamespaces)
+                    {
+                        // Serialize the data to the file stream using the special writer
+                        serializer.Serialize(new NoTypeAttributeXmlWriter(stream, System.Text.Encoding.UTF8), data);
+                    }
+                    else
+                    {
+                        // Serialize the data to the file stream
+                        serializer.Serialize(stream, data);
+                    }
+                }
+
                 // Return the success code
                 return 1;
             }
