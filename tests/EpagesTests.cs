@@ -17,14 +17,18 @@ namespace de.welrotix.ShopConnector.Tests
     {
         private readonly string storeFile;
 
-        private EpagesShop(string storeFile)
-            : base(Path.Combine("stubs", "epages", "epages.py"),
-                   "\"" + Path.Combine(TestSupport.Root, "stubs", "epages", "data.json") + "\" --save \"" + storeFile + "\"")
+        private EpagesShop(string storeFile, string seed)
+            : base(Path.Combine("stubs", "epages", "epages.py"), "\"" + seed + "\" --save \"" + storeFile + "\"")
         {
             this.storeFile = storeFile;
         }
 
-        public EpagesShop() : this(Path.Combine(TestSupport.NewFolder(), "store.json"))
+        public EpagesShop() : this(Path.Combine(TestSupport.NewFolder(), "store.json"), Path.Combine(TestSupport.Root, "stubs", "epages", "data.json"))
+        {
+        }
+
+        /// <summary>The stand-in seeded from tests/data/epages/&lt;seed&gt; instead of its data.json.</summary>
+        public EpagesShop(string seed) : this(Path.Combine(TestSupport.NewFolder(), "store.json"), TestSupport.Data(Path.Combine("epages", seed)))
         {
         }
 
@@ -158,6 +162,74 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.StartsWith(today, (string)order.Element("ViewedOn"));
             Assert.StartsWith(today, (string)order.Element("InProcessOn"));
             Assert.Equal(0, ShopService.GetUnimportedOrdersCount(out message));
+        }
+
+        // ---- Orders abroad, the service clients' answers and errors (seeds under tests/data/epages)
+
+        [Fact]
+        public void GetOrders_writes_the_country_codes_of_Russia_Taiwan_Chad_and_the_Faroes_and_ten_digit_account_numbers()
+        {
+            shop.Dispose();
+            shop = new EpagesShop("orders_abroad.json");
+            Init();
+            string file = Path.Combine(folder, "orders.xml"), message;
+
+            Assert.Equal(1, ShopService.GetOrders(file, out message));
+
+            var orders = XDocument.Load(file).Root.Elements("Bestellvorgang").ToDictionary(o => o.Element("BestellnummerShop").Value);
+            Func<string, string, string> values = (alias, names) => string.Join("|", names.Split(' ')
+                .Select(name => orders[alias].Descendants(name).Single().Value));
+            Assert.Equal("RU|Russland|RU|9876543210|37040044||", values("2001",
+                "Laendercode Land abweichendRechnungLaendercode Bankkontonummer BankkontoBLZ BankkontoIBAN BankkontoBIC"));
+            Assert.Equal("TW|Taiwan", values("2001", "abweichendLieferungLaendercode abweichendLieferungLand"));
+            Assert.Equal("||FO|Färöer", values("2002", "Laendercode Land abweichendLieferungLaendercode abweichendLieferungLand"));
+        }
+
+        [Fact]
+        public void The_order_service_sets_the_order_error_when_the_shop_cannot_be_reached()
+        {
+            Init();
+            shop.Dispose();
+            shop = new EpagesShop();
+            string orderError = "";
+
+            var orders = new model.shops.ePages.service.order.OrderServiceClient().getInfo(
+                new[] { "/Shops/DemoShop/Customers/K-1001/Orders/1001" }, new string[0], new string[0], ref orderError);
+
+            Assert.Empty(orders);
+            Assert.Equal(Properties.Resources.ORDER_GETINFO_ERROR, orderError);
+        }
+
+        [Fact]
+        public void Product_create_and_update_return_what_the_tax_class_retries_created_and_updated()
+        {
+            shop.Dispose();
+            shop = new EpagesShop("tax_classes.json");
+            Init("strato", shop.Url + "/shop.strato/wiso-soap", "DemoShop");
+            var products = new model.shops.ePages.service.product.ProductServiceClient();
+            Func<string, string, string, ProductServiceRef.TCreate_Input> input = (alias, taxClass, type) =>
+                new ProductServiceRef.TCreate_Input { Alias = alias, TaxClass = taxClass, Class = type };
+
+            var created = products.Create(new[] { input("P-1", "/TaxMatrixGermany/normal", null), input("P-2", "/TaxMatrixGermany/reduced", null) });
+            var updated = products.Update(new[] { new ProductServiceRef.TUpdate_Input { Path = "/Shops/DemoShop/Products/A-1000", TaxClass = "/TaxMatrixGermany/normal" } });
+
+            Assert.Equal(new[] { "/Shops/DemoShop/Products/P-1", "/Shops/DemoShop/Products/P-2" },
+                created.Cast<ProductServiceRef.TCreate_Return>().Select(p => p.Error == null ? p.Path : p.Error.Message));
+            Assert.Equal("/TaxMatrix/reduced", (string)shop.Product("P-2").Element("TaxClass"));
+            Assert.Equal(new[] { "/Shops/DemoShop/Products/A-1000" }, updated.Cast<ProductServiceRef.TUpdate_Return>().Select(p => p.Path));
+            Assert.Null(products.Create(new[] { input("P-3", "/TaxMatrixGermany/normal", "/Shops/DemoShop/ProductTypes/Unbekannt") }));
+        }
+
+        [Fact]
+        public void SetStockValues_reports_a_failure_when_a_later_article_of_the_batch_fails()
+        {
+            Init();
+            string file = Copy("stock_unknown_article.xml"), message;
+
+            ShopService.SetStockValues(file, out message);
+
+            Assert.Equal("6", (string)shop.Product("B-2000").Element("StockLevel"));
+            Assert.Equal("ROLLBACK", Protocol(file).Element("Export_Status").Value);
         }
 
         [Fact]

@@ -283,7 +283,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                         CustomerServiceRef.TGetInfo_Return customer;
                         //Kundendaten aus extra Service holen
                         customer = (CustomerServiceRef.TGetInfo_Return)CSC.getInfo(new string[] { order.Customer },  new string[] { },
-                            new string[] { "" })[0];
+                            new string[] { })[0];
 
                         xmlwriter.WriteElementString("Kundennummer", "");
                         xmlwriter.WriteElementString("KundennummerWebshop", customer.Alias);
@@ -325,15 +325,14 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                         xmlwriter.WriteEndElement();
 
                         String accountnumber = "", bankcode = "", iban = "", bic = "";
-                        int num = 0;
+                        long num = 0;
 
-                        // The two fields are routed by content: if both parse as int they are
+                        // The two fields are routed by content: if both parse as numbers they are
                         // written as account number and bank code, otherwise as IBAN and BIC. The
-                        // TryParse result in num is discarded. A value beyond the int range, such
-                        // as a ten-digit account number above 2147483647, fails to parse and so
-                        // lands in IBAN/BIC.
-                        bool isAccountNumber = int.TryParse(order.BillingAddress.BankAccountNo, out num);
-                        bool isBankCode = int.TryParse(order.BillingAddress.BankCode, out num);
+                        // TryParse result in num is discarded. A long holds every ten-digit
+                        // account number.
+                        bool isAccountNumber = long.TryParse(order.BillingAddress.BankAccountNo, out num);
+                        bool isBankCode = long.TryParse(order.BillingAddress.BankCode, out num);
 
                         if (isAccountNumber && isBankCode)
                         {
@@ -1159,7 +1158,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                     }
                 case "234":
                     {
-                        returnValue.Add("Färöer", "FR");
+                        returnValue.Add("Färöer", "FO");
                         break;
                     }
                 case "246":
@@ -1459,7 +1458,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                     }
                 case "643":
                     {
-                        returnValue.Add("Russland", "RS");
+                        returnValue.Add("Russland", "RU");
                         break;
                     }
                 case "674":
@@ -1517,7 +1516,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                         returnValue.Add("Syrien", "SY");
                         break;
                     }
-                case "148":
+                case "158":
                     {
                         returnValue.Add("Taiwan", "TW");
                         break;

@@ -71,9 +71,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.customer
         {
             try
             {
-                // addressAtributes is not forwarded; an empty array goes to the service in its
-                // place.
-                TGetInfo_Return[] customersReturnValues = stub.getInfo(CustomerPaths, attributes, new string[0]);
+                TGetInfo_Return[] customersReturnValues = stub.getInfo(CustomerPaths, attributes, addressAtributes);
 
                 var returnValues = new ArrayList();
                 foreach (TGetInfo_Return customer in customersReturnValues)
@@ -90,8 +88,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.customer
                 }
                 return returnValues;
             }
-            catch
+            catch (System.Exception e)
             {
+                Logger.LogError("Informationen zum Kunden fehlerhaft abgerufen: " + e.Message);
                 return new ArrayList();
             }
         }

@@ -125,8 +125,10 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.order
                 }
                 return new ArrayList();
             }
-            catch
+            catch (Exception e)
             {
+                Logger.LogError(e.Message);
+                orderError = Resources.ORDER_GETINFO_ERROR;
                 return new ArrayList();
             }
         }

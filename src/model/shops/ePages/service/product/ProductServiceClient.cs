@@ -77,9 +77,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
                                 
                                 if (newProducts[0].Error == null)
                                 {
-                                    // Adds the whole original result array, not the single
-                                    // product, so the list can mix element types.
-                                    returnvalues.Add(createdProducts);
+                                    returnvalues.Add(newProducts[0]);
                                 }
                                 else
                                 {
@@ -88,10 +86,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
                                     return null;
                                 }
                             }
-
+                            else
+                            {
+                                return null;
+                            }
                         }
                         else {
-                            returnvalues.Add(product);
+                            returnvalues.Add(newProducts[0]);
                         }
                         
                     } else {
@@ -117,9 +118,10 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
             try
             {
                 TUpdate_Return[] updateStockResult = stub.update(updateStocks);
-                if (updateStockResult[0].Error != null)
+                TUpdate_Return failedStock = Array.Find(updateStockResult, stock => stock.Error != null);
+                if (failedStock != null)
                 {
-                    Logger.LogError("Beim aktualisieren des Lagebestandes ist ein Fehler aufgetreten: " + updateStockResult[0].Error.Message);
+                    Logger.LogError("Beim aktualisieren des Lagebestandes ist ein Fehler aufgetreten: " + failedStock.Error.Message);
                     return -1;
                 }
                 else
@@ -159,10 +161,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
                     updatedProductsList.Add(product);
                 } else {
                     if (product.Error.Message.Contains("TaxMatrixGermany")) {
-                        // The retry result is not inspected; the original error is logged below
-                        // regardless and the product is not added to the list.
+                        // A successful retry is listed like any updated product; a failed one
+                        // logs the retry's error below and the product is not added to the list.
                         products[i].TaxClass = "/Shops/" + settings.WEBSERVICE_LOGIN + products[i].TaxClass;
                         TUpdate_Return[] newproducts = stub.update(new TUpdate_Input[] { products[i] });
+                        product = newproducts[0];
+                        if (product.Error == null) {
+                            Logger.LogInfo("Update des Produkts erfolreich: " + product.Path);
+                            updatedProductsList.Add(product);
+                            continue;
+                        }
                     } else {
                         return null;
                     }
