@@ -17,14 +17,18 @@ namespace de.welrotix.ShopConnector.Tests
     {
         private readonly string storeFile;
 
-        private EpagesShop(string storeFile)
-            : base(Path.Combine("stubs", "epages", "epages.py"),
-                   "\"" + Path.Combine(TestSupport.Root, "stubs", "epages", "data.json") + "\" --save \"" + storeFile + "\"")
+        private EpagesShop(string dataFile, string storeFile)
+            : base(Path.Combine("stubs", "epages", "epages.py"), "\"" + dataFile + "\" --save \"" + storeFile + "\"")
         {
             this.storeFile = storeFile;
         }
 
-        public EpagesShop() : this(Path.Combine(TestSupport.NewFolder(), "store.json"))
+        public EpagesShop() : this(Path.Combine(TestSupport.Root, "stubs", "epages", "data.json"))
+        {
+        }
+
+        /// <summary>The stand-in seeded from another data file.</summary>
+        public EpagesShop(string dataFile) : this(dataFile, Path.Combine(TestSupport.NewFolder(), "store.json"))
         {
         }
 
@@ -66,6 +70,7 @@ namespace de.welrotix.ShopConnector.Tests
             ShopService.DeInit(out ignored);
             shop.Dispose();
             TestSupport.SetGenerellConfig("PackageSplitting", "true");
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "100");
             SetStratoOrderConfig("DoNotImportCancelledOrders", "True");
         }
 
@@ -265,6 +270,98 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.Equal("/Shops/DemoShop/Products/A-1000 10=7.1 50=6.2", scales("Haendler"));
             Assert.Equal("/Shops/DemoShop/Products/B-2000 5=5.99", scales("Gastro"));
             Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
+        }
+
+        [Fact]
+        public void SetArticles_in_several_packages_writes_one_protocol_and_uploads_each_image_once()
+        {
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "2");
+            Init();
+            string image = TestSupport.Data(Path.Combine("epages", "becher.png")), file = Copy("articles.xml"), message;
+            File.WriteAllText(file, File.ReadAllText(file).Replace("tests/data/epages/becher.png", image));
+
+            ShopService.SetArticles(file, out message);
+
+            Assert.Single(XDocument.Load(file).Root.Elements("Exportprotokoll"));
+            Assert.Single(shop.Product("NEU-1").Element("Images").Elements("item"));
+        }
+
+        [Fact]
+        public void SetArticles_without_package_splitting_assigns_catalogs_when_the_last_batch_is_sent_at_100_articles()
+        {
+            TestSupport.SetGenerellConfig("PackageSplitting", "false");
+            Init();
+            string file = Path.Combine(folder, "articles.xml"), message;
+            new XDocument(new XElement("Artikelexport", Enumerable.Range(1, 100).Select(i => new XElement("row",
+                new XElement("ArtikelnummerWebshop", "N-" + i), new XElement("Artikelbeschreibung", "Tasse " + i),
+                new XElement("Artikelkategorie", "Tassen"))))).Save(file);
+
+            ShopService.SetArticles(file, out message);
+
+            Assert.Equal("/Shops/DemoShop/Categories/Tassen", (string)shop.Product("N-100").Element("Catalogs").Element("item"));
+            Assert.Equal("SUCCESS|100|100", string.Join("|", Protocol(file).Elements().Select(e => e.Value)));
+        }
+
+        [Fact]
+        public void GetArticles_takes_tax_and_unit_of_the_super_product_reads_products_without_price_and_reports_a_failed_package()
+        {
+            shop.Dispose();
+            shop = new EpagesShop(TestSupport.Data(Path.Combine("epages", "variants.json")));
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "3");
+            Init();
+            string file = Path.Combine(folder, "articles.xml"), message;
+            var statuses = new System.Collections.Generic.List<string>();
+            ShopService.StatusMeldungAnzeigen callback = text => statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text));
+            ShopService.InitStatusMeldungAnzeigen(callback);
+            try
+            {
+                ShopService.GetArticles(file, out message);
+            }
+            finally
+            {
+                ShopService.DeInitStatusMeldungAnzeigen();
+            }
+
+            var rows = XDocument.Load(file).Root.Elements("row").ToDictionary(r => r.Element("ArtikelnummerWebshop").Value);
+            Assert.Equal("2|kg", rows["K-10-BIO"].Element("MwStCode").Value + "|" + rows["K-10-BIO"].Element("Einheit").Value);
+            Assert.Equal("0||", rows["G-20"].Element("MwStCode").Value + "|" + rows["G-20"].Element("ArtikelpreisNetto").Value + "|" + rows["G-20"].Element("ArtikelpreisBrutto").Value);
+            Assert.Contains("Beim Abholen der Artikel ist ein Fehler aufgetreten.", statuses);
+        }
+
+        [Fact]
+        public void SetArticlePrices_records_ROLLBACK_for_a_row_without_article_number()
+        {
+            Init();
+            string file = Path.Combine(folder, "prices.xml"), message;
+            File.WriteAllText(file, "<Artikelpreisexport><row><ArtikelpreisBrutto>1.00</ArtikelpreisBrutto></row></Artikelpreisexport>");
+
+            ShopService.SetArticlePrices(file, out message);
+
+            Assert.Equal("ROLLBACK|0|0", string.Join("|", Protocol(file).Elements().Select(e => e.Value)));
+        }
+
+        [Fact]
+        public void SetPriceLists_records_ROLLBACK_and_counts_only_the_lists_set_when_an_article_is_unknown()
+        {
+            Init();
+            string file = Copy("pricelists.xml"), message;
+            File.WriteAllText(file, File.ReadAllText(file).Replace(">B-2000<", ">GIBT-ES-NICHT<"));
+
+            ShopService.SetPriceLists(file, out message);
+
+            Assert.Equal("ROLLBACK|2|1", string.Join("|", Protocol(file).Elements().Select(e => e.Value)));
+        }
+
+        [Fact]
+        public void SetStockValues_counts_no_record_as_transferred_when_the_update_fails()
+        {
+            Init();
+            string file = Copy("stock_unknown_article.xml"), message;
+            File.WriteAllText(file, File.ReadAllText(file).Replace(">B-2000<", ">X<").Replace(">GIBT-ES-NICHT<", ">B-2000<"));
+
+            ShopService.SetStockValues(file, out message);
+
+            Assert.Equal("ROLLBACK|2|0", string.Join("|", Protocol(file).Elements().Select(e => e.Value)));
         }
     }
 }

@@ -129,7 +129,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
             worker.setUserStatusMessage(products.Length + " Artikel gefunden... Ermittle Daten für Artikelimport...");
             
                // With package splitting, GetInfo is called per package. A failing package is
-               // skipped instead of failing the whole import.
+               // skipped instead of failing the whole import; its articles are logged and the
+               // import then reports -1.
                if (ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting"))
             {
                 try
@@ -140,6 +141,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
 
 
                     int PackageCounter = 1;
+                    bool packageFailed = false;
                     worker.SetMaxValue(packages.Count);
                     
                     foreach (List<string> package in packages)
@@ -162,19 +164,17 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         }
                         else
                         {
-                            // Only a single-article package that failed without an error message
-                            // is logged by its path. Failed larger packages are dropped silently.
-                            if (productError.Equals("") && package.Count==1)
-                            {
-                                Logger.LogWarning("Fehlerhafter Artikel - " + package[0]);
-                            }
+                            // A failed package is logged by the paths of its articles.
+                            packageFailed = true;
+                            Logger.LogWarning("Fehlerhafter Artikel - " + string.Join(", ", package));
                         }
                         PackageCounter += 1;
                     }
 
                     // The split path writes the file without checking isFileNameValid, unlike the
                     // unsplit path.
-                    return writeXmlArticles(productinfo, fileRef, worker);
+                    int written = writeXmlArticles(productinfo, fileRef, worker);
+                    return packageFailed ? -1 : written;
                 }
                 catch (Exception ex)
                 {
@@ -1019,11 +1019,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                             if (syncSettings.SyncArtikelBild)
                             {
                                 worker.setUserStatusMessage("Exportiere Artikelbilder...");
-                                // Images are uploaded for every article in the run that names
-                                // one, not only the last package; Content is the image file.
+                                // Images are uploaded for every article of the package that
+                                // names one; Content is the image file.
                                 if ((createInput.Count > 0 && createInput[0] != null) || (updateInput.Count > 0 && updateInput[0] != null))
                                 {
-                                    foreach (Article article in articles.Values)
+                                    foreach (Article article in package)
                                     {
                                         if (string.IsNullOrEmpty(article.Artikelbild)) continue;
                                         ProductImageServiceRef.TUpload_Input input = new ProductImageServiceRef.TUpload_Input();
@@ -1075,6 +1075,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                             worker.setUserStatusMessage("Es wurden keine Daten übergeben...", articles.Count + 1);
                         }
 
+                        // The protocol is written once, after the last package.
+                        if (package != packages[packages.Count - 1]) continue;
+
                         // The protocol is loaded from and saved back to the same result file. The
                         // root element "Artikelexport" must already exist in that file, or
                         // SelectSingleNode returns null and AppendChild fails.
@@ -1111,6 +1114,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 
                 {
                     int packageCounter = 0;
+                    bool flushed = false;
 
                     foreach (Article article in articles.Values)
                     {
@@ -1623,12 +1627,14 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 // never equals 100 again.
                                 packageCounter = 0;
                                 createInput.Clear();
+                                flushed = true;
                             }
                             if (updateInput.Count > 0)
                             {
                                 psc.Update(updateInput.ToArray());
                                 packageCounter = 0;
                                 updateInput.Clear();
+                                flushed = true;
                             }
 
                         }
@@ -1646,10 +1652,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 }
                 
 
-                // Category assignment and image upload run only if the final buffers were
-                // non-empty. Since batches flushed every 100 articles clear these lists, a run
-                // whose size is an exact multiple of 100 skips this block.
-                if(updateInput.Count>0 || createInput.Count >0) // Wenn im Shop artikel vorhanden sind Kategorien zuweisen
+                // Category assignment and image upload run if a batch was flushed every 100
+                // articles or the final buffers were non-empty.
+                if(flushed || updateInput.Count>0 || createInput.Count >0) // Wenn im Shop artikel vorhanden sind Kategorien zuweisen
                 {
                     worker.setUserStatusMessage("Artikelkategorien zu Artikel hinzufügen...");
                     if (syncSettings.SyncKategorie)
@@ -1672,7 +1677,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                    if (syncSettings.SyncArtikelBild)
                    {
                        worker.setUserStatusMessage("Exportiere Artikelbilder...");
-                       if ((createInput.Count > 0 && createInput[0] != null) || (updateInput.Count > 0 && updateInput[0] != null))
+                       if (flushed || (createInput.Count > 0 && createInput[0] != null) || (updateInput.Count > 0 && updateInput[0] != null))
                        {
                            foreach (Article article in articles.Values)
                            {
@@ -1857,10 +1862,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(settings.WEBSERVICE_RESULT_FILEPATH);
-                // The early error branch looks up "Artikelpreisexport", but this catch looks up
-                // "Artikelexport". The result file must contain the root that matches the path
-                // taken.
-                XmlNode basenode = doc.SelectSingleNode("Artikelexport");
+                XmlNode basenode = doc.SelectSingleNode("Artikelpreisexport");
                 XmlNode node = doc.CreateElement("Exportprotokoll");
 
                 XmlElement status = doc.CreateElement("Export_Status");
@@ -2125,11 +2127,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
 
                     int priceListCounter = 1;
                     // The result starts at 1 and is lowered to -1 by any failed list update or
-                    // price assignment.
+                    // price assignment; only lists without such a failure count as transferred.
                     int result = 1;
+                    int transferred = 0;
 
                     foreach (Preisliste priceList in priceLists)
                     {
+                        int listResult = 1;
                         worker.setUserStatusMessage("Aktualisiere Preisliste: " + priceList.Name, priceListCounter);
 
                         string taxModel = "gross";
@@ -2176,9 +2180,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     "Preisliste " + priceList.Name + " wurde nicht aktualisiert. Daten sind Fehlerhaft...",
                                                             -1);
                                 // A failed list or article sets the result to -1 but does not stop
-                                // the loop. The protocol below still records SUCCESS with the full
-                                // list count.
-                                result = -1;
+                                // the loop. The protocol below then records ROLLBACK with the
+                                // count of lists transferred without failure.
+                                listResult = result = -1;
                             }
                             else
                             {
@@ -2226,7 +2230,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     }
                                     else
                                     {
-                                        result = -1;
+                                        listResult = result = -1;
                                         worker.setUserStatusMessage("Artikel wurde nicht zur Preisliste hinzugefügt. Artikel nicht im Shop Vorhanden", -1);
                                         Logger.LogError(returnValue[0].Error.Message);
                                     }
@@ -2278,12 +2282,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 }
                                 else
                                 {
-                                    result = -1;
+                                    listResult = result = -1;
                                     worker.setUserStatusMessage("Artikel wurde nicht zur Preisliste hinzugefügt. Artikel nicht im Shop Vorhanden", -1);
                                     Logger.LogError(returnValue[0].Error.Message);
                                 }
                             }
                         }
+                        if (listResult == 1) transferred++;
                         priceListCounter++;
                     }
 
@@ -2298,7 +2303,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     XmlNode node = doc.CreateElement("Exportprotokoll");
 
                     XmlElement status = doc.CreateElement("Export_Status");
-                    status.InnerText = "SUCCESS";
+                    status.InnerText = result == 1 ? "SUCCESS" : "ROLLBACK";
                     node.AppendChild(status);
 
                     XmlElement total = doc.CreateElement("Anzahl_Datensaetze_Gesamt");
@@ -2306,7 +2311,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     node.AppendChild(total);
 
                     XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = priceLists.Count + "";
+                    err.InnerText = transferred + "";
                     node.AppendChild(err);
 
                     basenode.AppendChild(node);
@@ -2480,9 +2485,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         node.AppendChild(total);
 
                         XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                        // The successful count in this protocol is the full list size, the same
-                        // value the SUCCESS branch writes.
-                        err.InnerText = lagerbestandList.Count + "";
+                        err.InnerText = "0";
                         node.AppendChild(err);
 
                         basenode.AppendChild(node);
@@ -2666,7 +2669,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 variations = variations + attribute.Value + " ";
                             }
                         }
-                        else if (productInfo.SuperProduct != null && superproductInfo != null)
+                        else if (productInfo.SuperProduct != null)
                         {
                             superproductInfo =
                                 (TGetInfo_Return)
@@ -2856,7 +2859,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     textWriter.WriteElementString("Anmerkungen", description);
                     
                     //needed for empty values   
-                    if (productInfo.ProductPrices!=null)
+                    if (productInfo.ProductPrices!=null && productInfo.ProductPrices.Length!=0)
                     {
                         // Only the first price is exported. Depending on its tax model, it goes
                         // into either the net or the gross field, and the other field is left
