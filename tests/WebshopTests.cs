@@ -31,6 +31,17 @@ namespace de.welrotix.ShopConnector.Tests
     }
 
     /// <summary>
+    /// The stand-in where single calls break: gambio's paging query and the package at offset 2
+    /// answer 500, as does the status report for order 100231; the open-order count of the HTTP
+    /// modules answers an error text, and the stock package of TS-100 goes unanswered.
+    /// </summary>
+    public class ErrorAnswerWebshopStandIn : WebshopStandIn
+    {
+        public ErrorAnswerWebshopStandIn()
+            : base("--fail 500:shp_system=gambio&sync=paging_informationen --fail 500:offset=2& --fail 500:id=100231 --fail 200:getOpenOrdersCount --fail 200:sync=check_open_orders --fail 0:>TS-100<") { }
+    }
+
+    /// <summary>
     /// Shared by the web shop tests: a shop set up through ShopService, the host's status messages,
     /// and the files of one test. The stand-in lives for the test class, so each test reads back
     /// what it needs and changes only its own articles and orders.
@@ -254,6 +265,16 @@ namespace de.welrotix.ShopConnector.Tests
 
             Assert.True(ShopService.FunctionSupported("SetzeBestellstatusVonOrderID", out message) < 1);
         }
+
+        [Fact]
+        public void GetArticles_into_a_missing_folder_is_reported_as_an_error()
+        {
+            string message;
+            ShopService.GetArticles(Output(Path.Combine("fehlt", "articles.xml")), out message);
+
+            lock (statuses) Assert.Contains(UserMessages.ARTICLE_GET_ERROR, statuses);
+            lock (statuses) Assert.DoesNotContain(UserMessages.ARTICLE_GET_SUCCESS, statuses);
+        }
     }
 
     /// <summary>A PHP-bridge shop (xt:commerce over PHPFileConnector) for the ERP "mb".</summary>
@@ -291,6 +312,25 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.NotEqual("1.00", Field(rows, "KA-001", "ArtikelpreisBrutto"));
         }
 
+        [Theory]
+        [InlineData("ecodoo")]
+        [InlineData("koobi")]
+        public void FunctionSupported_on_ecodoo_and_koobi_only_asks_the_shop(string shopName)
+        {
+            Init("mb", shopName, "shopconnector", "");
+            string message, file = Output("orders.xml");
+            ShopService.GetOrders(file, out message);
+            string orders = File.ReadAllText(file);
+            int open = OpenOrders().Count;
+            ShopService.GetOrders(file, out message);
+
+            foreach (string function in new[] { "SetOrderStatus", "SetArticles", "SetArticlePrices", "SetStockValues", "GetOrders", "GetArticles", "GetWebshopArticleList" })
+                Assert.Equal(1, ShopService.FunctionSupported(function, out message));
+
+            Assert.Equal(orders, File.ReadAllText(file));
+            Assert.Equal(open, OpenOrders().Count);
+        }
+
         [Fact]
         public void A_missing_input_file_sends_nothing()
         {
@@ -324,6 +364,16 @@ namespace de.welrotix.ShopConnector.Tests
             lock (statuses) Assert.Contains(UserMessages.ARTICLE_EXPORT_ERROR, statuses);
             lock (statuses) Assert.Contains(UserMessages.ARTICLESTOCK_EXPORT_ERROR, statuses);
         }
+
+        [Fact]
+        public void GetArticles_keeps_a_y_with_diaeresis()
+        {
+            string message, file = Output("ypsilon.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Artikelexport><row><ArtikelnummerWebshop>YP-1</ArtikelnummerWebshop><Artikelbeschreibung>Stadtplan L'Haÿ-les-Roses</Artikelbeschreibung></row></Artikelexport>");
+            Assert.Equal(1, ShopService.SetArticles(file, out message));
+
+            Assert.Equal("Stadtplan L'Haÿ-les-Roses", Field(ArticlesInShop(), "YP-1", "Artikelbeschreibung"));
+        }
     }
 
     /// <summary>shopware4 over its plugin, ERP "mb"; the plugin's import limit 2 makes GetArticles page.</summary>
@@ -333,6 +383,16 @@ namespace de.welrotix.ShopConnector.Tests
         protected override string ShopName => "Shopware 4";
 
         public Shopware4JobTests(WebshopStandIn shop) : base(shop) { }
+
+        [Fact]
+        public void GetArticles_in_packages_needs_no_worker()
+        {
+            string error = "";
+            new Properties.Settings { WEBSERVICE_RESULT_FILEPATH = Output("articles.xml") }.Save();
+
+            Assert.Equal(1, new model.shops.shopware.shopware4().HoleArtikelVomShop(ref error));
+            Assert.Equal("Taschenbuch Gärtnern", Field(Rows(Output("articles.xml")), "BU-010", "Artikelbeschreibung"));
+        }
     }
 
     /// <summary>The branches that rest on the stand-in's password and on a function it lacks.</summary>
@@ -370,6 +430,67 @@ namespace de.welrotix.ShopConnector.Tests
 
             Assert.False(File.Exists(file));
             lock (statuses) Assert.Contains(UserMessages.ARTICLELIST_GET_ERROR, statuses);
+        }
+    }
+
+    /// <summary>What the jobs make of a shop where single calls break (see ErrorAnswerWebshopStandIn).</summary>
+    public class WebshopErrorAnswerTests : WebshopTestBase, IClassFixture<ErrorAnswerWebshopStandIn>
+    {
+        public WebshopErrorAnswerTests(ErrorAnswerWebshopStandIn shop) : base(shop) { }
+
+        [Fact]
+        public void GetArticles_without_readable_paging_information_fetches_all_at_once()
+        {
+            Init("orgamax", "Gambio GX2", "shopconnector", "");
+            Dictionary<string, XElement> rows = ArticlesInShop();
+
+            Assert.Equal("Taschenbuch Gärtnern", Field(rows, "BU-010", "Artikelbeschreibung"));
+            Assert.Equal("Geschenkgutschein 50 EUR", Field(rows, "GS-050", "Artikelbeschreibung"));
+        }
+
+        [Fact]
+        public void GetArticles_with_a_failing_package_is_reported_as_an_error()
+        {
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "2");
+            Init("mb", "xt:commerce 4", "shopconnector", "");
+            string message;
+            ShopService.GetArticles(Output("articles.xml"), out message);
+
+            lock (statuses) Assert.Contains(UserMessages.ARTICLE_GET_ERROR, statuses);
+            lock (statuses) Assert.DoesNotContain(UserMessages.ARTICLE_GET_SUCCESS, statuses);
+        }
+
+        [Fact]
+        public void SetOrderStatus_reports_the_orders_after_a_failing_one()
+        {
+            Init("mb", "xt:commerce 4", "shopconnector", "");
+            string message;
+            ShopService.SetOrderStatus(Input("order_status.xml"), out message);
+
+            Assert.DoesNotContain("100233", OpenOrders());
+        }
+
+        [Theory]
+        [InlineData("Magento 2")]
+        [InlineData("Shopware 4")]
+        [InlineData("xt:commerce 4")]
+        public void GetUnimportedOrdersCount_reports_an_error_text_as_an_error(string shopName)
+        {
+            Init("mb", shopName, "shopconnector", "");
+            string message;
+
+            Assert.Equal(-1, ShopService.GetUnimportedOrdersCount(out message));
+        }
+
+        [Fact]
+        public void SetStockValues_counts_the_packages_on_after_an_unanswered_one()
+        {
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "1");
+            Init("mb", "Shopware 4", "shopconnector", "");
+            string message;
+            ShopService.SetStockValues(Input("stock.xml"), out message);
+
+            lock (statuses) Assert.Contains("Lagerbestandsexport - Upload von Paket: 2 von 2", statuses);
         }
     }
 }

@@ -18,7 +18,11 @@ Paged article packages (offset and limit given) are encrypted as CipherUtility.D
 (src/helperclass/CipherUtility.cs) reads them when a password is set.
 
 Usage: webshop.py PORT DATA_DIR [--login L] [--password P] [--import-limit N] [--unsupported F,G]
+                  [--fail STATUS:TEXT ...]
   PORT 0 picks a free port; the bound address is printed as "listening on http://127.0.0.1:PORT".
+  --fail answers each request whose path with query, or whose body, contains TEXT with STATUS and
+  a plain error text instead of the shop's answer (STATUS 0 closes the connection unanswered), as
+  a shop does when one script or one call breaks.
 Data folder:
   articles.xml     <Artikelimport><row>...</row></Artikelimport>, the seed catalogue
   orders.xml       <OrderNotification><Bestellvorgang>...</Bestellvorgang></OrderNotification>
@@ -252,6 +256,7 @@ class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
     shop = None
     login = None
+    failures = ()
 
     def do_GET(self):
         self.dispatch(b"")
@@ -277,6 +282,12 @@ class Handler(BaseHTTPRequestHandler):
         is_php = name.split("_", 1)[0] in ("orgamax", "mb") and name.endswith(".php")
         if not is_php and rest is None:
             return self.answer(404, "<html><body>404 Not Found</body></html>", "text/html")
+        for status, text in self.failures:
+            if text in self.path or text.encode("utf-8") in body:
+                if not status:
+                    self.close_connection = True
+                    return
+                return self.answer(status, "Fehler: die Anfrage konnte nicht bearbeitet werden", "text/plain; charset=utf-8")
         if (self.headers.get("User-Agent") or "") != self.login:
             # a PHP script prints its refusal page with the default status, the REST modules refuse
             return self.answer(200 if is_php else 401, REFUSED, "text/html")
@@ -351,6 +362,8 @@ def main():
     parser.add_argument("--password")
     parser.add_argument("--import-limit", type=int)
     parser.add_argument("--unsupported", help="comma-separated function names, instead of unsupported.txt")
+    parser.add_argument("--fail", action="append", default=[], metavar="STATUS:TEXT",
+                        help="answer requests whose path or body contains TEXT with STATUS (0: no answer)")
     args = parser.parse_args()
 
     settings = {}
@@ -372,6 +385,7 @@ def main():
 
     Handler.shop = Shop(args.data_dir, password, limit, [u for u in unsupported if u])
     Handler.login = login
+    Handler.failures = [(int(status), text) for status, text in (f.split(":", 1) for f in args.fail)]
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     print("listening on http://127.0.0.1:%d" % server.server_address[1], flush=True)
     try:
