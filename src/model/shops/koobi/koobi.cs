@@ -5,8 +5,8 @@ using de.welrotix.ShopConnector.view;
 namespace de.welrotix.ShopConnector.model.shops.koobi
 {
     /// <summary>
-    /// IShop over the PHP bridge. Unlike magento, funcCheck is ignored everywhere, so even a check
-    /// runs the real transfer.
+    /// IShop over the PHP bridge. With funcCheck, only the availability of the PHP function is
+    /// probed (1 or 0), as in magento and gambio.
     /// </summary>
     public class koobi : IShop
     {
@@ -33,18 +33,37 @@ namespace de.welrotix.ShopConnector.model.shops.koobi
         /// </summary>
         public int HoleBestellungenVomShop(ref string error, bool funcCheck = false)
         {
-            // Even with funcCheck set, this fetches orders for real.
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("daten_holen", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.HoleBestellungenVomShop(ref error);
         }
 
         public int HoleArtikellisteVomShop(ref string error, bool funcCheck = false)
         {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("hole_Artikelliste_fuer_export", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.HoleArtikelListeVomShop(ref error);
         }
 
         public int HoleArtikelVomShop(ref string error, bool funcCheck = false)
         {
-
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("artikeldaten_shop_zu_orgamax", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.HoleArtikelVomShop(ref error);
         }
 
@@ -55,11 +74,25 @@ namespace de.welrotix.ShopConnector.model.shops.koobi
 
         public int ExportArtikelZumShop(ref string error, bool funcCheck = false)     
         {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("artikeldaten_orgamax_zu_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.ExportiereArtikelZumShop(ref error, worker);
         }
 
         public int SetzeBestellstatus(ref string error, bool funcCheck = false)
         {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("status_aendern", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             // The false argument is passed through unchanged to the mapper.
             return PHPShopMapper.SetzeBestellstatus(ref error, false);
         }
@@ -72,6 +105,13 @@ namespace de.welrotix.ShopConnector.model.shops.koobi
 
         public int SetzeLagerbestand(ref string error, bool funcCheck = false)
         {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("setze_lagerbestand_im_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.ExportiereLagerbeständeZumShop(ref error);
         }
 
@@ -82,6 +122,13 @@ namespace de.welrotix.ShopConnector.model.shops.koobi
 
         public int SetzeArtikelPreise(ref string error, bool funcCheck = false)
         {
+            if (funcCheck)
+            {
+                if ((PHPFileConnector.Check_Function("setze_Artikelpreise_im_shop", ref error, true)) > 0)
+                    return 1;
+                else
+                    return 0;
+            }
             return PHPShopMapper.ExportiereArtikelpreiseZumShop(ref error, worker);
         }
 
