@@ -45,7 +45,7 @@ namespace de.welrotix.ShopConnector.model.shops
         /// Mehrere XML-Dateien zu einer zusammenführen
         /// </summary>
         /// <param name="xmls">xml Inhalte</param>
-        /// <param name="errorCounter">Zähler fehlerhafter Dateien</param>
+        /// <param name="errorCounter">Zähler fehlerhafter Dateien; ein fehlgeschlagenes Speichern zählt mit</param>
         public static void SaveAsMergedXml(IEnumerable<string> xmls, ref int errorCounter)
         {
             try
@@ -93,6 +93,7 @@ namespace de.welrotix.ShopConnector.model.shops
             catch (Exception err)
             {
                 Logger.LogError(err);
+                errorCounter++;
             }
         }
 
@@ -125,7 +126,8 @@ namespace de.welrotix.ShopConnector.model.shops
             Settings settings = new Settings();
 
             // unerlaubte Binärdateien entfernen um Konflikte beim Einlesen der XML zu vermeiden
-            char[] noBinaryData = data.Where(ch => (byte)ch != 255).ToArray();
+            // (Byte-Order-Marks und U+FFFF; Zeichen wie "ÿ" bleiben erhalten)
+            char[] noBinaryData = data.Where(ch => ch != '\uFEFF' && ch != '\uFFFF').ToArray();
 
             using (StreamWriter streamWriter = new StreamWriter(settings.WEBSERVICE_RESULT_FILEPATH))
             {

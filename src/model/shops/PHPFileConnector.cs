@@ -89,6 +89,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Fehlermeldung = webExcp.Message;
                     return -2;
                 }
+                finally
+                {
+                    webExcp.Response?.Close();
+                }
                 // Reached when a 500 body is not HTML. The connection still counts as failed.
                 Fehlermeldung = webExcp.Message;
                 return -2;
@@ -197,6 +201,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(webExcp);
                     fehlermeldung = webExcp.Message;
                     return -2;
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
                 
             }
@@ -317,6 +325,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Fehlermeldung = "";
                     return -1;
                 }
+                finally
+                {
+                    webExcp.Response?.Close();
+                }
             }
         }
 
@@ -346,15 +358,22 @@ namespace de.welrotix.ShopConnector.model.shops
                 // Paging is used only when the caller did not request it, PackageSplitting is
                 // enabled, the shop answered the paging query, and ArticleCount parses as an
                 // integer. Otherwise a single request without offset and limit is sent.
-                if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount").Value, out val_articleCount)) 
+                try
                 {
-                    // splitting durchführen falls möglich
-                    paging = true;
-                    articleCount = val_articleCount;
-                    // Rounds up so a partial last package is still fetched: 250 articles with a
-                    // split size of 100 give 250 / 100 + 1 = 3 requests, at offsets 0, 100 and
-                    // 200.
-                    fileCount = (articleCount % packageSplitSize) == 0 ? (articleCount / packageSplitSize) : (articleCount/ packageSplitSize) + 1;
+                    if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out val_articleCount)) 
+                    {
+                        // splitting durchführen falls möglich
+                        paging = true;
+                        articleCount = val_articleCount;
+                        // Rounds up so a partial last package is still fetched: 250 articles with a
+                        // split size of 100 give 250 / 100 + 1 = 3 requests, at offsets 0, 100 and
+                        // 200.
+                        fileCount = (articleCount % packageSplitSize) == 0 ? (articleCount / packageSplitSize) : (articleCount/ packageSplitSize) + 1;
+                    }
+                }
+                catch (XmlException)
+                {
+                    // The paging answer is no XML (e.g. an error text): the single request is sent.
                 }
 
                 for (int j = 0; j < fileCount; j++)
@@ -423,11 +442,11 @@ namespace de.welrotix.ShopConnector.model.shops
 
                 // dateien zusammen fügen
                 int errCount = 0;
-                // The merged result is written by SaveAsMergedXml. errCount is filled but not
-                // evaluated, so paged import returns 1 regardless of how many packages merged.
+                // The merged result is written by SaveAsMergedXml. errCount counts the packages
+                // that could not be read and a failed save; then the import is not complete.
                 AnyShopConnector.SaveAsMergedXml(fileArticleData, ref errCount);
                 
-                return 1;
+                return errCount == 0 ? 1 : -1;
             }
             catch (WebException webExcp)
             {
@@ -456,9 +475,9 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
                         else
                         {
-                            // In paged mode, or on the second attempt without UTF-8, a 501 is
-                            // reported as success without reading a body.
-                            return 1;
+                            // In paged mode, or on the second attempt without UTF-8, a 501 means
+                            // the articles could not be fetched.
+                            return -1;
                         }
                     }
 
@@ -496,7 +515,8 @@ namespace de.welrotix.ShopConnector.model.shops
                     }
                     else
                     {
-                        return 1;
+                        // A failed package leaves the download incomplete; nothing is merged.
+                        return -1;
                     }
                     
                 }
@@ -505,6 +525,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(e);
                     Fehlermeldung = "";
                     return -1;
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
             }
         }
@@ -543,13 +567,21 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
 
                         webRequest.UserAgent = (mainSetting.WEBSERVICE_LOGIN);
-                        response = (HttpWebResponse)webRequest.GetResponse();
+                        try
+                        {
+                            response = (HttpWebResponse)webRequest.GetResponse();
+                        }
+                        catch (WebException webExcp) when ((webExcp.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.InternalServerError)
+                        {
+                            // A 500 answer counts as reported, as below, and the next orders follow.
+                            response = (HttpWebResponse)webExcp.Response;
+                        }
 
                         System.IO.Stream Answer = response.GetResponseStream();
                         StreamReader _Answer = new StreamReader(Answer);
 
                         // The answer body is read and discarded. Only the absence of an exception
-                        // is taken as success.
+                        // (or a 500 answer) is taken as success.
                         _Answer.ReadToEnd();
 
                         _Answer.Close();
@@ -563,8 +595,8 @@ namespace de.welrotix.ShopConnector.model.shops
                 try
                 {
                     response = (HttpWebResponse)webExcp.Response;
-                    // A 500 answer is still counted as success with 1. The loop stops at the first
-                    // WebException, so later orders are not reported.
+                    // A 500 answer is still counted as success with 1. Other errors stop the loop
+                    // at the first WebException, so later orders are not reported.
                     if (response.StatusCode == HttpStatusCode.InternalServerError)
                     {
                         System.IO.Stream Answer = response.GetResponseStream();
@@ -583,6 +615,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(e);
                     Fehlermeldung = "";
                     return -1;
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
 
             }
@@ -764,6 +800,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     error = "";
                     return -1;
                 }
+                finally
+                {
+                    webExcp.Response?.Close();
+                }
 
             }
         }
@@ -938,6 +978,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     error = "";
                     return -1;
                 }
+                finally
+                {
+                    webExcp.Response?.Close();
+                }
 
             }
         }
@@ -1039,6 +1083,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(e);
                     error = webExcp.Message;
                     return -1;
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
 
             }
@@ -1144,13 +1192,17 @@ namespace de.welrotix.ShopConnector.model.shops
                 {
                     return -1;
                 }
+                finally
+                {
+                    webExpc.Response?.Close();
+                }
                
             }
         }
 
         /// <summary>
-        /// Returns the number of open orders reported by the shop, 0 if the answer is not an
-        /// integer, and -1 on errors other than 500.
+        /// Returns the number of open orders reported by the shop, and -1 if the answer is not an
+        /// integer or on errors other than 500.
         /// </summary>
         public static int CHECK_AMOUNT_OPEN_ORDERS(ref String error)
         {
@@ -1185,12 +1237,13 @@ namespace de.welrotix.ShopConnector.model.shops
 
                 try
                 {
-                    // Non-numeric text, including an empty answer, becomes 0 via the catch below.
+                    // Non-numeric text, including an empty answer, is no count and becomes -1
+                    // via the catch below.
                     return Convert.ToInt32(result);
                 }
                 catch
                 {
-                    return 0;
+                    return -1;
                 }
             }
             catch (WebException webExcp)
@@ -1215,7 +1268,7 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
                         catch
                         {
-                            return 0;
+                            return -1;
                         }
                     }
 
@@ -1227,6 +1280,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(e);
                     error = "";
                     return -1;
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
 
             }
@@ -1317,6 +1374,10 @@ namespace de.welrotix.ShopConnector.model.shops
                     Logger.LogError(e);
                     error = "";
                     return "";
+                }
+                finally
+                {
+                    webExcp.Response?.Close();
                 }
 
             }
