@@ -301,8 +301,7 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                     foreach (XmlDocument xmlDoc in xmlList)
                     {
                         // Each package has its own try block, so a failing package is logged and
-                        // the loop goes on. In that case counter is not advanced, and the next
-                        // status message repeats the same number.
+                        // the loop goes on; counter is advanced in the catch as well.
                         try
                         {
                             if (worker != null)
@@ -329,6 +328,7 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                         catch(Exception exc)
                         {
                             Logger.LogError(exc);
+                            counter++;
                         }
                     }
 
@@ -424,17 +424,17 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                 using (HttpClient client = AnyShopConnector.HttpClient())
                     response = client.GetStringAsync(buildRequestUrl("getOpenOrdersCount")).Result;
 
-                // Flagged content and a non-numeric reply both give 0, which cannot be told apart
-                // from "no open orders".
+                // Flagged content and a non-numeric reply are no count and give -1, like a failed
+                // call.
                 if (AnyShopConnector.ContainsIllegalContent(response))
-                    return 0;
+                    return -1;
 
                 int count;
                 if (Int32.TryParse(response, out count))
                 {
                     return count;
                 }
-                return 0;
+                return -1;
             }
             catch (Exception exc)
             {

@@ -158,16 +158,16 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
                     var numOfPackages = (NumOfArticles % packageThreshold == 0) ?
                         NumOfArticles / packageThreshold : (NumOfArticles / packageThreshold) + 1;
 
-                    // The worker is used here without a null check, so this path needs the worker
-                    // constructor.
-                    worker.SetMaxValue(numOfPackages);
+                    if (worker != null)
+                        worker.SetMaxValue(numOfPackages);
                     int failCounter = 0;
                     for (int i = 0; i < numOfPackages; i++)
                     {
                         try
                         {
-                            worker.setUserStatusMessage("Hole Artikelpaket: " + (i + 1) + " von " + numOfPackages,
-                                i + 1);
+                            if (worker != null)
+                                worker.setUserStatusMessage("Hole Artikelpaket: " + (i + 1) + " von " + numOfPackages,
+                                    i + 1);
                             using (var client = AnyShopConnector.HttpClient())
                             {
                                 // Package i covers offsets i*limit up to (i+1)*limit-1, for
@@ -198,8 +198,8 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
                         using (var str = new StreamWriter(Path.ChangeExtension(sett.WEBSERVICE_RESULT_FILEPATH, ".error")))
                         {
                             str.WriteLine("[ArtikelimportFehler]");
-                            // This is an estimate of lost articles: each failed package counts as
-                            // a full limit, even the shorter last one.
+                            // This is an estimate of lost articles: each failed package (or a
+                            // failed save) counts as a full limit, even the shorter last one.
                             str.WriteLine(@"Anzahl=" + (failCounter * packageThreshold));
                         }
                     }
@@ -469,14 +469,15 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
                                     }
                                 }
                             }
-                            // After an exception this is skipped, so later progress numbers stay
-                            // one behind.
                             packagecount++;
                         }
 
                         catch (Exception ex)
                         {
                             Logger.LogError(ex);
+                            // The failed package is counted too, so later progress numbers stay
+                            // right.
+                            packagecount++;
                         }
                     }
                     if (count >= splittedDocs.Count)
@@ -560,7 +561,7 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
             return PHPFileConnector.Check_Function("NOT_IMPLEMENTED", ref error, true);
         }
         /// <summary>
-        /// Returns the open order count, 0 for illegal or non-numeric replies, and -1 on an
+        /// Returns the open order count, and -1 for illegal or non-numeric replies and on an
         /// exception.
         /// </summary>
         public int SucheAnzahlOffeneBestellungenImShop()
@@ -574,11 +575,11 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
                     output = client.GetStringAsync(url).Result;
                 }
                 if (AnyShopConnector.ContainsIllegalContent(output))
-                    return 0;
+                    return -1;
 
                 if (Int32.TryParse(output, out int result))
                     return result;
-                return 0;
+                return -1;
             }
             catch (Exception ex)
             {
