@@ -18,15 +18,11 @@ namespace MarketplaceWebService
         private const string ReportListKind = "ReportList";
         private const string ReportRequestListKind = "ReportRequestList";
 
-        private readonly string accessKeyId;
-        private readonly string secretAccessKey;
-        private readonly MarketplaceWebServiceConfig config;
-
+        /// <summary>
+        /// Takes what the library's client is made with; the stand-in needs none of it.
+        /// </summary>
         public MarketplaceWebServiceClient(string accessKeyId, string secretAccessKey, MarketplaceWebServiceConfig config)
         {
-            this.accessKeyId = accessKeyId;
-            this.secretAccessKey = secretAccessKey;
-            this.config = config;
         }
 
         /// <summary>

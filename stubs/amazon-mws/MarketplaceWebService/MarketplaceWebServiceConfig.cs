@@ -1,6 +1,6 @@
 // Stand-in for the report client's configuration of the marketplace web service client library.
-// The stand-in keeps the values it is given; it reads its data from a local folder, not from
-// ServiceURL (see MarketplaceWebServiceClient).
+// It takes the values the program sets and uses none: the client reads its data from a local
+// folder, not from ServiceURL (see MarketplaceWebServiceClient).
 
 namespace MarketplaceWebService
 {
@@ -10,11 +10,8 @@ namespace MarketplaceWebService
 
         public int MaxErrorRetry { get; set; }
 
-        public string UserAgent { get; private set; }
-
         public MarketplaceWebServiceConfig WithUserAgent(string userAgent)
         {
-            UserAgent = userAgent;
             return this;
         }
     }

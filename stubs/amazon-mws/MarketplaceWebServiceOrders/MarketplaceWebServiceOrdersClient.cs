@@ -23,20 +23,12 @@ namespace MarketplaceWebServiceOrders
     {
         private const string FolderVariable = "AMAZON_MWS_STANDIN_DIR";
 
-        private readonly string accessKeyId;
-        private readonly string secretAccessKey;
-        private readonly string applicationName;
-        private readonly string applicationVersion;
-        private readonly MarketplaceWebServiceOrdersConfig config;
-
+        /// <summary>
+        /// Takes what the library's client is made with; the stand-in needs none of it.
+        /// </summary>
         public MarketplaceWebServiceOrdersClient(string accessKeyId, string secretAccessKey,
             string applicationName, string applicationVersion, MarketplaceWebServiceOrdersConfig config)
         {
-            this.accessKeyId = accessKeyId;
-            this.secretAccessKey = secretAccessKey;
-            this.applicationName = applicationName;
-            this.applicationVersion = applicationVersion;
-            this.config = config;
         }
 
         /// <summary>
