@@ -13,26 +13,26 @@ It stands in for the three families the library talks to, told apart by the requ
 
 It keeps one catalogue and one order list (whatever shp_system and ERP path a request names) in
 memory for the process lifetime, seeded from the data folder; it stores what it is sent and
-answers from what it holds. The only credential is the User-Agent, which must equal the login.
+answers from what it holds. The only credential is the User-Agent, which must equal the login
+(default "shopconnector").
 Paged article packages (offset and limit given) are encrypted as CipherUtility.DecryptPhp
 (src/helperclass/CipherUtility.cs) reads them when a password is set.
 
 Usage: webshop.py PORT DATA_DIR [--login L] [--password P] [--import-limit N] [--unsupported F,G]
                   [--fail STATUS:TEXT ...]
   PORT 0 picks a free port; the bound address is printed as "listening on http://127.0.0.1:PORT".
+  --import-limit is shopware4's page size (default 2, 0 = unpaged); --unsupported names the
+  functions that check_function answers with "0".
   --fail answers each request whose path with query, or whose body, contains TEXT with STATUS and
   a plain error text instead of the shop's answer (STATUS 0 closes the connection unanswered), as
   a shop does when one script or one call breaks.
 Data folder:
   articles.xml     <Artikelimport><row>...</row></Artikelimport>, the seed catalogue
   orders.xml       <OrderNotification><Bestellvorgang>...</Bestellvorgang></OrderNotification>
-  unsupported.txt  function names (one a line, # comments) that check_function answers with "0"
-  settings.json    {"login": ..., "password": ..., "import_limit": ...}; the options override it
 """
 import argparse
 import base64
 import copy
-import json
 import os
 import sys
 import threading
@@ -358,33 +358,19 @@ def main():
     parser = argparse.ArgumentParser(description="Stand-in for the web shop and its scripts.")
     parser.add_argument("port", type=int)
     parser.add_argument("data_dir")
-    parser.add_argument("--login")
-    parser.add_argument("--password")
-    parser.add_argument("--import-limit", type=int)
-    parser.add_argument("--unsupported", help="comma-separated function names, instead of unsupported.txt")
+    parser.add_argument("--login", default="shopconnector")
+    parser.add_argument("--password", default="")
+    parser.add_argument("--import-limit", type=int, default=2)
+    parser.add_argument("--unsupported", default="", help="comma-separated function names")
     parser.add_argument("--fail", action="append", default=[], metavar="STATUS:TEXT",
                         help="answer requests whose path or body contains TEXT with STATUS (0: no answer)")
     args = parser.parse_args()
 
-    settings = {}
-    path = os.path.join(args.data_dir, "settings.json")
-    if os.path.exists(path):
-        with open(path, encoding="utf-8") as f:
-            settings = json.load(f)
-    login = args.login if args.login is not None else settings.get("login", "")
-    password = args.password if args.password is not None else settings.get("password", "")
-    limit = args.import_limit if args.import_limit is not None else settings.get("import_limit", 0)
-    if len(password.encode("utf-8")) > 32:
+    if len(args.password.encode("utf-8")) > 32:
         parser.error("a password longer than 32 bytes gives no AES key")
-    if args.unsupported is not None:
-        unsupported = args.unsupported.split(",")
-    else:
-        path = os.path.join(args.data_dir, "unsupported.txt")
-        with open(path, encoding="utf-8") as f:
-            unsupported = [line.strip() for line in f if not line.startswith("#")]
 
-    Handler.shop = Shop(args.data_dir, password, limit, [u for u in unsupported if u])
-    Handler.login = login
+    Handler.shop = Shop(args.data_dir, args.password, args.import_limit, [u for u in args.unsupported.split(",") if u])
+    Handler.login = args.login
     Handler.failures = [(int(status), text) for status, text in (f.split(":", 1) for f in args.fail)]
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     print("listening on http://127.0.0.1:%d" % server.server_address[1], flush=True)
