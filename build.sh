@@ -3,7 +3,6 @@
 # stand-ins (kernel32, the host's Paths.dll) beside each output folder that holds ShopConnector.dll.
 set -euo pipefail
 cd "$(dirname "$0")"
-make -s -C stubs/native
 dotnet build tests/ShopConnector.Tests.csproj -nologo -v quiet
 dotnet build examples/ExampleHost.csproj -nologo -v quiet
 for out in tests/bin/Debug/net48 examples/bin/Debug/net48; do
