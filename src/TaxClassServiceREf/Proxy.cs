@@ -19,13 +19,5 @@ namespace de.welrotix.ShopConnector.TaxClassServiceREf {
                 base(exception, cancelled, userState) {
             this.results = results;
         }
-        
-        /// <remarks/>
-        public TGetList_Return[] Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((TGetList_Return[])(this.results[0]));
-            }
-        }
     }
 }
