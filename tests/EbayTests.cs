@@ -90,24 +90,17 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.Equal("|4.9|", Fields(orders[0].Element("Kundendaten").Element("Frachtkosten")));
             Assert.Equal("3|19.99|T-Shirt[Rot,XL]|T-Shirt[Rot,XL]", Fields(orders[2].Element("BestellArtikel")));
             Assert.Equal("https://www.ebay.de/itm/1002", (string)orders[2].Element("Weblink"));
+            // Payment methods get their German names, the others stay empty.
+            Assert.Equal(new[] { "Nachnahme", "Vorkasse", "" }, orders.Select(o => (string)o.Element("Zahlungsart")));
         }
 
         [Fact]
         public void The_address_formatting_parameter_picks_customer_delivery_and_payment_address()
         {
-            // Without it: registration, shipping and payment address; 1: the shipping address for
-            // all three; 2: the shipping address as customer, no delivery or payment address.
-            Assert.Equal("Anna Huber|Büro Gruber|Huber KG", Names(Convert(SoldOrders(), "").Elements("Bestellvorgang").ElementAt(1)));
+            // 1: the shipping address for all three; 2: the shipping address as customer, no delivery
+            // or payment address. Without it (the test above): registration, shipping and payment address.
             Assert.Equal("Büro Gruber|Büro Gruber|Büro Gruber", Names(Convert(SoldOrders(), "/adressfomartting=1").Elements("Bestellvorgang").ElementAt(1)));
             Assert.Equal("Büro Gruber||", Names(Convert(SoldOrders(), "/adressfomartting=2").Elements("Bestellvorgang").ElementAt(1)));
-        }
-
-        [Fact]
-        public void Payment_methods_get_their_German_names_and_the_others_stay_empty()
-        {
-            XElement file = Convert(SoldOrders(), "");
-
-            Assert.Equal(new[] { "Nachnahme", "Vorkasse", "" }, file.Elements("Bestellvorgang").Select(o => (string)o.Element("Zahlungsart")));
         }
 
         [Fact]
