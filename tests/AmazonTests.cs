@@ -139,13 +139,14 @@ namespace de.welrotix.ShopConnector.Tests
             var results = new List<string>();
             ReturnsWithinAMinute(() =>
             {
+                results.Add(ShopService.ManageReportSchedule(out message) + message);
                 results.Add(ShopService.ManageReportScheduleFBA(out message) + message);
                 results.Add(ShopService.GetReportsFromAmazon(out message) + message);
                 results.Add(ShopService.GetArticles(Path.Combine(TestSupport.NewFolder(), "artikel.xml"), out message) + message);
             });
 
-            Assert.Equal(new[] { "1", "1", "1" }, results);
-            lock (received) Assert.Equal(new[] { UserMessages.AMAZON_SET_FBA_REPORTS, UserMessages.AMAZON_GET_REPORTS, UserMessages.ARTICLE_GET }, received);
+            Assert.Equal(new[] { "1", "1", "1", "1" }, results);
+            lock (received) Assert.Equal(new[] { UserMessages.AMAZON_SET_REPORTS, UserMessages.AMAZON_SET_FBA_REPORTS, UserMessages.AMAZON_GET_REPORTS, UserMessages.ARTICLE_GET }, received);
             Assert.False(new Settings().amazon_reportgenerator_done);
         }
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using de.welrotix.ShopConnector;
 using Xunit;
 
@@ -26,7 +24,6 @@ namespace de.welrotix.ShopConnector.Tests
         {
             string ignored;
             ShopService.DeInit(out ignored);
-            ShopService.DeInitStatusMeldungAnzeigen();
         }
 
         [Fact]
@@ -40,20 +37,11 @@ namespace de.welrotix.ShopConnector.Tests
         }
 
         [Fact]
-        public void A_job_without_a_shop_reports_the_missing_shop()
-        {
-            string message;
-            int result = ShopService.GetOrders("orders.xml", out message);
-
-            Assert.Equal(-1, result);
-            Assert.Equal(ShopNotFound, message);
-        }
-
-        [Fact]
         public void Every_job_without_a_shop_reports_the_missing_shop()
         {
             var jobs = new Func<string, Tuple<int, string>>[]
             {
+                file => { string m; return Tuple.Create(ShopService.GetOrders(file, out m), m); },
                 file => { string m; return Tuple.Create(ShopService.GetUnimportedOrdersCount(out m), m); },
                 file => { string m; return Tuple.Create(ShopService.GetWebshopArticleList(file, out m), m); },
                 file => { string m; return Tuple.Create(ShopService.SetArticles(file, out m), m); },
@@ -108,21 +96,6 @@ namespace de.welrotix.ShopConnector.Tests
             }
 
             Assert.Equal(0, opacityWhenShown);
-        }
-
-        [Fact]
-        public void The_host_callback_receives_the_status_messages_of_a_job()
-        {
-            var received = new List<string>();
-            ShopService.StatusMeldungAnzeigen callback = text => { lock (received) received.Add(Marshal.PtrToStringBSTR(text)); };
-            ShopService.InitStatusMeldungAnzeigen(callback);
-            string message;
-            ShopService.InitAmazon("mb", "MERCHANT1", "", "", "", out message);
-
-            ShopService.ManageReportSchedule(out message);
-
-            lock (received) Assert.Contains(view.UserMessages.AMAZON_SET_REPORTS, received);
-            GC.KeepAlive(callback);
         }
     }
 }
