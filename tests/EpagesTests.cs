@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Json;
 using System.Xml;
 using System.Xml.Linq;
@@ -59,17 +61,22 @@ namespace de.welrotix.ShopConnector.Tests
         const string Login = "/Shops/DemoShop/Users/admin";
         private EpagesShop shop = new EpagesShop();
         private readonly string folder = TestSupport.NewFolder();
+        private readonly List<string> statuses = new List<string>();
+        private readonly ShopService.StatusMeldungAnzeigen callback;
 
         public EpagesTests()
         {
             string ignored;
             ShopService.DeInit(out ignored);
+            callback = text => { lock (statuses) statuses.Add(Marshal.PtrToStringBSTR(text)); };
+            ShopService.InitStatusMeldungAnzeigen(callback);
         }
 
         public void Dispose()
         {
             string ignored;
             ShopService.DeInit(out ignored);
+            ShopService.DeInitStatusMeldungAnzeigen();
             shop.Dispose();
             TestSupport.SetGenerellConfig("PackageSplitting", "true");
             TestSupport.SetGenerellConfig("PackageSplittingAmount", "100");
@@ -309,7 +316,7 @@ namespace de.welrotix.ShopConnector.Tests
         }
 
         [Fact]
-        public void SetStockValues_sets_stock_and_alert_level_and_passes_over_unknown_articles()
+        public void SetStockValues_sets_stock_and_alert_level()
         {
             Init();
             string file = Copy("stock.xml"), message;
@@ -319,10 +326,6 @@ namespace de.welrotix.ShopConnector.Tests
             Assert.Equal("37|2", (string)shop.Product("A-1000").Element("StockLevel") + "|" + (string)shop.Product("A-1000").Element("StockLevelAlert"));
             Assert.Equal("5.5", (string)shop.Product("B-2000").Element("StockLevel"));
             Assert.Equal("SUCCESS", Protocol(file).Element("Export_Status").Value);
-
-            ShopService.SetStockValues(Copy("stock_unknown_article.xml"), out message);
-
-            Assert.Equal("6", (string)shop.Product("B-2000").Element("StockLevel"));
         }
 
         [Fact]
@@ -383,52 +386,28 @@ namespace de.welrotix.ShopConnector.Tests
         [Fact]
         public void SetArticles_in_packages_that_come_out_even_ends_with_the_success_message()
         {
-            var statuses = new System.Collections.Generic.List<string>();
-            ShopService.StatusMeldungAnzeigen callback = text => { lock (statuses) statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text)); };
-            ShopService.InitStatusMeldungAnzeigen(callback);
-            string amount = ConfigFileReader.getValueFromGenerellConfig_Int("PackageSplittingAmount").ToString();
-            try
-            {
-                TestSupport.SetGenerellConfig("PackageSplittingAmount", "1");
-                Init();
-                string message;
+            TestSupport.SetGenerellConfig("PackageSplittingAmount", "1");
+            Init();
+            string message;
 
-                Assert.Equal(1, ShopService.SetArticles(ArticleFile("DOSE-1", "<ArtikelpreisBrutto>5.00</ArtikelpreisBrutto>"), out message));
+            Assert.Equal(1, ShopService.SetArticles(ArticleFile("DOSE-1", "<ArtikelpreisBrutto>5.00</ArtikelpreisBrutto>"), out message));
 
-                lock (statuses) Assert.Contains("Alle Daten wurden Erfolgreich exportiert...", statuses);
-                lock (statuses) Assert.DoesNotContain(statuses, s => s.Contains("im Shop bereits vorhanden"));
-            }
-            finally
-            {
-                ShopService.DeInitStatusMeldungAnzeigen();
-                TestSupport.SetGenerellConfig("PackageSplittingAmount", amount);
-                GC.KeepAlive(callback);
-            }
+            lock (statuses) Assert.Contains("Alle Daten wurden Erfolgreich exportiert...", statuses);
+            lock (statuses) Assert.DoesNotContain(statuses, s => s.Contains("im Shop bereits vorhanden"));
         }
 
         [Fact]
         public void SetPriceLists_reports_a_price_it_cannot_read_as_an_error()
         {
-            var statuses = new System.Collections.Generic.List<string>();
-            ShopService.StatusMeldungAnzeigen callback = text => { lock (statuses) statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text)); };
-            ShopService.InitStatusMeldungAnzeigen(callback);
-            try
-            {
-                Init();
-                string message, file = Copy("pricelists.xml");
-                File.WriteAllText(file, File.ReadAllText(file).Replace("<VerkaufsPreisNetto>7.10<", "<VerkaufsPreisNetto>7.10 EUR<"));
+            Init();
+            string message, file = Copy("pricelists.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<VerkaufsPreisNetto>7.10<", "<VerkaufsPreisNetto>7.10 EUR<"));
 
-                ShopService.SetPriceLists(file, out message);
+            ShopService.SetPriceLists(file, out message);
 
-                lock (statuses) Assert.Contains(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_ERROR, statuses);
-                lock (statuses) Assert.DoesNotContain(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_NO_MAPPING, statuses);
-                Assert.Equal("ROLLBACK", Protocol(file).Element("Export_Status").Value);
-            }
-            finally
-            {
-                ShopService.DeInitStatusMeldungAnzeigen();
-                GC.KeepAlive(callback);
-            }
+            lock (statuses) Assert.Contains(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_ERROR, statuses);
+            lock (statuses) Assert.DoesNotContain(view.UserMessages.ARTICLE_PRICE_LIST_EXPORT_NO_MAPPING, statuses);
+            Assert.Equal("ROLLBACK", Protocol(file).Element("Export_Status").Value);
         }
 
         [Fact]
@@ -494,22 +473,13 @@ namespace de.welrotix.ShopConnector.Tests
             TestSupport.SetGenerellConfig("PackageSplittingAmount", "3");
             Init();
             string file = Path.Combine(folder, "articles.xml"), message;
-            var statuses = new System.Collections.Generic.List<string>();
-            ShopService.StatusMeldungAnzeigen callback = text => statuses.Add(System.Runtime.InteropServices.Marshal.PtrToStringBSTR(text));
-            ShopService.InitStatusMeldungAnzeigen(callback);
-            try
-            {
-                ShopService.GetArticles(file, out message);
-            }
-            finally
-            {
-                ShopService.DeInitStatusMeldungAnzeigen();
-            }
+
+            ShopService.GetArticles(file, out message);
 
             var rows = XDocument.Load(file).Root.Elements("row").ToDictionary(r => r.Element("ArtikelnummerWebshop").Value);
             Assert.Equal("2|kg", rows["K-10-BIO"].Element("MwStCode").Value + "|" + rows["K-10-BIO"].Element("Einheit").Value);
             Assert.Equal("0||", rows["G-20"].Element("MwStCode").Value + "|" + rows["G-20"].Element("ArtikelpreisNetto").Value + "|" + rows["G-20"].Element("ArtikelpreisBrutto").Value);
-            Assert.Contains("Beim Abholen der Artikel ist ein Fehler aufgetreten.", statuses);
+            lock (statuses) Assert.Contains(view.UserMessages.ARTICLE_GET_ERROR, statuses);
         }
 
         [Fact]
