@@ -12,7 +12,7 @@ namespace de.welrotix.ShopConnector.Serialization.XML.Orders
         /// </summary>
         public CustomerData()
         {
-            FrieghtCost = new FrieghtCost();
+            FreightCost = new FreightCost();
         }
         [System.Xml.Serialization.XmlElement("Kunde")]
         public ShopCustomer Customer { get; set; }
@@ -21,6 +21,6 @@ namespace de.welrotix.ShopConnector.Serialization.XML.Orders
         [System.Xml.Serialization.XmlElement("AbweichendRechnung")]
         public PaymentData PaymentData { get; set; }
         [System.Xml.Serialization.XmlElement("Frachtkosten")]
-        public FrieghtCost FrieghtCost { get; set; }
+        public FreightCost FreightCost { get; set; }
     }
 }

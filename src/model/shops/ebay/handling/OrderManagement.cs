@@ -110,7 +110,7 @@ namespace de.welrotix.ShopConnector.model.shops.ebay.handling
 
                         // Shipping cost stays empty when no shipping service was selected or it
                         // has no cost.
-                        newOrder.CustomerData.FrieghtCost.FreightCostGross = order.Transaction[0].ShippingServiceSelected != null && order.Transaction[0].ShippingServiceSelected.ShippingServiceCost != null
+                        newOrder.CustomerData.FreightCost.FreightCostGross = order.Transaction[0].ShippingServiceSelected != null && order.Transaction[0].ShippingServiceSelected.ShippingServiceCost != null
                                                                                        ? order.Transaction[0].ShippingServiceSelected.ShippingServiceCost.Value.ToString().Replace(',','.')
                                                                                        : "";
 

@@ -7,20 +7,20 @@ namespace de.welrotix.ShopConnector.Serialization.XML.Orders
     /// Freight cost block of an order. All three values are kept as strings and written as given,
     /// so their number format is whatever the caller puts in.
     /// </summary>
-    public class FrieghtCost
+    public class FreightCost
     {
         /// <summary>
         /// The serializer leaves out null string properties, so empty defaults make sure all three
         /// freight elements always appear.
         /// </summary>
-        public FrieghtCost()
+        public FreightCost()
         {
-            FrieghtCostNet = "";
+            FreightCostNet = "";
             FreightCostGross = "";
             FreightCostTaxValue = "";
         }
         [System.Xml.Serialization.XmlElement("FrachtkostenNetto")]
-        public string FrieghtCostNet { get; set; }
+        public string FreightCostNet { get; set; }
         [System.Xml.Serialization.XmlElement("FrachtkostenBrutto")]
         public string FreightCostGross { get; set; }
         [System.Xml.Serialization.XmlElement("FrachtkostenMwStProzent")]
