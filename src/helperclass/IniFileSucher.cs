@@ -59,28 +59,28 @@ namespace de.welrotix.ShopConnector.helperclass
         /// <param name="key">Geben Sie hier den Suchbegriff ein unter dem der dazugehörige Wert steht</param>
         public static string GetValueFromIni(string section = "", string key = "", string iniFilePath = "")
         {
-            string tresnakuhl = null;
+            string value = null;
             using (FileStream fileStream = new FileStream(iniFilePath, FileMode.Open, FileAccess.Read))
             {
                  using (StreamReader reader = new StreamReader(fileStream,Encoding.Default))
                  {
                     while (!reader.EndOfStream)
                     {
-                        string tmpstr = reader.ReadLine();
-                        if (tmpstr.StartsWith("[" + section + "]") == true)
+                        string line = reader.ReadLine();
+                        if (line.StartsWith("[" + section + "]") == true)
                         {
                             while (!reader.EndOfStream)//geht in die zweite Schleife solange wenn die Sektion stimmt
                             {
-                                tmpstr = reader.ReadLine();
-                                if (tmpstr.StartsWith("["))
+                                line = reader.ReadLine();
+                                if (line.StartsWith("["))
                                 {
                                     break;
                                 }
-                                if (tmpstr.Split('=')[0].Trim().Equals(key))
+                                if (line.Split('=')[0].Trim().Equals(key))
                                 {
                                     // Everything after the first '=' is taken as the value. A line
                                     // without '=' yields the whole line.
-                                    tresnakuhl = tmpstr.Substring(tmpstr.IndexOf('=') + 1);
+                                    value = line.Substring(line.IndexOf('=') + 1);
                                     break;
                                 }
                     
@@ -91,7 +91,7 @@ namespace de.welrotix.ShopConnector.helperclass
                     }
                  } 
             }
-            return tresnakuhl;
+            return value;
         }
     }
 }
