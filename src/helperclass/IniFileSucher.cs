@@ -67,7 +67,7 @@ namespace de.welrotix.ShopConnector.helperclass
                     while (!reader.EndOfStream)
                     {
                         string line = reader.ReadLine();
-                        if (line.StartsWith("[" + section + "]") == true)
+                        if (line.StartsWith("[" + section + "]"))
                         {
                             while (!reader.EndOfStream)//geht in die zweite Schleife solange wenn die Sektion stimmt
                             {
