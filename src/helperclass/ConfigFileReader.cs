@@ -157,7 +157,7 @@ namespace de.welrotix.ShopConnector.helperclass
                 {
                     value = true;
                 }
-                return Convert.ToBoolean(value);
+                return value;
             }
             catch (Exception ex)
             {
