@@ -251,7 +251,7 @@ namespace de.welrotix.ShopConnector
                 s.ebay_site = (string.IsNullOrEmpty(site)) ? 77 : Convert.ToInt32(site);
                 // Boolean.Parse accepts only "true" or "false", ignoring case. Null or any other
                 // text throws and makes the whole call return -1.
-                s.ebay_sandbox = (Boolean.Parse(sandbox) && Boolean.Parse(sandbox));
+                s.ebay_sandbox = Boolean.Parse(sandbox);
                 if (string.IsNullOrEmpty(parameter))
                 {
                     s.ebay_parameter = "";
