@@ -100,13 +100,13 @@ namespace de.welrotix.ShopConnector
                 s.amazon_merchant_kind = "sc";
                 // An empty language falls back to "de".
                 s.amazon_language = (string.IsNullOrEmpty(language)) ? "de" : language;
-                DateTime putout;
+                DateTime parsedDate;
                 // A missing or unparsable date starts the import window at the current time, so
                 // older orders are not fetched.
-                if (!DateTime.TryParse(date, out putout))
+                if (!DateTime.TryParse(date, out parsedDate))
                     s.amazon_dateFrom = DateTime.Now;
                 else
-                    s.amazon_dateFrom = putout;
+                    s.amazon_dateFrom = parsedDate;
 
                 if (string.IsNullOrEmpty(parameter))
                 {
@@ -260,13 +260,13 @@ namespace de.welrotix.ShopConnector
                 {
                     s.ebay_parameter = parameter.ToLower();
                 }
-                DateTime putout;
+                DateTime parsedDate;
                 // A missing or unparsable date starts the import window 31 days back. For example,
                 // a call on the 31st starts it on the last day of the previous month.
-                if (!DateTime.TryParse(date, out putout))
+                if (!DateTime.TryParse(date, out parsedDate))
                     s.ebay_dateFrom = DateTime.Now.AddDays(-31);
                 else
-                    s.ebay_dateFrom = putout;
+                    s.ebay_dateFrom = parsedDate;
                 // The settings are saved before the token check, so username, site and dates are
                 // stored even when getting the token fails later.
                 s.Save();
