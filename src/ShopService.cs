@@ -752,7 +752,7 @@ namespace de.welrotix.ShopConnector
 				if (shop != null)
 				{
 					// Compared by exact type, so only the Amazon shop class clears the key.
-					if (shop.GetType() == (new de.welrotix.ShopConnector.model.shops.amazon.amazon().GetType()))
+					if (shop.GetType() == typeof(de.welrotix.ShopConnector.model.shops.amazon.amazon))
 					{
 						Properties.Settings s = new Properties.Settings();
 						// Saved, so the key is cleared in the stored settings too.
