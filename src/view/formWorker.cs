@@ -19,7 +19,7 @@ namespace de.welrotix.ShopConnector.view
         /// fetched; runMethod resets it on each run, and only FIND_ORDERS overwrites it.
         /// </summary>
         static int openOrders = -10;
-        private readonly bool isVisable;
+        private readonly bool isVisible;
         private IShop shop;
         private Task task;
         /// <summary>
@@ -42,11 +42,11 @@ namespace de.welrotix.ShopConnector.view
         /// <summary>
         /// The default argument makes this overload ambiguous with the parameterless constructor
         /// for a call without arguments. C# resolves such a call to the parameterless one, which
-        /// leaves isVisable false.
+        /// leaves isVisible false.
         /// </summary>
         public formWorker(bool visible = false) : this()
         {
-            this.isVisable = visible;
+            this.isVisible = visible;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace de.welrotix.ShopConnector.view
         {
             // Without the visible flag, the window is made fully transparent but the job still
             // runs. Hide has no effect here, as the dialog is shown after Load.
-            if (!isVisable)
+            if (!isVisible)
             {
                 this.Opacity = 0;
             }
