@@ -62,8 +62,8 @@ namespace de.welrotix.ShopConnector.helperclass
         public string GetPublicDocs(string executionPath) {
             IntPtr funcHandle = this.getProcAddress("getPublicDocs");
             if (funcHandle != IntPtr.Zero) {
-                GetPathFunction getUserDocsFunc = (GetPathFunction)Marshal.GetDelegateForFunctionPointer(funcHandle, typeof(GetPathFunction));
-                IntPtr ptr = getUserDocsFunc(executionPath);
+                GetPathFunction getPublicDocsFunc = (GetPathFunction)Marshal.GetDelegateForFunctionPointer(funcHandle, typeof(GetPathFunction));
+                IntPtr ptr = getPublicDocsFunc(executionPath);
                 return Marshal.PtrToStringAnsi(ptr);
             }
             return "";
