@@ -428,7 +428,7 @@ namespace de.welrotix.ShopConnector.helperclass
                         xmlDoc.Load(s.WEBSERVICE_RESULT_FILEPATH);
                     }
                     // The protocol goes under the "Artikelpreisexport" root element.
-                    XmlNode lagerbestandExport = xmlDoc.SelectSingleNode("Artikelpreisexport");
+                    XmlNode artikelExport = xmlDoc.SelectSingleNode("Artikelpreisexport");
 
                     XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
                     XmlElement state = xmlDoc.CreateElement("Export_Status");
@@ -440,10 +440,10 @@ namespace de.welrotix.ShopConnector.helperclass
                     XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     uploadnumber.InnerText = "0";
                     exportprothocol.AppendChild(uploadnumber);
-                    if (lagerbestandExport != null)
+                    if (artikelExport != null)
                     {
-                        lagerbestandExport.AppendChild(exportprothocol);
-                        xmlDoc.AppendChild(lagerbestandExport);
+                        artikelExport.AppendChild(exportprothocol);
+                        xmlDoc.AppendChild(artikelExport);
                         xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
                     }
 
