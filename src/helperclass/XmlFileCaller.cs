@@ -90,9 +90,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 // the decimal fields below, ',' becomes '.' before parsing.
                                 a.Mwstcode = !el.GetElementsByTagName("MwStCode")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("MwStCode")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0; syncSettings.SyncMwst = true;
                             }
-                            catch (Exception ev)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export MwStCode -> " + ev.Source + " - " + ev.Message);
+                                Logger.LogError("Export MwStCode -> " + ex.Source + " - " + ex.Message);
                                 productError = "Der MwStCode hat kein gültiges Format... Artikelexport wird beendet";
                                 a.Mwstcode = 0;
                             }
@@ -120,9 +120,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 // row stays set.
                                 syncSettings.SyncGewicht = true;
                             }
-                            catch (Exception eu)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export Gewicht -> " + eu.Source + " - " + eu.Message);
+                                Logger.LogError("Export Gewicht -> " + ex.Source + " - " + ex.Message);
                                 a.Gewicht = 0;
                                 productError = "Das Gewicht hat kein gültiges Format... Artikelexport wird beendet";
                             }
@@ -136,9 +136,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 a.Volumen = !el.GetElementsByTagName("Volumen")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Volumen")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncVolumen = true;
                             }
-                            catch (Exception et)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export Volumen -> " + et.Source + " - " + et.Message);
+                                Logger.LogError("Export Volumen -> " + ex.Source + " - " + ex.Message);
                                 productError = "Das Volumen hat kein gültiges Format... Artikelexport wird beendet";
                             }
                         }
@@ -155,9 +155,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 a.ArtikelpreisNetto = !el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisNetto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisNetto = true;
                             }
-                            catch (Exception eb)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export ArtikelpreisNetto -> " + eb.Source + " - " + eb.Message);
+                                Logger.LogError("Export ArtikelpreisNetto -> " + ex.Source + " - " + ex.Message);
                                 a.ArtikelpreisNetto = 0;
                                 productError = "Der ArtikelpreisNetto hat kein gültiges Format... Artikelexport wird beendet";
                             }
@@ -169,9 +169,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 a.ArtikelpreisBrutto = !el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelpreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArtikelPreisBrutto = true;
                             }
-                            catch (Exception ez)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export ArtikelpreisBrutto -> " + ez.Source + " - " + ez.Message);
+                                Logger.LogError("Export ArtikelpreisBrutto -> " + ex.Source + " - " + ex.Message);
                                 a.ArtikelpreisBrutto = 0;
                                 productError = "Der ArtikelpreisBrutto hat kein gültiges Format... Artikelexport wird beendet";
                             }
@@ -184,9 +184,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 a.ProductPriceQuantity = !el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("ArtikelPreisBeziehtSichAufMenge")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncArticlesPriceQuantity = true;
                             }
-                            catch (Exception ec)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export ArtikelPreisBeziehtSichAufMenge -> " + ec.Source + " - " + ec.Message);
+                                Logger.LogError("Export ArtikelPreisBeziehtSichAufMenge -> " + ex.Source + " - " + ex.Message);
                                 productError = "Der ArtikelPreisBeziehtSichAufMenge hat kein gültiges Format... Artikelexport wird beendet";
                                 a.ProductPriceQuantity = 0;
                             }
@@ -206,9 +206,9 @@ namespace de.welrotix.ShopConnector.helperclass
                                 a.Einkaufspreis = !el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Equals("") ? Convert.ToSingle(el.GetElementsByTagName("Einkaufspreis")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture) : 0;
                                 syncSettings.SyncEinkaufspreis = true;
                             }
-                            catch (Exception eo)
+                            catch (Exception ex)
                             {
-                                Logger.LogError("Export Einkaufspreis -> " + eo.Source + " - " + eo.Message);
+                                Logger.LogError("Export Einkaufspreis -> " + ex.Source + " - " + ex.Message);
                                 a.Einkaufspreis = 0;
                                 productError = "Der Einkaufspreis hat kein gültiges Format... Artikelexport wird beendet";
                             }
