@@ -544,7 +544,7 @@ namespace de.welrotix.ShopConnector.helperclass
                             }
                             else
                             {
-                                l.LagerBestandAktuell = (float)-32758;
+                                l.LagerBestandAktuell = -32758;
                             }
                         }
                         catch (Exception ex)
@@ -567,7 +567,7 @@ namespace de.welrotix.ShopConnector.helperclass
                             }
                             else
                             {
-                                l.LagerMindestBestand = (float)-32758;
+                                l.LagerMindestBestand = -32758;
                             }
                         }
                         catch (Exception ex)
