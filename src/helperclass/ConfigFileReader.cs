@@ -135,7 +135,7 @@ namespace de.welrotix.ShopConnector.helperclass
         }
 
 
-        public static bool DoesConfigValueExisits(IEnumerable<string> args)
+        public static bool DoesConfigValueExist(IEnumerable<string> args)
         {
             string path = new ConfigFilePath().GetConfigFilePath();
             if (!File.Exists(path))

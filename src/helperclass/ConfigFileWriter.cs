@@ -250,7 +250,7 @@ namespace de.welrotix.ShopConnector.helperclass
         {
             // The existence check reads through ConfigFileReader rather than the loaded doc, so it
             // relies on the file having been saved by the step before.
-            if (!ConfigFileReader.DoesConfigValueExisits(new string[2] { "generell", "PackageSplittingAmount" }))
+            if (!ConfigFileReader.DoesConfigValueExist(new string[2] { "generell", "PackageSplittingAmount" }))
             {
                 var generell = doc.SelectSingleNode("velviFenConfig//generell");
                 var newNode = doc.CreateNode(XmlNodeType.Element, "PackageSplittingAmount", null);
@@ -267,7 +267,7 @@ namespace de.welrotix.ShopConnector.helperclass
 
         private void writeEbay(XmlDocument doc)
         {
-            if (!ConfigFileReader.DoesConfigValueExisits(new string[2] { "shops", "ebay" }))
+            if (!ConfigFileReader.DoesConfigValueExist(new string[2] { "shops", "ebay" }))
             {
                 var shops = doc.SelectSingleNode("velviFenConfig//shops");
                 var ebay = doc.CreateElement("ebay");
@@ -335,7 +335,7 @@ namespace de.welrotix.ShopConnector.helperclass
 
         private void writeEbayFormatting(XmlDocument doc)
         {
-            if (!ConfigFileReader.DoesConfigValueExisits(new string[4] { "shops", "ebay", "formatting", "useShippingAsPaymentAdress" }))
+            if (!ConfigFileReader.DoesConfigValueExist(new string[4] { "shops", "ebay", "formatting", "useShippingAsPaymentAdress" }))
             {
                 // Depends on writeEbay having run first; with no ebay node, AppendChild throws.
                 var ebay = doc.SelectSingleNode("velviFenConfig//shops//ebay");
@@ -352,7 +352,7 @@ namespace de.welrotix.ShopConnector.helperclass
         private void writeOldEbayFormatting(XmlDocument doc)
         {
             // The formatting node comes from writeEbayFormatting, which must run before this step.
-            if (!ConfigFileReader.DoesConfigValueExisits(new string[4] { "shops", "ebay", "formatting", "useShippingAsMainAdress" }))
+            if (!ConfigFileReader.DoesConfigValueExist(new string[4] { "shops", "ebay", "formatting", "useShippingAsMainAdress" }))
             {
                 var formatting = doc.SelectSingleNode("velviFenConfig//shops//ebay//formatting");
                 XmlElement newElement = doc.CreateElement("useShippingAsMainAdress");
@@ -366,7 +366,7 @@ namespace de.welrotix.ShopConnector.helperclass
 
         private void writeSecurityProtocols(XmlDocument doc)
         {
-            if (!ConfigFileReader.DoesConfigValueExisits(new string[2] { "generell", "SecurityProtocols" }))
+            if (!ConfigFileReader.DoesConfigValueExist(new string[2] { "generell", "SecurityProtocols" }))
             {
                 var generell = doc.SelectSingleNode("velviFenConfig//generell");
                 var newNode = doc.CreateElement("SecurityProtocols");
