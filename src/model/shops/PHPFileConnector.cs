@@ -354,17 +354,17 @@ namespace de.welrotix.ShopConnector.model.shops
                 // paging information can be read.
                 int articleCount = 10;
                 int fileCount = 1;
-                int val_articleCount;
+                int parsedArticleCount;
                 // Paging is used only when the caller did not request it, PackageSplitting is
                 // enabled, the shop answered the paging query, and ArticleCount parses as an
                 // integer. Otherwise a single request without offset and limit is sent.
                 try
                 {
-                    if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out val_articleCount)) 
+                    if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out parsedArticleCount)) 
                     {
                         // splitting durchführen falls möglich
                         paging = true;
-                        articleCount = val_articleCount;
+                        articleCount = parsedArticleCount;
                         // Rounds up so a partial last package is still fetched: 250 articles with a
                         // split size of 100 give 250 / 100 + 1 = 3 requests, at offsets 0, 100 and
                         // 200.
