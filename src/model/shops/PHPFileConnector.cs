@@ -360,7 +360,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 // integer. Otherwise a single request without offset and limit is sent.
                 try
                 {
-                    if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out parsedArticleCount)) 
+                    if (!paging && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out parsedArticleCount)) 
                     {
                         // splitting durchführen falls möglich
                         paging = true;
@@ -466,7 +466,7 @@ namespace de.welrotix.ShopConnector.model.shops
                         // A 501 answer is read as the shop rejecting the UTF-8 Content-Encoding
                         // header. The call is repeated once without it. The recursive call passes
                         // isUTF8 = false, so it cannot recurse again.
-                        if (isUTF8 && paging == false)
+                        if (isUTF8 && !paging)
                         {
                             if (GET_ARTICLES_FROM_PHP_FILE(ref Fehlermeldung, false,false) > 0)
                             {
@@ -486,7 +486,7 @@ namespace de.welrotix.ShopConnector.model.shops
                     _Answer.Close();
                     Answer.Close();
                     
-                    if (paging == false)
+                    if (!paging)
                     {
                         if (result.Contains("Artikelimport"))
                         {
