@@ -641,7 +641,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 if (ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting"))
                 {
                     List<XmlDocument> documents = new SplittedArticleBuilder().SplitArticleExport(mainSetting.WEBSERVICE_RESULT_FILEPATH);
-                    int errorCount = 0;
+                    int successCount = 0;
                     int actualIndex = 1;
                     if(worker != null)
                     {
@@ -678,16 +678,16 @@ namespace de.welrotix.ShopConnector.model.shops
                         if (result.Contains("SUCCESS"))
                         {
                             writeResult(result, "Artikelexport");
-                            // Despite its name, this counter counts successful packages. SUCCESS
+                            // This counter counts successful packages. SUCCESS
                             // adds 1, ROLLBACK subtracts 1, and any other answer leaves it
                             // unchanged.
-                            errorCount += 1;
+                            successCount += 1;
                         }
                         else if (result.Contains("ROLLBACK"))
                         {
 
                             writeResult(result, "Artikelexport");
-                            errorCount += -1;
+                            successCount += -1;
                         }
                         actualIndex++;
                     }
@@ -695,11 +695,11 @@ namespace de.welrotix.ShopConnector.model.shops
                     // Returns 1 only if every package answered SUCCESS. For example, 3 packages
                     // with answers SUCCESS, SUCCESS and no keyword give 2 < 3, so the result is
                     // -1.
-                    if(errorCount >= documents.Count)
+                    if(successCount >= documents.Count)
                     {
                         return 1;
                     }
-                    else if(errorCount < documents.Count)
+                    else if(successCount < documents.Count)
                     {
                         return -1;
                     }
@@ -825,7 +825,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 if (ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting"))
                 {
                     List<XmlDocument> documents = new SplittedArticleBuilder().SplitArticlePriceExport(mainSetting.WEBSERVICE_RESULT_FILEPATH);
-                    int errorCount = 0;
+                    int successCount = 0;
                     int actualIndex = 1;
                     if (worker != null)
                     {
@@ -862,23 +862,23 @@ namespace de.welrotix.ShopConnector.model.shops
                             writeResult(result, "Artikelpreisexport");
                             // Counts successful packages. SUCCESS adds 1, ROLLBACK subtracts 1,
                             // and other answers add nothing.
-                            errorCount += 1;
+                            successCount += 1;
                         }
                         else if (result.Contains("ROLLBACK"))
                         {
                             writeResult(result, "Artikelpreisexport");
-                            errorCount += -1;
+                            successCount += -1;
                         }
                         actualIndex++;
                     }
 
                     // Returns 1 only if every package answered SUCCESS. Any ROLLBACK or
                     // unrecognised answer makes the sum smaller than the package count.
-                    if (errorCount >= documents.Count)
+                    if (successCount >= documents.Count)
                     {
                         return 1;
                     }
-                    else if (errorCount < documents.Count)
+                    else if (successCount < documents.Count)
                     {
                         return -1;
                     }
