@@ -649,7 +649,7 @@ namespace de.welrotix.ShopConnector.model.shops
                         // before the final evaluation.
                         worker.SetMaxValue(documents.Count + 1);
                     }
-                    foreach (XmlDocument tmpDoc in documents)
+                    foreach (XmlDocument packageDoc in documents)
                     {
                         if (worker != null)
                         {
@@ -657,13 +657,13 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
 
                         HttpWebRequest webRequest;
-                        buildWebRequest("omx_to_shop", out webRequest, tmpDoc.OuterXml, isUTF8);
+                        buildWebRequest("omx_to_shop", out webRequest, packageDoc.OuterXml, isUTF8);
 
                         // Writes the body bytes whose length buildWebRequest already set as
                         // ContentLength.
                         Stream writeOut = webRequest.GetRequestStream();
                         UTF8Encoding encoding = new UTF8Encoding();
-                        byte[] fileBytes = encoding.GetBytes(tmpDoc.OuterXml);
+                        byte[] fileBytes = encoding.GetBytes(packageDoc.OuterXml);
                         writeOut.Write(fileBytes, 0, fileBytes.Length);
                         writeOut.Close();
 
@@ -833,7 +833,7 @@ namespace de.welrotix.ShopConnector.model.shops
                     }
 
                     // übertrage alle Dokumente einzeln
-                    foreach (XmlDocument tmpDoc in documents)
+                    foreach (XmlDocument packageDoc in documents)
                     {
                         if (worker != null)
                         {
@@ -841,11 +841,11 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
 
                         HttpWebRequest webRequest;
-                        buildWebRequest("pricelist_to_shop", out webRequest, tmpDoc.OuterXml, isUTF8);
+                        buildWebRequest("pricelist_to_shop", out webRequest, packageDoc.OuterXml, isUTF8);
 
                         Stream writeOut = webRequest.GetRequestStream();
                         UTF8Encoding encoding = new UTF8Encoding();
-                        byte[] fileBytes = encoding.GetBytes(tmpDoc.OuterXml);
+                        byte[] fileBytes = encoding.GetBytes(packageDoc.OuterXml);
                         writeOut.Write(fileBytes, 0, fileBytes.Length);
                         writeOut.Close();
 
