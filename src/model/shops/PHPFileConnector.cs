@@ -1484,12 +1484,12 @@ namespace de.welrotix.ShopConnector.model.shops
             else
             {
                 UTF8Encoding encoding = new UTF8Encoding();
-                byte[] Array = encoding.GetBytes(file);
+                byte[] fileBytes = encoding.GetBytes(file);
                 // ContentLength must equal the number of UTF-8 bytes the caller later writes, not
                 // the character count. "Ä" is one char but two bytes. Callers therefore encode the
                 // same string with UTF8Encoding, and UTF8Encoding without a BOM keeps both counts
                 // equal.
-                webRequest.ContentLength = Array.Length;
+                webRequest.ContentLength = fileBytes.Length;
             }
 
             // The Content-Encoding header is what shops answering 501 reject. Callers retry with
