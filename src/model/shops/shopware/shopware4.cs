@@ -374,11 +374,11 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
             Settings sett = new Settings();
             try
             {
-                XmlDocument doc1 = new XmlDocument();
-                doc1.Load(sett.WEBSERVICE_RESULT_FILEPATH);
+                XmlDocument doc = new XmlDocument();
+                doc.Load(sett.WEBSERVICE_RESULT_FILEPATH);
                 // Marks each order in the result file that has a BestellnummerShop, one request
                 // per order; replies are not checked.
-                foreach (XmlElement node in doc1.GetElementsByTagName("Bestellvorgang"))
+                foreach (XmlElement node in doc.GetElementsByTagName("Bestellvorgang"))
                 {
                     if (node != null)
                         if (node.GetElementsByTagName("BestellnummerShop")[0] != null)
