@@ -384,11 +384,10 @@ namespace de.welrotix.ShopConnector.model.shops.shopware
                         if (node.GetElementsByTagName("BestellnummerShop")[0] != null)
                         {
                             var bestellnummer = node.GetElementsByTagName("BestellnummerShop")[0].InnerText;
-                            string result;
                             using (var client = AnyShopConnector.HttpClient())
                             {
                                 var url = buildRequestUrl("setOrderStatus/id/" + bestellnummer);
-                                result = client.GetStringAsync(url).Result;
+                                _ = client.GetStringAsync(url).Result;
                             }
                         }
                 }
