@@ -489,7 +489,7 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                 doc.Load(settings.WEBSERVICE_RESULT_FILEPATH);
 
                 //EXPORTPROTOKOLL anhängen
-                XmlNode Header = doc.SelectSingleNode(typ);
+                XmlNode rootNode = doc.SelectSingleNode(typ);
                 XmlNode ExportprotokollNode = doc.CreateElement("Exportprotokoll");
                 
                 //Export_Status
@@ -508,10 +508,10 @@ namespace de.welrotix.ShopConnector.model.shops.magento
                 ExportprotokollNode.AppendChild(anzahlDatenErfolg);
 
                 //Exportprotokoll anhängen:
-                if (Header != null)
+                if (rootNode != null)
                 {
-                    Header.AppendChild(ExportprotokollNode);
-                    doc.AppendChild(Header);
+                    rootNode.AppendChild(ExportprotokollNode);
+                    doc.AppendChild(rootNode);
                 }
 
                 // This overwrites the result file. In splitting mode every package writes its own
