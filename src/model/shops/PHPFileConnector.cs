@@ -354,17 +354,17 @@ namespace de.welrotix.ShopConnector.model.shops
                 // paging information can be read.
                 int articleCount = 10;
                 int fileCount = 1;
-                int val_articleCount;
+                int parsedArticleCount;
                 // Paging is used only when the caller did not request it, PackageSplitting is
                 // enabled, the shop answered the paging query, and ArticleCount parses as an
                 // integer. Otherwise a single request without offset and limit is sent.
                 try
                 {
-                    if (paging == false && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out val_articleCount)) 
+                    if (!paging && ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting") && !string.IsNullOrEmpty(pagingInfos) && int.TryParse(XDocument.Parse(pagingInfos).XPathSelectElement("/PagingInformations/ArticleCount")?.Value, out parsedArticleCount)) 
                     {
                         // splitting durchführen falls möglich
                         paging = true;
-                        articleCount = val_articleCount;
+                        articleCount = parsedArticleCount;
                         // Rounds up so a partial last package is still fetched: 250 articles with a
                         // split size of 100 give 250 / 100 + 1 = 3 requests, at offsets 0, 100 and
                         // 200.
@@ -466,7 +466,7 @@ namespace de.welrotix.ShopConnector.model.shops
                         // A 501 answer is read as the shop rejecting the UTF-8 Content-Encoding
                         // header. The call is repeated once without it. The recursive call passes
                         // isUTF8 = false, so it cannot recurse again.
-                        if (isUTF8 && paging == false)
+                        if (isUTF8 && !paging)
                         {
                             if (GET_ARTICLES_FROM_PHP_FILE(ref Fehlermeldung, false,false) > 0)
                             {
@@ -486,7 +486,7 @@ namespace de.welrotix.ShopConnector.model.shops
                     _Answer.Close();
                     Answer.Close();
                     
-                    if (paging == false)
+                    if (!paging)
                     {
                         if (result.Contains("Artikelimport"))
                         {
@@ -641,7 +641,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 if (ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting"))
                 {
                     List<XmlDocument> documents = new SplittedArticleBuilder().SplitArticleExport(mainSetting.WEBSERVICE_RESULT_FILEPATH);
-                    int errorCount = 0;
+                    int successCount = 0;
                     int actualIndex = 1;
                     if(worker != null)
                     {
@@ -649,7 +649,7 @@ namespace de.welrotix.ShopConnector.model.shops
                         // before the final evaluation.
                         worker.SetMaxValue(documents.Count + 1);
                     }
-                    foreach (XmlDocument tmpDoc in documents)
+                    foreach (XmlDocument packageDoc in documents)
                     {
                         if (worker != null)
                         {
@@ -657,13 +657,13 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
 
                         HttpWebRequest webRequest;
-                        buildWebRequest("omx_to_shop", out webRequest, tmpDoc.OuterXml, isUTF8);
+                        buildWebRequest("omx_to_shop", out webRequest, packageDoc.OuterXml, isUTF8);
 
                         // Writes the body bytes whose length buildWebRequest already set as
                         // ContentLength.
                         Stream writeOut = webRequest.GetRequestStream();
                         UTF8Encoding encoding = new UTF8Encoding();
-                        byte[] fileBytes = encoding.GetBytes(tmpDoc.OuterXml);
+                        byte[] fileBytes = encoding.GetBytes(packageDoc.OuterXml);
                         writeOut.Write(fileBytes, 0, fileBytes.Length);
                         writeOut.Close();
 
@@ -678,16 +678,16 @@ namespace de.welrotix.ShopConnector.model.shops
                         if (result.Contains("SUCCESS"))
                         {
                             writeResult(result, "Artikelexport");
-                            // Despite its name, this counter counts successful packages. SUCCESS
+                            // This counter counts successful packages. SUCCESS
                             // adds 1, ROLLBACK subtracts 1, and any other answer leaves it
                             // unchanged.
-                            errorCount += 1;
+                            successCount += 1;
                         }
                         else if (result.Contains("ROLLBACK"))
                         {
 
                             writeResult(result, "Artikelexport");
-                            errorCount += -1;
+                            successCount += -1;
                         }
                         actualIndex++;
                     }
@@ -695,11 +695,11 @@ namespace de.welrotix.ShopConnector.model.shops
                     // Returns 1 only if every package answered SUCCESS. For example, 3 packages
                     // with answers SUCCESS, SUCCESS and no keyword give 2 < 3, so the result is
                     // -1.
-                    if(errorCount >= documents.Count)
+                    if(successCount >= documents.Count)
                     {
                         return 1;
                     }
-                    else if(errorCount < documents.Count)
+                    else if(successCount < documents.Count)
                     {
                         return -1;
                     }
@@ -825,7 +825,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 if (ConfigFileReader.GetValueFromGenerellConfig("PackageSplitting"))
                 {
                     List<XmlDocument> documents = new SplittedArticleBuilder().SplitArticlePriceExport(mainSetting.WEBSERVICE_RESULT_FILEPATH);
-                    int errorCount = 0;
+                    int successCount = 0;
                     int actualIndex = 1;
                     if (worker != null)
                     {
@@ -833,7 +833,7 @@ namespace de.welrotix.ShopConnector.model.shops
                     }
 
                     // übertrage alle Dokumente einzeln
-                    foreach (XmlDocument tmpDoc in documents)
+                    foreach (XmlDocument packageDoc in documents)
                     {
                         if (worker != null)
                         {
@@ -841,11 +841,11 @@ namespace de.welrotix.ShopConnector.model.shops
                         }
 
                         HttpWebRequest webRequest;
-                        buildWebRequest("pricelist_to_shop", out webRequest, tmpDoc.OuterXml, isUTF8);
+                        buildWebRequest("pricelist_to_shop", out webRequest, packageDoc.OuterXml, isUTF8);
 
                         Stream writeOut = webRequest.GetRequestStream();
                         UTF8Encoding encoding = new UTF8Encoding();
-                        byte[] fileBytes = encoding.GetBytes(tmpDoc.OuterXml);
+                        byte[] fileBytes = encoding.GetBytes(packageDoc.OuterXml);
                         writeOut.Write(fileBytes, 0, fileBytes.Length);
                         writeOut.Close();
 
@@ -862,23 +862,23 @@ namespace de.welrotix.ShopConnector.model.shops
                             writeResult(result, "Artikelpreisexport");
                             // Counts successful packages. SUCCESS adds 1, ROLLBACK subtracts 1,
                             // and other answers add nothing.
-                            errorCount += 1;
+                            successCount += 1;
                         }
                         else if (result.Contains("ROLLBACK"))
                         {
                             writeResult(result, "Artikelpreisexport");
-                            errorCount += -1;
+                            successCount += -1;
                         }
                         actualIndex++;
                     }
 
                     // Returns 1 only if every package answered SUCCESS. Any ROLLBACK or
                     // unrecognised answer makes the sum smaller than the package count.
-                    if (errorCount >= documents.Count)
+                    if (successCount >= documents.Count)
                     {
                         return 1;
                     }
-                    else if (errorCount < documents.Count)
+                    else if (successCount < documents.Count)
                     {
                         return -1;
                     }
@@ -1484,12 +1484,12 @@ namespace de.welrotix.ShopConnector.model.shops
             else
             {
                 UTF8Encoding encoding = new UTF8Encoding();
-                byte[] Array = encoding.GetBytes(file);
+                byte[] fileBytes = encoding.GetBytes(file);
                 // ContentLength must equal the number of UTF-8 bytes the caller later writes, not
                 // the character count. "Ä" is one char but two bytes. Callers therefore encode the
                 // same string with UTF8Encoding, and UTF8Encoding without a BOM keeps both counts
                 // equal.
-                webRequest.ContentLength = Array.Length;
+                webRequest.ContentLength = fileBytes.Length;
             }
 
             // The Content-Encoding header is what shops answering 501 reject. Callers retry with
