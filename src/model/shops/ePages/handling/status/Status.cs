@@ -25,7 +25,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.status
         static public int SetOrdersStatuses(string error)
         {
             var settings = new Settings();
-            string url = settings.WEBSERVICE_LOGIN;
+            string login = settings.WEBSERVICE_LOGIN;
             string resultFile = settings.WEBSERVICE_RESULT_FILEPATH;
             string webserviceURL = settings.WEBSERVICE_URL;
 
@@ -55,7 +55,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.status
             }
 
             //Setzung der Orderpfad
-            string[] pathHoster = url.Split('/');
+            string[] pathHoster = login.Split('/');
             try
             {
                 // A missing or unreadable file yields null, and iterating null throws into the
@@ -67,7 +67,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.status
                     // under "/Shops/" plus the bare login.
                     if ((webserviceURL.ToLower().Contains("wiso")) && (webserviceURL.ToLower().Contains("strato")))
                     {
-                        input.Path = "/Shops/" + url + "/Customers/" + orderPath;
+                        input.Path = "/Shops/" + login + "/Customers/" + orderPath;
                     }
                     else
                     {
