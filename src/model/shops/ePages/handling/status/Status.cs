@@ -121,16 +121,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.status
                     xDoc.XmlResolver = null;
                     xDoc.Load(FileRef);
                     XmlElement root = xDoc.DocumentElement;
-                    XmlNodeList nodeList = xDoc.SelectNodes("//BestellnummerShop");
-                    XmlNodeList nodeList2 = xDoc.SelectNodes("//KundennummerWebshop");
+                    XmlNodeList orderNumberNodes = xDoc.SelectNodes("//BestellnummerShop");
+                    XmlNodeList customerNumberNodes = xDoc.SelectNodes("//KundennummerWebshop");
 
-                    var customerList = new ArrayList();
-                    for (int i = 0; i <= nodeList.Count - 1; i++)
+                    var orderPaths = new ArrayList();
+                    for (int i = 0; i <= orderNumberNodes.Count - 1; i++)
                     {
-                        customerList.Add(nodeList2[i].InnerText + "/Orders/" + nodeList[i].InnerText);
+                        orderPaths.Add(customerNumberNodes[i].InnerText + "/Orders/" + orderNumberNodes[i].InnerText);
                     }
 
-                    return customerList;
+                    return orderPaths;
                 }
             }
             catch (Exception e)
