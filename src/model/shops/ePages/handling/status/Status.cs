@@ -120,7 +120,6 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.status
                     // Null resolver keeps Load from fetching external DTDs or entities.
                     xDoc.XmlResolver = null;
                     xDoc.Load(FileRef);
-                    XmlElement root = xDoc.DocumentElement;
                     XmlNodeList orderNumberNodes = xDoc.SelectNodes("//BestellnummerShop");
                     XmlNodeList customerNumberNodes = xDoc.SelectNodes("//KundennummerWebshop");
 
