@@ -105,20 +105,20 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.order
                 {
                     // The empty array and the "Id" list are passed to further getInfo parameters
                     // of the generated client, between attributes and languages.
-                    TGetInfo_Return[] products = stub.getInfo(orderPaths, attributes, new string[0], new string[] { "Id" }, languages);
+                    TGetInfo_Return[] orders = stub.getInfo(orderPaths, attributes, new string[0], new string[] { "Id" }, languages);
 
                     var returnValues = new ArrayList();
-                    foreach (TGetInfo_Return product in products)
+                    foreach (TGetInfo_Return order in orders)
                     {
-                        if (product.Error == null)
+                        if (order.Error == null)
                         {
-                            Logger.LogInfo("Informationen zur Bestellung erfolreich abgerufen: " + product.Path);
-                            returnValues.Add(product);
+                            Logger.LogInfo("Informationen zur Bestellung erfolreich abgerufen: " + order.Path);
+                            returnValues.Add(order);
                         }
                         else
                         {
                             orderError = Resources.ORDER_GETINFO_ERROR;
-                            Logger.LogError("Informationen zur Bestellung fehlerhaft abgerufen: (Epages Fehler):\n" + product.Error.Message);
+                            Logger.LogError("Informationen zur Bestellung fehlerhaft abgerufen: (Epages Fehler):\n" + order.Error.Message);
                         }
                     }
                     return returnValues;
