@@ -55,7 +55,6 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
                 var product = createdProducts[i];
                 //falls keine Error geworden ist
                 if (product.Error == null) {
-                    new ProductImageServiceRef.TUpload_Input();
                     Logger.LogInfo("Erstellung des Produkts erfolreich: " + product.Path);
                     returnvalues.Add(product);
                 } else {
