@@ -282,11 +282,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.service.product
                     TGetInfo_Return[] productReturnValues = stub.getInfo(Paths, attributes, languages);
 
                     //Ein Artikeleinzeln verarbeiten (falls schon alle drinnen, zaehlt der counter weiter)
-                    foreach (TGetInfo_Return temp in productReturnValues)
+                    foreach (TGetInfo_Return productReturnValue in productReturnValues)
                     {
                         // Writing past ProductPaths.Length throws if the service returns more
                         // entries than requested, which the catch turns into null.
-                        returnValues[pathCounter] = temp;
+                        returnValues[pathCounter] = productReturnValue;
                         pathCounter++;
                     }
                 }
