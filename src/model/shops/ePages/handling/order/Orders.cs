@@ -41,7 +41,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 SetOrderStatusToFind(findstatus);
                 os.Find(findstatus, ref orderError);
 
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     return 1;
                 }
@@ -76,7 +76,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 SetOrderStatusToFind(findstatus);
                 
                 string[] orders =  os.Find(findstatus, ref orderError);
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     if (orders.Length == 0)
                     {
@@ -124,7 +124,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 
                 string[] orders = os.Find(findstatus, ref orderError);
 
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     // Only the CustomerComment attribute is requested, and writeXmlOrders reads it
                     // as Attributes[0]; adding more names here shifts that index.
@@ -148,7 +148,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                     {
                         // IsFileNameValid may already have set orderError from an exception; the
                         // generic message is only used when that is empty.
-                        if (orderError.ToString().Equals(""))
+                        if (orderError.Equals(""))
                         {
                             orderError = "XML Import-Datei Bestellungen " + sFileRef + ": ungültiger Dateiname.";
                         }
