@@ -681,14 +681,14 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                                     // Artikelname + Choicename
                                     {
                                         //Produkt direkt holen, um Name abweichend schreiben zu können
-                                        ProductServiceRef.TGetInfo_Return product_esxist = (ProductServiceRef.TGetInfo_Return)model.shops.ePages.handling.product.Products.GetSingleArticle(product.Product)[0];
-                                        if (product_esxist != null)
+                                        ProductServiceRef.TGetInfo_Return shopProduct = (ProductServiceRef.TGetInfo_Return)model.shops.ePages.handling.product.Products.GetSingleArticle(product.Product)[0];
+                                        if (shopProduct != null)
                                         {
                                             string attrValue = "";
                                             // The attribute values are appended, each followed by
                                             // a space, so the text ends with a trailing space:
                                             // "Shirt " plus "rot " gives "Shirt rot ".
-                                            foreach (ProductServiceRef.TAttribute att in product_esxist.VariationAttributes)
+                                            foreach (ProductServiceRef.TAttribute att in shopProduct.VariationAttributes)
                                             {
                                                 attrValue += att.Value + " ";
                                             }
@@ -742,11 +742,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                                         String[] array_product = new String[] { product.Product };
                                         var productInfos = PSC.GetInfo(array_product, ref orderError);
 
-                                        foreach (ProductServiceRef.TGetInfo_Return product2 in productInfos)
+                                        foreach (ProductServiceRef.TGetInfo_Return productInfo in productInfos)
                                         {
-                                            if (product2.DepositPrices != null)
+                                            if (productInfo.DepositPrices != null)
                                             {
-                                                foreach (ProductServiceRef.TProductPrice dp in product2.DepositPrices)
+                                                foreach (ProductServiceRef.TProductPrice dp in productInfo.DepositPrices)
                                                 {
                                                     if (dp.CurrencyID.Equals("EUR") && dp.Price > 0)
                                                     {
