@@ -739,8 +739,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                                 {
                                     if (result.Length != 0)
                                     {
-                                        String[] array_product = new String[] { product.Product };
-                                        var productInfos = PSC.GetInfo(array_product, ref orderError);
+                                        var productInfos = PSC.GetInfo(new String[] { product.Product }, ref orderError);
 
                                         foreach (ProductServiceRef.TGetInfo_Return productInfo in productInfos)
                                         {
