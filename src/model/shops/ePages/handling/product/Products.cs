@@ -57,7 +57,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 psc = new ProductServiceClient();
 
                 service = new ProductTypeRef.ProductTypeService();
-                service.Credentials = (ICredentials) CredentialBuilder.GetCredential();
+                service.Credentials = CredentialBuilder.GetCredential();
                 service.PreAuthenticate = true;
                 service.Url = settings.WEBSERVICE_URL;
 
@@ -108,7 +108,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
             {
                 psc = new ProductServiceClient();
                 service = new ProductTypeRef.ProductTypeService();
-                service.Credentials = (ICredentials) CredentialBuilder.GetCredential();
+                service.Credentials = CredentialBuilder.GetCredential();
                 
                 // The timeout is 300000 ms, which is 5 minutes, because GetInfo calls for large
                 // product sets can be slow.
