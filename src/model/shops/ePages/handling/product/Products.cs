@@ -317,7 +317,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     return -2;
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(settings.WEBSERVICE_RESULT_FILEPATH);
