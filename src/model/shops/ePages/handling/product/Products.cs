@@ -2152,7 +2152,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         priceListVar.ValidTo = DateTime.Now.AddYears(80);
                         // The currency comes from the first price of the first article and falls
                         // back to "EUR" only when that price entry is null.
-                        priceListVar.CurrencyID = priceListVar.CurrencyID = temp.Preise[0] != null ? ((Preis)temp.Preise[0]).PreisWaehrung : "EUR";
+                        priceListVar.CurrencyID = temp.Preise[0] != null ? ((Preis)temp.Preise[0]).PreisWaehrung : "EUR";
                         priceListVar.Name = new[] { new PriceListServiceRef.TLocalizedValue { LanguageCode = "de", Value = priceList.Name } };
                         // Create is tried first. An error is taken to mean the list already
                         // exists, and it is then updated by path.
