@@ -2141,8 +2141,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         priceListVar.Alias = priceList.Name;
 
                         // Look if Use net values
-                        Article temp = (Article)priceList.Artikel[0];
-                        if(((Preis)temp.Preise[0]).VerkaufspreisNetto > 0)
+                        Article firstArticle = (Article)priceList.Artikel[0];
+                        if(((Preis)firstArticle.Preise[0]).VerkaufspreisNetto > 0)
                         {
                             taxModel = "net";
                         }
@@ -2152,7 +2152,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         priceListVar.ValidTo = DateTime.Now.AddYears(80);
                         // The currency comes from the first price of the first article and falls
                         // back to "EUR" only when that price entry is null.
-                        priceListVar.CurrencyID = temp.Preise[0] != null ? ((Preis)temp.Preise[0]).PreisWaehrung : "EUR";
+                        priceListVar.CurrencyID = firstArticle.Preise[0] != null ? ((Preis)firstArticle.Preise[0]).PreisWaehrung : "EUR";
                         priceListVar.Name = new[] { new PriceListServiceRef.TLocalizedValue { LanguageCode = "de", Value = priceList.Name } };
                         // Create is tried first. An error is taken to mean the list already
                         // exists, and it is then updated by path.
