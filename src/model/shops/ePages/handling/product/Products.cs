@@ -2209,16 +2209,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     // PreisGiltab as the quantity. When the gross price is zero,
                                     // the net price is sent.
                                     PriceListAssignmentServiceRef.TScalePrice[] staffeln = new PriceListAssignmentServiceRef.TScalePrice[article.Preise.Count];
-                                    int temper = 0;
+                                    int scaleIndex = 0;
                                     foreach (Preis staffel in article.Preise)
                                     {
-                                        PriceListAssignmentServiceRef.TScalePrice temp2 = new PriceListAssignmentServiceRef.TScalePrice();
-                                        temp2.Quantity = staffel.PreisGiltab;
+                                        PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
+                                        scalePrice.Quantity = staffel.PreisGiltab;
                                         // Check if there is no Bruttoprice 
-                                        temp2.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                        scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
 
-                                        staffeln[temper] = temp2;
-                                        temper++;
+                                        staffeln[scaleIndex] = scalePrice;
+                                        scaleIndex++;
                                     }
 
                                     priceInput.ScalePrices = staffeln;
@@ -2261,16 +2261,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
 
                                 
                                 PriceListAssignmentServiceRef.TScalePrice[] staffeln = new PriceListAssignmentServiceRef.TScalePrice[article.Preise.Count];
-                                int temper = 0;
+                                int scaleIndex = 0;
                                 foreach (Preis staffel in article.Preise)
                                 {
-                                    PriceListAssignmentServiceRef.TScalePrice temp2 = new PriceListAssignmentServiceRef.TScalePrice();
-                                    temp2.Quantity = staffel.PreisGiltab;
+                                    PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
+                                    scalePrice.Quantity = staffel.PreisGiltab;
                                     // Check if there is no Bruttoprice
-                                    temp2.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                    scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
 
-                                    staffeln[temper] = temp2;
-                                    temper++;
+                                    staffeln[scaleIndex] = scalePrice;
+                                    scaleIndex++;
                                 }
 
                                 priceInput.ScalePrices = staffeln;
