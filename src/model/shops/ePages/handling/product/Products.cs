@@ -2397,15 +2397,15 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         // A new client is created for every stock entry. The last one created is
                         // the client that sends the batch at the end.
                         psc = new ProductServiceClient();
-                        string[] alllegerbestaende = psc.Find(articleFindInput, ref productError);
+                        string[] foundPaths = psc.Find(articleFindInput, ref productError);
                         TUpdate_Input articleUpdateInput = new TUpdate_Input();
                         // Find is searched by alias. When the first hit is a non-empty path, that
                         // path is used. Otherwise a path is built from the login as
                         // "/Shops/<login>/Products/<Artikelnummer>", with no splitting of the
                         // login.
-                        if (alllegerbestaende.Length > 0 && alllegerbestaende[0].Length>0)
+                        if (foundPaths.Length > 0 && foundPaths[0].Length>0)
                         {
-                            articleUpdateInput.Path = alllegerbestaende[0];
+                            articleUpdateInput.Path = foundPaths[0];
                         }
                         else
                         {
