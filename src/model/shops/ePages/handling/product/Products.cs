@@ -305,9 +305,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count+"";
                     node.AppendChild(total);
                     
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
                     
                     basenode.AppendChild(node);
                     // basenode is already part of doc. This call is kept in the same order as the
@@ -332,9 +332,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles != null ? articles.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -1096,11 +1096,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         node.AppendChild(total);
 
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                         // On success, the count of transferred records is the total article count,
                         // including articles skipped because they already existed.
-                        err.InnerText = articles.Count + "";
-                        node.AppendChild(err);
+                        succeeded.InnerText = articles.Count + "";
+                        node.AppendChild(succeeded);
 
 
                         basenode.AppendChild(node);
@@ -1737,9 +1737,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = articles.Count + "";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = articles.Count + "";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -1769,12 +1769,12 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     // On failure, articleCount starts at 1 and is incremented after each article.
                     // The value written is therefore one more than the number of articles
                     // processed, and it ignores which batches were actually sent.
-                    err.InnerText = articleCount + "";
-                    node.AppendChild(err);
+                    succeeded.InnerText = articleCount + "";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -1847,9 +1847,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -1873,9 +1873,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles != null ? articles.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -2040,9 +2040,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = articles.Count + "";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = articles.Count + "";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2067,9 +2067,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -2310,9 +2310,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = priceLists.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = transferred + "";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = transferred + "";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2342,9 +2342,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = priceLists.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -2462,9 +2462,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         total.InnerText = lagerbestandList.Count + "";
                         node.AppendChild(total);
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                        err.InnerText = lagerbestandList.Count + "";
-                        node.AppendChild(err);
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        succeeded.InnerText = lagerbestandList.Count + "";
+                        node.AppendChild(succeeded);
 
                         basenode.AppendChild(node);
                         doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2484,9 +2484,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         total.InnerText = lagerbestandList.Count + "";
                         node.AppendChild(total);
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                        err.InnerText = "0";
-                        node.AppendChild(err);
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        succeeded.InnerText = "0";
+                        node.AppendChild(succeeded);
 
                         basenode.AppendChild(node);
                         doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2516,9 +2516,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = lagerbestandList != null ? lagerbestandList.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
