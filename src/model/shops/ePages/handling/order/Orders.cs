@@ -41,7 +41,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 SetOrderStatusToFind(findstatus);
                 os.Find(findstatus, ref orderError);
 
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     return 1;
                 }
@@ -76,7 +76,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 SetOrderStatusToFind(findstatus);
                 
                 string[] orders =  os.Find(findstatus, ref orderError);
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     if (orders.Length == 0)
                     {
@@ -124,7 +124,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                 
                 string[] orders = os.Find(findstatus, ref orderError);
 
-                if (orderError.ToString().Equals(""))
+                if (orderError.Equals(""))
                 {
                     // Only the CustomerComment attribute is requested, and writeXmlOrders reads it
                     // as Attributes[0]; adding more names here shifts that index.
@@ -148,7 +148,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                     {
                         // IsFileNameValid may already have set orderError from an exception; the
                         // generic message is only used when that is empty.
-                        if (orderError.ToString().Equals(""))
+                        if (orderError.Equals(""))
                         {
                             orderError = "XML Import-Datei Bestellungen " + sFileRef + ": ungültiger Dateiname.";
                         }
@@ -681,14 +681,14 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                                     // Artikelname + Choicename
                                     {
                                         //Produkt direkt holen, um Name abweichend schreiben zu können
-                                        ProductServiceRef.TGetInfo_Return product_esxist = (ProductServiceRef.TGetInfo_Return)model.shops.ePages.handling.product.Products.GetSingleArticle(product.Product)[0];
-                                        if (product_esxist != null)
+                                        ProductServiceRef.TGetInfo_Return shopProduct = (ProductServiceRef.TGetInfo_Return)model.shops.ePages.handling.product.Products.GetSingleArticle(product.Product)[0];
+                                        if (shopProduct != null)
                                         {
                                             string attrValue = "";
                                             // The attribute values are appended, each followed by
                                             // a space, so the text ends with a trailing space:
                                             // "Shirt " plus "rot " gives "Shirt rot ".
-                                            foreach (ProductServiceRef.TAttribute att in product_esxist.VariationAttributes)
+                                            foreach (ProductServiceRef.TAttribute att in shopProduct.VariationAttributes)
                                             {
                                                 attrValue += att.Value + " ";
                                             }
@@ -739,14 +739,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.order
                                 {
                                     if (result.Length != 0)
                                     {
-                                        String[] array_product = new String[] { product.Product };
-                                        var productInfos = PSC.GetInfo(array_product, ref orderError);
+                                        var productInfos = PSC.GetInfo(new String[] { product.Product }, ref orderError);
 
-                                        foreach (ProductServiceRef.TGetInfo_Return product2 in productInfos)
+                                        foreach (ProductServiceRef.TGetInfo_Return productInfo in productInfos)
                                         {
-                                            if (product2.DepositPrices != null)
+                                            if (productInfo.DepositPrices != null)
                                             {
-                                                foreach (ProductServiceRef.TProductPrice dp in product2.DepositPrices)
+                                                foreach (ProductServiceRef.TProductPrice dp in productInfo.DepositPrices)
                                                 {
                                                     if (dp.CurrencyID.Equals("EUR") && dp.Price > 0)
                                                     {

@@ -57,7 +57,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 psc = new ProductServiceClient();
 
                 service = new ProductTypeRef.ProductTypeService();
-                service.Credentials = (ICredentials) CredentialBuilder.GetCredential();
+                service.Credentials = CredentialBuilder.GetCredential();
                 service.PreAuthenticate = true;
                 service.Url = settings.WEBSERVICE_URL;
 
@@ -108,7 +108,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
             {
                 psc = new ProductServiceClient();
                 service = new ProductTypeRef.ProductTypeService();
-                service.Credentials = (ICredentials) CredentialBuilder.GetCredential();
+                service.Credentials = CredentialBuilder.GetCredential();
                 
                 // The timeout is 300000 ms, which is 5 minutes, because GetInfo calls for large
                 // product sets can be slow.
@@ -305,9 +305,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count+"";
                     node.AppendChild(total);
                     
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
                     
                     basenode.AppendChild(node);
                     // basenode is already part of doc. This call is kept in the same order as the
@@ -317,7 +317,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     return -2;
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -332,9 +332,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles != null ? articles.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -1096,11 +1096,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         node.AppendChild(total);
 
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                         // On success, the count of transferred records is the total article count,
                         // including articles skipped because they already existed.
-                        err.InnerText = articles.Count + "";
-                        node.AppendChild(err);
+                        succeeded.InnerText = articles.Count + "";
+                        node.AppendChild(succeeded);
 
 
                         basenode.AppendChild(node);
@@ -1737,9 +1737,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = articles.Count + "";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = articles.Count + "";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -1769,12 +1769,12 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     // On failure, articleCount starts at 1 and is incremented after each article.
                     // The value written is therefore one more than the number of articles
                     // processed, and it ignores which batches were actually sent.
-                    err.InnerText = articleCount + "";
-                    node.AppendChild(err);
+                    succeeded.InnerText = articleCount + "";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -1847,9 +1847,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -1873,9 +1873,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles != null ? articles.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -2040,9 +2040,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = articles.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = articles.Count + "";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = articles.Count + "";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2067,9 +2067,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = articles.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = "0";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = "0";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.AppendChild(basenode);
@@ -2141,8 +2141,8 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         priceListVar.Alias = priceList.Name;
 
                         // Look if Use net values
-                        Article temp = (Article)priceList.Artikel[0];
-                        if(((Preis)temp.Preise[0]).VerkaufspreisNetto > 0)
+                        Article firstArticle = (Article)priceList.Artikel[0];
+                        if(((Preis)firstArticle.Preise[0]).VerkaufspreisNetto > 0)
                         {
                             taxModel = "net";
                         }
@@ -2152,7 +2152,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         priceListVar.ValidTo = DateTime.Now.AddYears(80);
                         // The currency comes from the first price of the first article and falls
                         // back to "EUR" only when that price entry is null.
-                        priceListVar.CurrencyID = priceListVar.CurrencyID = temp.Preise[0] != null ? ((Preis)temp.Preise[0]).PreisWaehrung : "EUR";
+                        priceListVar.CurrencyID = firstArticle.Preise[0] != null ? ((Preis)firstArticle.Preise[0]).PreisWaehrung : "EUR";
                         priceListVar.Name = new[] { new PriceListServiceRef.TLocalizedValue { LanguageCode = "de", Value = priceList.Name } };
                         // Create is tried first. An error is taken to mean the list already
                         // exists, and it is then updated by path.
@@ -2209,16 +2209,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     // PreisGiltab as the quantity. When the gross price is zero,
                                     // the net price is sent.
                                     PriceListAssignmentServiceRef.TScalePrice[] staffeln = new PriceListAssignmentServiceRef.TScalePrice[article.Preise.Count];
-                                    int temper = 0;
+                                    int scaleIndex = 0;
                                     foreach (Preis staffel in article.Preise)
                                     {
-                                        PriceListAssignmentServiceRef.TScalePrice temp2 = new PriceListAssignmentServiceRef.TScalePrice();
-                                        temp2.Quantity = staffel.PreisGiltab;
+                                        PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
+                                        scalePrice.Quantity = staffel.PreisGiltab;
                                         // Check if there is no Bruttoprice 
-                                        temp2.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                        scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
 
-                                        staffeln[temper] = temp2;
-                                        temper++;
+                                        staffeln[scaleIndex] = scalePrice;
+                                        scaleIndex++;
                                     }
 
                                     priceInput.ScalePrices = staffeln;
@@ -2261,16 +2261,16 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
 
                                 
                                 PriceListAssignmentServiceRef.TScalePrice[] staffeln = new PriceListAssignmentServiceRef.TScalePrice[article.Preise.Count];
-                                int temper = 0;
+                                int scaleIndex = 0;
                                 foreach (Preis staffel in article.Preise)
                                 {
-                                    PriceListAssignmentServiceRef.TScalePrice temp2 = new PriceListAssignmentServiceRef.TScalePrice();
-                                    temp2.Quantity = staffel.PreisGiltab;
+                                    PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
+                                    scalePrice.Quantity = staffel.PreisGiltab;
                                     // Check if there is no Bruttoprice
-                                    temp2.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                    scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
 
-                                    staffeln[temper] = temp2;
-                                    temper++;
+                                    staffeln[scaleIndex] = scalePrice;
+                                    scaleIndex++;
                                 }
 
                                 priceInput.ScalePrices = staffeln;
@@ -2310,9 +2310,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                     total.InnerText = priceLists.Count + "";
                     node.AppendChild(total);
 
-                    XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                    err.InnerText = transferred + "";
-                    node.AppendChild(err);
+                    XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                    succeeded.InnerText = transferred + "";
+                    node.AppendChild(succeeded);
 
                     basenode.AppendChild(node);
                     doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2342,9 +2342,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = priceLists.Count + "";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
@@ -2397,15 +2397,15 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         // A new client is created for every stock entry. The last one created is
                         // the client that sends the batch at the end.
                         psc = new ProductServiceClient();
-                        string[] alllegerbestaende = psc.Find(articleFindInput, ref productError);
+                        string[] foundPaths = psc.Find(articleFindInput, ref productError);
                         TUpdate_Input articleUpdateInput = new TUpdate_Input();
                         // Find is searched by alias. When the first hit is a non-empty path, that
                         // path is used. Otherwise a path is built from the login as
                         // "/Shops/<login>/Products/<Artikelnummer>", with no splitting of the
                         // login.
-                        if (alllegerbestaende.Length > 0 && alllegerbestaende[0].Length>0)
+                        if (foundPaths.Length > 0 && foundPaths[0].Length>0)
                         {
-                            articleUpdateInput.Path = alllegerbestaende[0];
+                            articleUpdateInput.Path = foundPaths[0];
                         }
                         else
                         {
@@ -2462,9 +2462,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         total.InnerText = lagerbestandList.Count + "";
                         node.AppendChild(total);
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                        err.InnerText = lagerbestandList.Count + "";
-                        node.AppendChild(err);
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        succeeded.InnerText = lagerbestandList.Count + "";
+                        node.AppendChild(succeeded);
 
                         basenode.AppendChild(node);
                         doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2484,9 +2484,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                         total.InnerText = lagerbestandList.Count + "";
                         node.AppendChild(total);
 
-                        XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                        err.InnerText = "0";
-                        node.AppendChild(err);
+                        XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                        succeeded.InnerText = "0";
+                        node.AppendChild(succeeded);
 
                         basenode.AppendChild(node);
                         doc.Save(settings.WEBSERVICE_RESULT_FILEPATH);
@@ -2516,9 +2516,9 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                 total.InnerText = lagerbestandList != null ? lagerbestandList.Count + "" : "0";
                 node.AppendChild(total);
 
-                XmlElement err = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
-                err.InnerText = "0";
-                node.AppendChild(err);
+                XmlElement succeeded = doc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
+                succeeded.InnerText = "0";
+                node.AppendChild(succeeded);
 
                 basenode.AppendChild(node);
                 doc.AppendChild(basenode);
