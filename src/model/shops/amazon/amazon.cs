@@ -31,7 +31,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
             var config = new ShopConnector.Properties.Settings();
 
             // Aktiviere Reports beim ersten Programmstart
-            if (config.amazon_reportgenerator_done == false)
+            if (!config.amazon_reportgenerator_done)
             {
                 var enable1 = AktiviereAutoReportErzeugung(ref error);
                 var enable2 = AktiviereAutoFbaReportErzeugung(ref error);
