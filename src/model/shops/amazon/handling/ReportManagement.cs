@@ -100,7 +100,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
 
                         // The list is reused for report ids, not request ids, so only
                         // unacknowledged reports are downloaded.
-                        generatedRequestIds = reports.Where(x => !x.Acknowledged).ToList().Select(z => z.ReportId).ToList();
+                        generatedRequestIds = reports.Where(x => !x.Acknowledged).Select(z => z.ReportId).ToList();
 
 
                         if (generatedRequestIds.Count>0)
