@@ -234,9 +234,9 @@ namespace de.welrotix.ShopConnector.model.shops.ebay.service
             {
                 // Checks the token that the context from EbayApi carries. Any status other than
                 // Active returns 0.
-                GetTokenStatusCall sessionIDCall = new GetTokenStatusCall(EbayApi.BuildApiContext());
-                sessionIDCall.Execute();
-                if (sessionIDCall.TokenStatus.Status == eBay.Service.Core.Soap.TokenStatusCodeType.Active)
+                GetTokenStatusCall tokenStatusCall = new GetTokenStatusCall(EbayApi.BuildApiContext());
+                tokenStatusCall.Execute();
+                if (tokenStatusCall.TokenStatus.Status == eBay.Service.Core.Soap.TokenStatusCodeType.Active)
                     return 1;
             }
             catch (Exception e)
