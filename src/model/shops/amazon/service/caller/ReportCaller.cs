@@ -63,7 +63,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
         {
             try
             {
-                Properties.Settings helper = new Properties.Settings();
+                Properties.Settings settings = new Properties.Settings();
 
                 GetReportRequest request = new GetReportRequest();
 
@@ -71,7 +71,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
                 string path;
                 // The value "sc" selects an .xml file name and every other value selects .txt, so
                 // the importer must look for the matching extension.
-                if (helper.amazon_merchant_kind == "sc")
+                if (settings.amazon_merchant_kind == "sc")
                 {
                     path = ShopConnectorPaths.AmazonPath() + reportID + ".xml";
                 }
