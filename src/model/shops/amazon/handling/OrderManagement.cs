@@ -716,8 +716,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 FieldInfo[] _fbaDataFields = typeof(OrderManagement.FbaData).GetFields(BindingFlags.Instance | BindingFlags.Public);
                                 Type fbaDataClassType = typeof(OrderManagement.FbaData);
                                 foreach (KeyValuePair<string, string> _data in data.Value) {
-                                    FieldInfo[] _fbaDataFieldsArray = _fbaDataFields;
-                                    foreach (FieldInfo fcl in _fbaDataFieldsArray) {
+                                    foreach (FieldInfo fcl in _fbaDataFields) {
                                         if (fcl.Name == "_" + _data.Key.Replace("-", "_")) {
                                             fbaDataClassType.GetField(fcl.Name).SetValue(fbaData, _data.Value);
                                             break;
