@@ -192,11 +192,11 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // first "BillingData" is used. Its children are read
                                                     // by position: child 0 is the name, child 1 the
                                                     // first address line.
-                                                    if (((XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0])) != null) {
+                                                    if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
                                                         XmlElement xelso = null;
-                                                        for (int i = 0; i < ((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
-                                                            if (((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
-                                                                xelso = (XmlElement)((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
+                                                        for (int i = 0; i < ((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
+                                                            if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
+                                                                xelso = (XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
                                                             }
                                                         }
                                                         // With BillingData present but no Address in it, the
@@ -423,7 +423,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // Billing block: the last "Address" child of
                                                     // BillingData is used. With none, an empty block
                                                     // holding only the buyer email is written.
-                                                    if (((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
+                                                    if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
                                                         XmlElement xbilling = null;
                                                         for (int i = 0; i < ((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
                                                             if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
