@@ -54,7 +54,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
         }
 
         // Schalte Report Planer ein
-        public int AktiviereAutoReportErzeugung(ref string error, bool funckcheck = false)
+        public int AktiviereAutoReportErzeugung(ref string error, bool funcCheck = false)
         {
             var rc = new ReportCaller();
             if (!rc.ManageReportSchedule()) return 0;
@@ -62,7 +62,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
         }
 
         // Schalte FBA Report Planer ein
-        public int AktiviereAutoFbaReportErzeugung(ref string error, bool funckcheck = false)
+        public int AktiviereAutoFbaReportErzeugung(ref string error, bool funcCheck = false)
         {
             var rc = new ReportCaller();
             if (!rc.ManageReportScheduleFBA()) return 0;
