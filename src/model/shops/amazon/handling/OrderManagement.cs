@@ -26,7 +26,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
             try {
                 OrderCaller orderService = new OrderCaller();
                 string[] files = Directory.GetFiles(ShopConnectorPaths.AmazonPath());
-                List<string> reports = new List<string>();
+                List<string> orderIds = new List<string>();
                 if (files.Length > 0) {
                     foreach (string filename in files) {
                         if (filename.EndsWith("xml")) {
@@ -72,30 +72,30 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     // IDs are collected across all report files without
                                     // duplicates, so each order is requested from the service
                                     // once.
-                                    if (!reports.Contains(aId)) {
-                                        reports.Add(aId);
+                                    if (!orderIds.Contains(aId)) {
+                                        orderIds.Add(aId);
                                     }
                                 }
                             }
                         }
                     }
                 }
-                if (reports.Count > 0) {
+                if (orderIds.Count > 0) {
                     List<Order> xOrderService = new List<Order>();
                     // Order details are requested in batches of at most 50 IDs. Below 50, a single
                     // request is made. From 50 up, the loop splits the list: 120 IDs go out as 50,
                     // 50 and 20, at offsets 0, 50 and 100.
-                    if (reports.Count < 50) {
-                        xOrderService = orderService.GetOrderInformations(reports);
+                    if (orderIds.Count < 50) {
+                        xOrderService = orderService.GetOrderInformations(orderIds);
                     }
                     else {
                         int maxOrderableItems = 50;
                         int offset = 0;
-                        while (offset < reports.Count) {
+                        while (offset < orderIds.Count) {
                             // The last batch takes only what is left. With 120 IDs and offset 100
                             // this is 20, so GetRange never reads past the end.
-                            int itemsInThisRequest = reports.Count - offset > maxOrderableItems ? maxOrderableItems : reports.Count - offset;
-                            xOrderService.AddRange(orderService.GetOrderInformations(reports.GetRange(offset, itemsInThisRequest)));
+                            int itemsInThisRequest = orderIds.Count - offset > maxOrderableItems ? maxOrderableItems : orderIds.Count - offset;
+                            xOrderService.AddRange(orderService.GetOrderInformations(orderIds.GetRange(offset, itemsInThisRequest)));
                             offset += maxOrderableItems;
                         }
                     }
@@ -668,21 +668,21 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // order is requested and written once per file.
                             RemoveDoubleItems(fileData);
                             List<Order> xOrderService = new List<Order>();
-                            List<string> reports = new List<string>();
+                            List<string> orderIds = new List<string>();
                             if (fileData.Count < 50) {
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     // Only the first value each row enumerates is used as its
                                     // order ID. The break ends the inner loop after one entry. A
                                     // repeated ID also breaks, so each ID is requested once.
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
-                                        if (reports.Contains(_data.Value)) {
+                                        if (orderIds.Contains(_data.Value)) {
                                             break;
                                         }
-                                        reports.Add(_data.Value);
+                                        orderIds.Add(_data.Value);
                                         break;
                                     }
                                 }
-                                xOrderService = orderService.GetOrderInformations(reports);
+                                xOrderService = orderService.GetOrderInformations(orderIds);
                             }
                             else {
                                 // cnt2 counts the rows added so far. Whenever it reaches a
@@ -693,10 +693,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
                                         if (cnt2 % 50 == 0 && cnt2 != 0) {
-                                            xOrderService.AddRange(orderService.GetOrderInformations(reports));
-                                            reports.Clear();
+                                            xOrderService.AddRange(orderService.GetOrderInformations(orderIds));
+                                            orderIds.Clear();
                                         }
-                                        reports.Add(_data.Value);
+                                        orderIds.Add(_data.Value);
                                         cnt2++;
                                         break;
                                     }
@@ -704,7 +704,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 // Sends the last partial batch. When the row count is an exact
                                 // multiple of 50, this still sends the final full batch, because
                                 // the in-loop send only fires before a new ID is added.
-                                xOrderService.AddRange(orderService.GetOrderInformations(reports));
+                                xOrderService.AddRange(orderService.GetOrderInformations(orderIds));
                             }
                             int fileCnt = 0;
                             foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
