@@ -81,12 +81,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                     }
                 }
                 if (orderIds.Count > 0) {
-                    List<Order> xOrderService = new List<Order>();
+                    List<Order> orders = new List<Order>();
                     // Order details are requested in batches of at most 50 IDs. Below 50, a single
                     // request is made. From 50 up, the loop splits the list: 120 IDs go out as 50,
                     // 50 and 20, at offsets 0, 50 and 100.
                     if (orderIds.Count < 50) {
-                        xOrderService = orderService.GetOrderInformations(orderIds);
+                        orders = orderService.GetOrderInformations(orderIds);
                     }
                     else {
                         int maxOrderableItems = 50;
@@ -95,11 +95,11 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // The last batch takes only what is left. With 120 IDs and offset 100
                             // this is 20, so GetRange never reads past the end.
                             int itemsInThisRequest = orderIds.Count - offset > maxOrderableItems ? maxOrderableItems : orderIds.Count - offset;
-                            xOrderService.AddRange(orderService.GetOrderInformations(orderIds.GetRange(offset, itemsInThisRequest)));
+                            orders.AddRange(orderService.GetOrderInformations(orderIds.GetRange(offset, itemsInThisRequest)));
                             offset += maxOrderableItems;
                         }
                     }
-                    if (xOrderService.Count > 0) {
+                    if (orders.Count > 0) {
                         List<string> orderstatustofind = orderService.GetOrderStatusToFind();
                         // The second pass walks the same file list read at the start, less the
                         // files the first pass deleted. Each order report is matched to the
@@ -131,7 +131,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         }
                                         // Report entries whose ID was not returned by the service
                                         // get no match and are skipped without output.
-                                        Order xOrder = xOrderService.FirstOrDefault(o => orderId == o.AmazonOrderId);
+                                        Order xOrder = orders.FirstOrDefault(o => orderId == o.AmazonOrderId);
                                         if (xOrder != null) {
                                             // After 30 orders have been written in this call,
                                             // every further item request waits 2 seconds first.
@@ -667,7 +667,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // Duplicate order rows are removed before any service call, so each
                             // order is requested and written once per file.
                             RemoveDoubleItems(fileData);
-                            List<Order> xOrderService = new List<Order>();
+                            List<Order> orders = new List<Order>();
                             List<string> orderIds = new List<string>();
                             if (fileData.Count < 50) {
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
@@ -682,7 +682,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         break;
                                     }
                                 }
-                                xOrderService = orderService.GetOrderInformations(orderIds);
+                                orders = orderService.GetOrderInformations(orderIds);
                             }
                             else {
                                 // cnt2 counts the rows added so far. Whenever it reaches a
@@ -693,7 +693,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
                                         if (cnt2 % 50 == 0 && cnt2 != 0) {
-                                            xOrderService.AddRange(orderService.GetOrderInformations(orderIds));
+                                            orders.AddRange(orderService.GetOrderInformations(orderIds));
                                             orderIds.Clear();
                                         }
                                         orderIds.Add(_data.Value);
@@ -704,7 +704,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 // Sends the last partial batch. When the row count is an exact
                                 // multiple of 50, this still sends the final full batch, because
                                 // the in-loop send only fires before a new ID is added.
-                                xOrderService.AddRange(orderService.GetOrderInformations(orderIds));
+                                orders.AddRange(orderService.GetOrderInformations(orderIds));
                             }
                             int fileCnt = 0;
                             foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
@@ -731,7 +731,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     // order. When that alignment breaks, the ID check further down
                                     // skips the row instead of writing another order's data under
                                     // this ID.
-                                    Order xOrder = xOrderService[fileCnt];
+                                    Order xOrder = orders[fileCnt];
                                     // This threshold uses the running total shared across calls,
                                     // not this call's count. Once 30 orders have been collected
                                     // overall, every item request here waits 2 seconds.
