@@ -706,7 +706,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 // the in-loop send only fires before a new ID is added.
                                 orders.AddRange(orderService.GetOrderInformations(orderIds));
                             }
-                            int fileCnt = 0;
+                            int rowIndex = 0;
                             foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                 OrderManagement.FbaData fbaData = new OrderManagement.FbaData();
                                 // Report columns are mapped by reflection onto FbaData fields:
@@ -731,7 +731,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     // order. When that alignment breaks, the ID check further down
                                     // skips the row instead of writing another order's data under
                                     // this ID.
-                                    Order xOrder = orders[fileCnt];
+                                    Order xOrder = orders[rowIndex];
                                     // This threshold uses the running total shared across calls,
                                     // not this call's count. Once 30 orders have been collected
                                     // overall, every item request here waits 2 seconds.
@@ -739,37 +739,37 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         Thread.Sleep(2000);
                                     }
                                     List<OrderItem> xOrderItems = orderService.GetOrderItemsService(fbaData._amazon_order_id);
-                                    // A missing order or item list skips the row. fileCnt is
+                                    // A missing order or item list skips the row. rowIndex is
                                     // advanced on every skip so later rows keep their index into
                                     // the order list.
                                     if (xOrder == null || xOrderItems == null) {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // Only orders whose status is "shipped", in any letter case,
-                                    // are exported from these reports. fileCnt still advances so
+                                    // are exported from these reports. rowIndex still advances so
                                     // the positional lookup stays aligned.
                                     if (xOrder.OrderStatus.ToLower() != "shipped") {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // Orders from the "Non-Amazon" sales channel are skipped.
                                     if (xOrder.SalesChannel == "Non-Amazon") {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // A row with neither a purchase date nor a payments date is
                                     // logged with its sales channel and skipped.
                                     if (string.IsNullOrEmpty(fbaData._purchase_date) && string.IsNullOrEmpty(fbaData._payments_date)) {
                                         Logger.LogInfo("Different SalesChanel:" + xOrder.SalesChannel);
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // This is the guard for the positional lookup: if the order at
                                     // this index has a different ID, the row is skipped, not
                                     // written under a mismatched ID.
                                     if (fbaData._amazon_order_id != xOrder.AmazonOrderId) {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     XmlWriter.WriteStartElement("Bestellvorgang");
@@ -998,10 +998,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     totalordercounter++;
                                     worker.setUserStatusMessage(totalordercounter + " Bestellung(en) abgeholt ...", -1);
                                 }
-                                // fileCnt advances once per row, including rows without an order
+                                // rowIndex advances once per row, including rows without an order
                                 // ID. It therefore counts rows, matching the one-ID-per-row
                                 // batching above.
-                                fileCnt++;
+                                rowIndex++;
                             }
                             // The report file is deleted after all its rows are handled. A failed
                             // delete is only logged.
