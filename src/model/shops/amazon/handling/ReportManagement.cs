@@ -73,7 +73,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
 
                 if (reportsRequestInfos != null && reportsRequestInfos.Count >0)
                 {
-                    List<string> requestids = new List<string>();
+                    List<string> downloadedReportIds = new List<string>();
                     var generatedRequestIds = new List<string>();
                     foreach (var item in reportsRequestInfos)
                     {
@@ -109,13 +109,13 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
                             {
                                 if (reportcaller.getFBAReport(item))
                                 {
-                                    requestids.Add(item);
+                                    downloadedReportIds.Add(item);
                                 }
                             }
 
-                            if (requestids.Count > 0)
+                            if (downloadedReportIds.Count > 0)
                             {
-                                reportcaller.UpdateReportAknowledge(requestids);
+                                reportcaller.UpdateReportAknowledge(downloadedReportIds);
                             }
 
                             return 1;
