@@ -430,7 +430,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
         /// Restricts the list to reports produced by the given request IDs, for example the ones
         /// from RequestReportFBA.
         /// </summary>
-        public int getFBAReportList(out List<ReportInfo> reportList, List<string> ReportsToCheck)
+        public int getFBAReportList(out List<ReportInfo> reportList, List<string> reportRequestIds)
         {
             reportList = new List<ReportInfo>();
 
@@ -445,7 +445,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
                 request.Acknowledged = false;
                 request.ReportTypeList.Type = new List<String>() { Resources._GET_AMAZON_FULFILLED_SHIPMENTS_DATA_ };
                 request.ReportRequestIdList = new IdList();
-                request.ReportRequestIdList.Id = ReportsToCheck;
+                request.ReportRequestIdList.Id = reportRequestIds;
 
                 GetReportListResponse response;
                 // Any failure of the list call is logged and mapped to 0, the same code as a
