@@ -193,10 +193,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // by position: child 0 is the name, child 1 the
                                                     // first address line.
                                                     if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
-                                                        XmlElement xelso = null;
+                                                        XmlElement billingAddress = null;
                                                         for (int i = 0; i < ((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
                                                             if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
-                                                                xelso = (XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
+                                                                billingAddress = (XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
                                                             }
                                                         }
                                                         // With BillingData present but no Address in it, the
@@ -204,17 +204,17 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // format, the method waits 5 seconds, and returns -1
                                                         // at once. Remaining orders and files of this run
                                                         // are not processed and not deleted.
-                                                        if (xelso == null) {
+                                                        if (billingAddress == null) {
                                                             worker.setUserStatusMessage("Bitte prüfen Sie, ob die Bestellbericht das XML-Format haben.", -1);
                                                             Thread.Sleep(5000);
                                                             return -1;
                                                         }
-                                                        if (xelso != null) {
+                                                        if (billingAddress != null) {
                                                             // The name is split at single spaces. The last word
                                                             // becomes the surname, the rest the first name. "w1
                                                             // w2 w3" gives first name "w1 w2" and surname "w3".
                                                             // A one-word name leaves the first name empty.
-                                                            buyerName = xelso.ChildNodes[0].InnerText;
+                                                            buyerName = billingAddress.ChildNodes[0].InnerText;
                                                             pArray = buyerName.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
@@ -229,12 +229,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             // Address element, by position. The optional fields
                                                             // below are looked up by tag name and default to an
                                                             // empty string.
-                                                            string faddress1 = xelso.ChildNodes[1].InnerText;
-                                                            string faddress2 = xelso.GetElementsByTagName("AddressFieldTwo")[0] != null ? xelso.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
-                                                            string fplace = xelso.GetElementsByTagName("City")[0] != null ? xelso.GetElementsByTagName("City")[0].InnerText : "";
-                                                            string fpostalcode = xelso.GetElementsByTagName("PostalCode")[0] != null ? xelso.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xelso.GetElementsByTagName("CountryCode")[0] != null ? xelso.GetElementsByTagName("CountryCode")[0].InnerText : "";
-                                                            string phonenumber = xelso.GetElementsByTagName("PhoneNumber")[0] != null ? xelso.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
+                                                            string faddress1 = billingAddress.ChildNodes[1].InnerText;
+                                                            string faddress2 = billingAddress.GetElementsByTagName("AddressFieldTwo")[0] != null ? billingAddress.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
+                                                            string fplace = billingAddress.GetElementsByTagName("City")[0] != null ? billingAddress.GetElementsByTagName("City")[0].InnerText : "";
+                                                            string fpostalcode = billingAddress.GetElementsByTagName("PostalCode")[0] != null ? billingAddress.GetElementsByTagName("PostalCode")[0].InnerText : "";
+                                                            string caccode = billingAddress.GetElementsByTagName("CountryCode")[0] != null ? billingAddress.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string phonenumber = billingAddress.GetElementsByTagName("PhoneNumber")[0] != null ? billingAddress.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("Kunde");
                                                             // A second address line containing "packstation", in
                                                             // any case, marks a parcel-station delivery. The
