@@ -233,7 +233,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             string faddress2 = billingAddress.GetElementsByTagName("AddressFieldTwo")[0] != null ? billingAddress.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                             string fplace = billingAddress.GetElementsByTagName("City")[0] != null ? billingAddress.GetElementsByTagName("City")[0].InnerText : "";
                                                             string fpostalcode = billingAddress.GetElementsByTagName("PostalCode")[0] != null ? billingAddress.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = billingAddress.GetElementsByTagName("CountryCode")[0] != null ? billingAddress.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string countryCode = billingAddress.GetElementsByTagName("CountryCode")[0] != null ? billingAddress.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                             string phonenumber = billingAddress.GetElementsByTagName("PhoneNumber")[0] != null ? billingAddress.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("Kunde");
                                                             // A second address line containing "packstation", in
@@ -260,7 +260,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("Strasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("Postleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("Ort", fplace);
-                                                            XmlWriter.WriteElementString("Laendercode", caccode);
+                                                            XmlWriter.WriteElementString("Laendercode", countryCode);
                                                             XmlWriter.WriteElementString("Land", "");
                                                             XmlWriter.WriteElementString("Email", buyeremail);
                                                             XmlWriter.WriteElementString("Telefon", phonenumber);
@@ -299,7 +299,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                                 string faddress2 = xful.GetElementsByTagName("AddressFieldTwo")[0] != null ? xful.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                                 string fplace = xful.GetElementsByTagName("City")[0] != null ? xful.GetElementsByTagName("City")[0].InnerText : "";
                                                                 string fpostalcode = xful.GetElementsByTagName("PostalCode")[0] != null ? xful.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                                string caccode = xful.GetElementsByTagName("CountryCode")[0] != null ? xful.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                                string countryCode = xful.GetElementsByTagName("CountryCode")[0] != null ? xful.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                                 string phonenumber = xful.GetElementsByTagName("PhoneNumber")[0] != null ? xful.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                                 XmlWriter.WriteStartElement("Kunde");
                                                                 if (faddress2.ToLower().Contains("packstation")) {
@@ -318,7 +318,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                                 XmlWriter.WriteElementString("Strasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                                 XmlWriter.WriteElementString("Postleitzahl", fpostalcode);
                                                                 XmlWriter.WriteElementString("Ort", fplace);
-                                                                XmlWriter.WriteElementString("Laendercode", caccode);
+                                                                XmlWriter.WriteElementString("Laendercode", countryCode);
                                                                 XmlWriter.WriteElementString("Land", "");
                                                                 XmlWriter.WriteElementString("Email", buyeremail);
                                                                 XmlWriter.WriteElementString("Telefon", phonenumber);
@@ -376,7 +376,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             string faddress2 = xfdel.GetElementsByTagName("AddressFieldTwo")[0] != null ? xfdel.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                             string fplace = xfdel.GetElementsByTagName("City")[0] != null ? xfdel.GetElementsByTagName("City")[0].InnerText : "";
                                                             string fpostalcode = xfdel.GetElementsByTagName("PostalCode")[0] != null ? xfdel.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xfdel.GetElementsByTagName("CountryCode")[0] != null ? xfdel.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string countryCode = xfdel.GetElementsByTagName("CountryCode")[0] != null ? xfdel.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                             string phonenumber = xfdel.GetElementsByTagName("PhoneNumber")[0] != null ? xfdel.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("AbweichendLieferung");
                                                             XmlWriter.WriteElementString("abweichendLieferungFirmenname", faddress2.Equals("") ? "" : faddress1);
@@ -389,7 +389,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("abweichendLieferungStrasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("abweichendLieferungPostleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("abweichendLieferungOrt", fplace);
-                                                            XmlWriter.WriteElementString("abweichendLieferungLaendercode", caccode);
+                                                            XmlWriter.WriteElementString("abweichendLieferungLaendercode", countryCode);
                                                             XmlWriter.WriteElementString("abweichendLieferungLand", "");
                                                             XmlWriter.WriteElementString("abweichendLieferungEmail", buyeremail);
                                                             XmlWriter.WriteElementString("abweichendLieferungTelefon", phonenumber);
@@ -448,7 +448,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             string faddress2 = xbilling.GetElementsByTagName("AddressFieldTwo")[0] != null ? xbilling.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                             string fplace = xbilling.GetElementsByTagName("City")[0] != null ? xbilling.GetElementsByTagName("City")[0].InnerText : "";
                                                             string fpostalcode = xbilling.GetElementsByTagName("PostalCode")[0] != null ? xbilling.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xbilling.GetElementsByTagName("CountryCode")[0] != null ? xbilling.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string countryCode = xbilling.GetElementsByTagName("CountryCode")[0] != null ? xbilling.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                             string phonenumber = xbilling.GetElementsByTagName("PhoneNumber")[0] != null ? xbilling.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("AbweichendRechnung");
                                                             XmlWriter.WriteElementString("abweichendRechnungFirmenname", faddress2.Equals("") ? "" : faddress1);
@@ -461,7 +461,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("abweichendRechnungStrasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("abweichendRechnungPostleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("abweichendRechnungOrt", fplace);
-                                                            XmlWriter.WriteElementString("abweichendRechnungLaendercode", caccode);
+                                                            XmlWriter.WriteElementString("abweichendRechnungLaendercode", countryCode);
                                                             XmlWriter.WriteElementString("abweichendRechnungLand", "");
                                                             XmlWriter.WriteElementString("abweichendRechnungEmail", buyeremail);
                                                             XmlWriter.WriteElementString("abweichendRechnungTelefon", phonenumber);
