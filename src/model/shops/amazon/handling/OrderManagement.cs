@@ -284,8 +284,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
 
                                                         if (xful != null) {
                                                             if (buyerName.Equals("")) {
-                                                                string x = xful.ChildNodes[0].InnerText;
-                                                                pArray = x.Split(' ');
+                                                                string name = xful.ChildNodes[0].InnerText;
+                                                                pArray = name.Split(' ');
                                                                 pVName = "";
                                                                 pNName = "";
                                                                 for (int i = 0; i < pArray.Length - 1; i++) {
@@ -358,8 +358,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             }
                                                         }
                                                         if (xfdel != null) {
-                                                            string x = xfdel.ChildNodes[0].InnerText;
-                                                            pArray = x.Split(' ');
+                                                            string name = xfdel.ChildNodes[0].InnerText;
+                                                            pArray = name.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
                                                             for (int i = 0; i < pArray.Length - 1; i++) {
@@ -431,8 +431,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             }
                                                         }
                                                         if (xbilling != null) {
-                                                            string x = xbilling.ChildNodes[0].InnerText;
-                                                            pArray = x.Split(' ');
+                                                            string name = xbilling.ChildNodes[0].InnerText;
+                                                            pArray = name.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
                                                             for (int i = 0; i < pArray.Length - 1; i++) {
