@@ -46,10 +46,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 // "Address" child is deleted and skipped. A load failure here is
                                 // only logged, so the file still goes on to the repair and the
                                 // parse below.
-                                XElement xElement = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
-                                if (xElement != null) {
-                                    XElement xa = xElement.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
-                                    if (xa == null) {
+                                XElement billingData = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
+                                if (billingData != null) {
+                                    XElement address = billingData.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
+                                    if (address == null) {
                                         File.Delete(filename);
                                         continue;
                                     }
