@@ -1142,13 +1142,13 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
             Dictionary<int, Dictionary<string, string>> result = new Dictionary<int, Dictionary<string, string>>();
             try {
                 if (reportID != null) {
-                    string[] fdataarr = File.ReadAllLines(ShopConnectorPaths.AmazonPath() + reportID + ".txt", System.Text.Encoding.UTF8);
+                    string[] fileLines = File.ReadAllLines(ShopConnectorPaths.AmazonPath() + reportID + ".txt", System.Text.Encoding.UTF8);
                     // An empty file has no first line, so this index throws and the method returns
                     // null.
-                    string[] firstLine = fdataarr[0].Split('\t');
+                    string[] firstLine = fileLines[0].Split('\t');
                     int cnt = 0;
-                    for (int i = 1; i < fdataarr.Length; i++) {
-                        string[] line = fdataarr[i].Split('\t');
+                    for (int i = 1; i < fileLines.Length; i++) {
+                        string[] line = fileLines[i].Split('\t');
                         Dictionary<string, string> data = new Dictionary<string, string>();
                         // Row keys count from 0 for the first data line, which RemoveDoubleItems
                         // relies on.
