@@ -44,10 +44,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
             }
 
             // Hole Berichte
-            var s1 = ReportManagement.getReports();
-            var s2 = ReportManagement.getFBAReports();
+            var reportsResult = ReportManagement.getReports();
+            var fbaReportsResult = ReportManagement.getFBAReports();
             // Returns 1 when either report type delivered something.
-            if (s1 > 0 || s2 > 0) ret = 1;
+            if (reportsResult > 0 || fbaReportsResult > 0) ret = 1;
             else ret = 0;
 
             return ret;
@@ -85,11 +85,11 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
                 xmlWriter.WriteComment(DateTime.Now + " - Amazon Bestellungen");
                 xmlWriter.WriteStartElement("OrderNotification");
 
-                var s1 = OrderManagement.getOrdersByXML(worker, ref xmlWriter, ref orderCount);
-                var s2 = OrderManagement.getOrdersForFBA(worker, ref xmlWriter, ref orderCount);
+                var ordersResult = OrderManagement.getOrdersByXML(worker, ref xmlWriter, ref orderCount);
+                var fbaOrdersResult = OrderManagement.getOrdersForFBA(worker, ref xmlWriter, ref orderCount);
                 // The return value is fixed here, but finally still runs and closes the root
                 // element before the method returns.
-                if (s1 > 0 || s2 > 0) return 1;
+                if (ordersResult > 0 || fbaOrdersResult > 0) return 1;
                 else return 0;
 
             }
