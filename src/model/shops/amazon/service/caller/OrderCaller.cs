@@ -32,7 +32,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
             ListOrderItemsRequest request = new ListOrderItemsRequest();
             request.AmazonOrderId = amazonOrderId;
             request.SellerId = Amazon_merchantId;
-            List<OrderItem> itemsService = null;
+            List<OrderItem> orderItems = null;
 
             for (int retries = 0; retries < SUM_OF_REPEATS; retries++)
             { 
@@ -41,9 +41,9 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
                     ListOrderItemsResponse response = service.ListOrderItems(request);
                     if (response.IsSetListOrderItemsResult())
                     {
-                        itemsService = response.ListOrderItemsResult.OrderItems;
+                        orderItems = response.ListOrderItemsResult.OrderItems;
                     }
-                    if (itemsService != null) { break; }
+                    if (orderItems != null) { break; }
                 }
                 catch (MarketplaceWebServiceOrdersException)
                 {
@@ -54,7 +54,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
                     Logger.LogError(e);
                 }
             }
-            return itemsService;
+            return orderItems;
         }
         #endregion
 
