@@ -685,19 +685,19 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 orders = orderService.GetOrderInformations(orderIds);
                             }
                             else {
-                                // cnt2 counts the rows added so far. Whenever it reaches a
+                                // idCount counts the rows added so far. Whenever it reaches a
                                 // multiple of 50, other than 0, the collected 50 IDs are sent and
                                 // the list is cleared. The remainder goes out after the loop: 120
                                 // rows are sent as 50, 50 and 20.
-                                int cnt2 = 0;
+                                int idCount = 0;
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
-                                        if (cnt2 % 50 == 0 && cnt2 != 0) {
+                                        if (idCount % 50 == 0 && idCount != 0) {
                                             orders.AddRange(orderService.GetOrderInformations(orderIds));
                                             orderIds.Clear();
                                         }
                                         orderIds.Add(_data.Value);
-                                        cnt2++;
+                                        idCount++;
                                         break;
                                     }
                                 }
