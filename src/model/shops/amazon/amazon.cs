@@ -31,7 +31,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
             var config = new ShopConnector.Properties.Settings();
 
             // Aktiviere Reports beim ersten Programmstart
-            if (config.amazon_reportgenerator_done == false)
+            if (!config.amazon_reportgenerator_done)
             {
                 var enable1 = AktiviereAutoReportErzeugung(ref error);
                 var enable2 = AktiviereAutoFbaReportErzeugung(ref error);
@@ -44,17 +44,17 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
             }
 
             // Hole Berichte
-            var s1 = ReportManagement.getReports();
-            var s2 = ReportManagement.getFBAReports();
+            var reportsResult = ReportManagement.getReports();
+            var fbaReportsResult = ReportManagement.getFBAReports();
             // Returns 1 when either report type delivered something.
-            if (s1 > 0 || s2 > 0) ret = 1;
+            if (reportsResult > 0 || fbaReportsResult > 0) ret = 1;
             else ret = 0;
 
             return ret;
         }
 
         // Schalte Report Planer ein
-        public int AktiviereAutoReportErzeugung(ref string error, bool funckcheck = false)
+        public int AktiviereAutoReportErzeugung(ref string error, bool funcCheck = false)
         {
             var rc = new ReportCaller();
             if (!rc.ManageReportSchedule()) return 0;
@@ -62,7 +62,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
         }
 
         // Schalte FBA Report Planer ein
-        public int AktiviereAutoFbaReportErzeugung(ref string error, bool funckcheck = false)
+        public int AktiviereAutoFbaReportErzeugung(ref string error, bool funcCheck = false)
         {
             var rc = new ReportCaller();
             if (!rc.ManageReportScheduleFBA()) return 0;
@@ -85,11 +85,11 @@ namespace de.welrotix.ShopConnector.model.shops.amazon
                 xmlWriter.WriteComment(DateTime.Now + " - Amazon Bestellungen");
                 xmlWriter.WriteStartElement("OrderNotification");
 
-                var s1 = OrderManagement.getOrdersByXML(worker, ref xmlWriter, ref orderCount);
-                var s2 = OrderManagement.getOrdersForFBA(worker, ref xmlWriter, ref orderCount);
+                var ordersResult = OrderManagement.getOrdersByXML(worker, ref xmlWriter, ref orderCount);
+                var fbaOrdersResult = OrderManagement.getOrdersForFBA(worker, ref xmlWriter, ref orderCount);
                 // The return value is fixed here, but finally still runs and closes the root
                 // element before the method returns.
-                if (s1 > 0 || s2 > 0) return 1;
+                if (ordersResult > 0 || fbaOrdersResult > 0) return 1;
                 else return 0;
 
             }

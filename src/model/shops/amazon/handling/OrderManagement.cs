@@ -26,7 +26,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
             try {
                 OrderCaller orderService = new OrderCaller();
                 string[] files = Directory.GetFiles(ShopConnectorPaths.AmazonPath());
-                List<string> reports = new List<string>();
+                List<string> orderIds = new List<string>();
                 if (files.Length > 0) {
                     foreach (string filename in files) {
                         if (filename.EndsWith("xml")) {
@@ -46,10 +46,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 // "Address" child is deleted and skipped. A load failure here is
                                 // only logged, so the file still goes on to the repair and the
                                 // parse below.
-                                XElement xElement = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
-                                if (xElement != null) {
-                                    XElement xa = xElement.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
-                                    if (xa == null) {
+                                XElement billingData = XDocument.Load(filename).Descendants().FirstOrDefault(p => p.Name.LocalName == "BillingData");
+                                if (billingData != null) {
+                                    XElement address = billingData.Descendants().FirstOrDefault(p => p.Name.LocalName == "Address");
+                                    if (address == null) {
                                         File.Delete(filename);
                                         continue;
                                     }
@@ -72,34 +72,34 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     // IDs are collected across all report files without
                                     // duplicates, so each order is requested from the service
                                     // once.
-                                    if (!reports.Contains(aId)) {
-                                        reports.Add(aId);
+                                    if (!orderIds.Contains(aId)) {
+                                        orderIds.Add(aId);
                                     }
                                 }
                             }
                         }
                     }
                 }
-                if (reports.Count > 0) {
-                    List<Order> xOrderService = new List<Order>();
+                if (orderIds.Count > 0) {
+                    List<Order> orders = new List<Order>();
                     // Order details are requested in batches of at most 50 IDs. Below 50, a single
                     // request is made. From 50 up, the loop splits the list: 120 IDs go out as 50,
                     // 50 and 20, at offsets 0, 50 and 100.
-                    if (reports.Count < 50) {
-                        xOrderService = orderService.GetOrderInformations(reports);
+                    if (orderIds.Count < 50) {
+                        orders = orderService.GetOrderInformations(orderIds);
                     }
                     else {
                         int maxOrderableItems = 50;
                         int offset = 0;
-                        while (offset < reports.Count) {
+                        while (offset < orderIds.Count) {
                             // The last batch takes only what is left. With 120 IDs and offset 100
                             // this is 20, so GetRange never reads past the end.
-                            int itemsInThisRequest = reports.Count - offset > maxOrderableItems ? maxOrderableItems : reports.Count - offset;
-                            xOrderService.AddRange(orderService.GetOrderInformations(reports.GetRange(offset, itemsInThisRequest)));
+                            int itemsInThisRequest = orderIds.Count - offset > maxOrderableItems ? maxOrderableItems : orderIds.Count - offset;
+                            orders.AddRange(orderService.GetOrderInformations(orderIds.GetRange(offset, itemsInThisRequest)));
                             offset += maxOrderableItems;
                         }
                     }
-                    if (xOrderService.Count > 0) {
+                    if (orders.Count > 0) {
                         List<string> orderstatustofind = orderService.GetOrderStatusToFind();
                         // The second pass walks the same file list read at the start, less the
                         // files the first pass deleted. Each order report is matched to the
@@ -131,7 +131,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         }
                                         // Report entries whose ID was not returned by the service
                                         // get no match and are skipped without output.
-                                        Order xOrder = xOrderService.FirstOrDefault(o => orderId == o.AmazonOrderId);
+                                        Order xOrder = orders.FirstOrDefault(o => orderId == o.AmazonOrderId);
                                         if (xOrder != null) {
                                             // After 30 orders have been written in this call,
                                             // every further item request waits 2 seconds first.
@@ -192,11 +192,11 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // first "BillingData" is used. Its children are read
                                                     // by position: child 0 is the name, child 1 the
                                                     // first address line.
-                                                    if (((XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0])) != null) {
-                                                        XmlElement xelso = null;
-                                                        for (int i = 0; i < ((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
-                                                            if (((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
-                                                                xelso = (XmlElement)((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
+                                                    if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
+                                                        XmlElement billingAddress = null;
+                                                        for (int i = 0; i < ((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
+                                                            if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
+                                                                billingAddress = (XmlElement)((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i];
                                                             }
                                                         }
                                                         // With BillingData present but no Address in it, the
@@ -204,17 +204,17 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                         // format, the method waits 5 seconds, and returns -1
                                                         // at once. Remaining orders and files of this run
                                                         // are not processed and not deleted.
-                                                        if (xelso == null) {
+                                                        if (billingAddress == null) {
                                                             worker.setUserStatusMessage("Bitte prüfen Sie, ob die Bestellbericht das XML-Format haben.", -1);
                                                             Thread.Sleep(5000);
                                                             return -1;
                                                         }
-                                                        if (xelso != null) {
+                                                        if (billingAddress != null) {
                                                             // The name is split at single spaces. The last word
                                                             // becomes the surname, the rest the first name. "w1
                                                             // w2 w3" gives first name "w1 w2" and surname "w3".
                                                             // A one-word name leaves the first name empty.
-                                                            buyerName = xelso.ChildNodes[0].InnerText;
+                                                            buyerName = billingAddress.ChildNodes[0].InnerText;
                                                             pArray = buyerName.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
@@ -229,12 +229,12 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             // Address element, by position. The optional fields
                                                             // below are looked up by tag name and default to an
                                                             // empty string.
-                                                            string faddress1 = xelso.ChildNodes[1].InnerText;
-                                                            string faddress2 = xelso.GetElementsByTagName("AddressFieldTwo")[0] != null ? xelso.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
-                                                            string fplace = xelso.GetElementsByTagName("City")[0] != null ? xelso.GetElementsByTagName("City")[0].InnerText : "";
-                                                            string fpostalcode = xelso.GetElementsByTagName("PostalCode")[0] != null ? xelso.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xelso.GetElementsByTagName("CountryCode")[0] != null ? xelso.GetElementsByTagName("CountryCode")[0].InnerText : "";
-                                                            string phonenumber = xelso.GetElementsByTagName("PhoneNumber")[0] != null ? xelso.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
+                                                            string faddress1 = billingAddress.ChildNodes[1].InnerText;
+                                                            string faddress2 = billingAddress.GetElementsByTagName("AddressFieldTwo")[0] != null ? billingAddress.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
+                                                            string fplace = billingAddress.GetElementsByTagName("City")[0] != null ? billingAddress.GetElementsByTagName("City")[0].InnerText : "";
+                                                            string fpostalcode = billingAddress.GetElementsByTagName("PostalCode")[0] != null ? billingAddress.GetElementsByTagName("PostalCode")[0].InnerText : "";
+                                                            string countryCode = billingAddress.GetElementsByTagName("CountryCode")[0] != null ? billingAddress.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string phonenumber = billingAddress.GetElementsByTagName("PhoneNumber")[0] != null ? billingAddress.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("Kunde");
                                                             // A second address line containing "packstation", in
                                                             // any case, marks a parcel-station delivery. The
@@ -260,7 +260,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("Strasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("Postleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("Ort", fplace);
-                                                            XmlWriter.WriteElementString("Laendercode", caccode);
+                                                            XmlWriter.WriteElementString("Laendercode", countryCode);
                                                             XmlWriter.WriteElementString("Land", "");
                                                             XmlWriter.WriteElementString("Email", buyeremail);
                                                             XmlWriter.WriteElementString("Telefon", phonenumber);
@@ -284,8 +284,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
 
                                                         if (xful != null) {
                                                             if (buyerName.Equals("")) {
-                                                                string x = xful.ChildNodes[0].InnerText;
-                                                                pArray = x.Split(' ');
+                                                                string name = xful.ChildNodes[0].InnerText;
+                                                                pArray = name.Split(' ');
                                                                 pVName = "";
                                                                 pNName = "";
                                                                 for (int i = 0; i < pArray.Length - 1; i++) {
@@ -299,7 +299,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                                 string faddress2 = xful.GetElementsByTagName("AddressFieldTwo")[0] != null ? xful.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                                 string fplace = xful.GetElementsByTagName("City")[0] != null ? xful.GetElementsByTagName("City")[0].InnerText : "";
                                                                 string fpostalcode = xful.GetElementsByTagName("PostalCode")[0] != null ? xful.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                                string caccode = xful.GetElementsByTagName("CountryCode")[0] != null ? xful.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                                string countryCode = xful.GetElementsByTagName("CountryCode")[0] != null ? xful.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                                 string phonenumber = xful.GetElementsByTagName("PhoneNumber")[0] != null ? xful.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                                 XmlWriter.WriteStartElement("Kunde");
                                                                 if (faddress2.ToLower().Contains("packstation")) {
@@ -318,7 +318,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                                 XmlWriter.WriteElementString("Strasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                                 XmlWriter.WriteElementString("Postleitzahl", fpostalcode);
                                                                 XmlWriter.WriteElementString("Ort", fplace);
-                                                                XmlWriter.WriteElementString("Laendercode", caccode);
+                                                                XmlWriter.WriteElementString("Laendercode", countryCode);
                                                                 XmlWriter.WriteElementString("Land", "");
                                                                 XmlWriter.WriteElementString("Email", buyeremail);
                                                                 XmlWriter.WriteElementString("Telefon", phonenumber);
@@ -358,8 +358,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             }
                                                         }
                                                         if (xfdel != null) {
-                                                            string x = xfdel.ChildNodes[0].InnerText;
-                                                            pArray = x.Split(' ');
+                                                            string name = xfdel.ChildNodes[0].InnerText;
+                                                            pArray = name.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
                                                             for (int i = 0; i < pArray.Length - 1; i++) {
@@ -376,7 +376,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             string faddress2 = xfdel.GetElementsByTagName("AddressFieldTwo")[0] != null ? xfdel.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                             string fplace = xfdel.GetElementsByTagName("City")[0] != null ? xfdel.GetElementsByTagName("City")[0].InnerText : "";
                                                             string fpostalcode = xfdel.GetElementsByTagName("PostalCode")[0] != null ? xfdel.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xfdel.GetElementsByTagName("CountryCode")[0] != null ? xfdel.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string countryCode = xfdel.GetElementsByTagName("CountryCode")[0] != null ? xfdel.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                             string phonenumber = xfdel.GetElementsByTagName("PhoneNumber")[0] != null ? xfdel.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("AbweichendLieferung");
                                                             XmlWriter.WriteElementString("abweichendLieferungFirmenname", faddress2.Equals("") ? "" : faddress1);
@@ -389,7 +389,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("abweichendLieferungStrasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("abweichendLieferungPostleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("abweichendLieferungOrt", fplace);
-                                                            XmlWriter.WriteElementString("abweichendLieferungLaendercode", caccode);
+                                                            XmlWriter.WriteElementString("abweichendLieferungLaendercode", countryCode);
                                                             XmlWriter.WriteElementString("abweichendLieferungLand", "");
                                                             XmlWriter.WriteElementString("abweichendLieferungEmail", buyeremail);
                                                             XmlWriter.WriteElementString("abweichendLieferungTelefon", phonenumber);
@@ -423,7 +423,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                     // Billing block: the last "Address" child of
                                                     // BillingData is used. With none, an empty block
                                                     // holding only the buyer email is written.
-                                                    if (((XmlElement)(XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
+                                                    if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]) != null) {
                                                         XmlElement xbilling = null;
                                                         for (int i = 0; i < ((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes.Count; i++) {
                                                             if (((XmlElement)elem.GetElementsByTagName("BillingData")[0]).ChildNodes[i].Name.Equals("Address")) {
@@ -431,8 +431,8 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             }
                                                         }
                                                         if (xbilling != null) {
-                                                            string x = xbilling.ChildNodes[0].InnerText;
-                                                            pArray = x.Split(' ');
+                                                            string name = xbilling.ChildNodes[0].InnerText;
+                                                            pArray = name.Split(' ');
                                                             pVName = "";
                                                             pNName = "";
                                                             for (int i = 0; i < pArray.Length - 1; i++) {
@@ -448,7 +448,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             string faddress2 = xbilling.GetElementsByTagName("AddressFieldTwo")[0] != null ? xbilling.GetElementsByTagName("AddressFieldTwo")[0].InnerText : "";
                                                             string fplace = xbilling.GetElementsByTagName("City")[0] != null ? xbilling.GetElementsByTagName("City")[0].InnerText : "";
                                                             string fpostalcode = xbilling.GetElementsByTagName("PostalCode")[0] != null ? xbilling.GetElementsByTagName("PostalCode")[0].InnerText : "";
-                                                            string caccode = xbilling.GetElementsByTagName("CountryCode")[0] != null ? xbilling.GetElementsByTagName("CountryCode")[0].InnerText : "";
+                                                            string countryCode = xbilling.GetElementsByTagName("CountryCode")[0] != null ? xbilling.GetElementsByTagName("CountryCode")[0].InnerText : "";
                                                             string phonenumber = xbilling.GetElementsByTagName("PhoneNumber")[0] != null ? xbilling.GetElementsByTagName("PhoneNumber")[0].InnerText : "";
                                                             XmlWriter.WriteStartElement("AbweichendRechnung");
                                                             XmlWriter.WriteElementString("abweichendRechnungFirmenname", faddress2.Equals("") ? "" : faddress1);
@@ -461,7 +461,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                                             XmlWriter.WriteElementString("abweichendRechnungStrasse", faddress2.Equals("") ? faddress1 : faddress2);
                                                             XmlWriter.WriteElementString("abweichendRechnungPostleitzahl", fpostalcode);
                                                             XmlWriter.WriteElementString("abweichendRechnungOrt", fplace);
-                                                            XmlWriter.WriteElementString("abweichendRechnungLaendercode", caccode);
+                                                            XmlWriter.WriteElementString("abweichendRechnungLaendercode", countryCode);
                                                             XmlWriter.WriteElementString("abweichendRechnungLand", "");
                                                             XmlWriter.WriteElementString("abweichendRechnungEmail", buyeremail);
                                                             XmlWriter.WriteElementString("abweichendRechnungTelefon", phonenumber);
@@ -667,46 +667,46 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                             // Duplicate order rows are removed before any service call, so each
                             // order is requested and written once per file.
                             RemoveDoubleItems(fileData);
-                            List<Order> xOrderService = new List<Order>();
-                            List<string> reports = new List<string>();
+                            List<Order> orders = new List<Order>();
+                            List<string> orderIds = new List<string>();
                             if (fileData.Count < 50) {
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     // Only the first value each row enumerates is used as its
                                     // order ID. The break ends the inner loop after one entry. A
                                     // repeated ID also breaks, so each ID is requested once.
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
-                                        if (reports.Contains(_data.Value)) {
+                                        if (orderIds.Contains(_data.Value)) {
                                             break;
                                         }
-                                        reports.Add(_data.Value);
+                                        orderIds.Add(_data.Value);
                                         break;
                                     }
                                 }
-                                xOrderService = orderService.GetOrderInformations(reports);
+                                orders = orderService.GetOrderInformations(orderIds);
                             }
                             else {
-                                // cnt2 counts the rows added so far. Whenever it reaches a
+                                // idCount counts the rows added so far. Whenever it reaches a
                                 // multiple of 50, other than 0, the collected 50 IDs are sent and
                                 // the list is cleared. The remainder goes out after the loop: 120
                                 // rows are sent as 50, 50 and 20.
-                                int cnt2 = 0;
+                                int idCount = 0;
                                 foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                     foreach (KeyValuePair<string, string> _data in data.Value) {
-                                        if (cnt2 % 50 == 0 && cnt2 != 0) {
-                                            xOrderService.AddRange(orderService.GetOrderInformations(reports));
-                                            reports.Clear();
+                                        if (idCount % 50 == 0 && idCount != 0) {
+                                            orders.AddRange(orderService.GetOrderInformations(orderIds));
+                                            orderIds.Clear();
                                         }
-                                        reports.Add(_data.Value);
-                                        cnt2++;
+                                        orderIds.Add(_data.Value);
+                                        idCount++;
                                         break;
                                     }
                                 }
                                 // Sends the last partial batch. When the row count is an exact
                                 // multiple of 50, this still sends the final full batch, because
                                 // the in-loop send only fires before a new ID is added.
-                                xOrderService.AddRange(orderService.GetOrderInformations(reports));
+                                orders.AddRange(orderService.GetOrderInformations(orderIds));
                             }
-                            int fileCnt = 0;
+                            int rowIndex = 0;
                             foreach (KeyValuePair<int, Dictionary<string, string>> data in fileData) {
                                 OrderManagement.FbaData fbaData = new OrderManagement.FbaData();
                                 // Report columns are mapped by reflection onto FbaData fields:
@@ -716,8 +716,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                 FieldInfo[] _fbaDataFields = typeof(OrderManagement.FbaData).GetFields(BindingFlags.Instance | BindingFlags.Public);
                                 Type fbaDataClassType = typeof(OrderManagement.FbaData);
                                 foreach (KeyValuePair<string, string> _data in data.Value) {
-                                    FieldInfo[] _fbaDataFieldsArray = _fbaDataFields;
-                                    foreach (FieldInfo fcl in _fbaDataFieldsArray) {
+                                    foreach (FieldInfo fcl in _fbaDataFields) {
                                         if (fcl.Name == "_" + _data.Key.Replace("-", "_")) {
                                             fbaDataClassType.GetField(fcl.Name).SetValue(fbaData, _data.Value);
                                             break;
@@ -732,7 +731,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     // order. When that alignment breaks, the ID check further down
                                     // skips the row instead of writing another order's data under
                                     // this ID.
-                                    Order xOrder = xOrderService[fileCnt];
+                                    Order xOrder = orders[rowIndex];
                                     // This threshold uses the running total shared across calls,
                                     // not this call's count. Once 30 orders have been collected
                                     // overall, every item request here waits 2 seconds.
@@ -740,37 +739,37 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                         Thread.Sleep(2000);
                                     }
                                     List<OrderItem> xOrderItems = orderService.GetOrderItemsService(fbaData._amazon_order_id);
-                                    // A missing order or item list skips the row. fileCnt is
+                                    // A missing order or item list skips the row. rowIndex is
                                     // advanced on every skip so later rows keep their index into
                                     // the order list.
                                     if (xOrder == null || xOrderItems == null) {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // Only orders whose status is "shipped", in any letter case,
-                                    // are exported from these reports. fileCnt still advances so
+                                    // are exported from these reports. rowIndex still advances so
                                     // the positional lookup stays aligned.
                                     if (xOrder.OrderStatus.ToLower() != "shipped") {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // Orders from the "Non-Amazon" sales channel are skipped.
                                     if (xOrder.SalesChannel == "Non-Amazon") {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // A row with neither a purchase date nor a payments date is
                                     // logged with its sales channel and skipped.
                                     if (string.IsNullOrEmpty(fbaData._purchase_date) && string.IsNullOrEmpty(fbaData._payments_date)) {
                                         Logger.LogInfo("Different SalesChanel:" + xOrder.SalesChannel);
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     // This is the guard for the positional lookup: if the order at
                                     // this index has a different ID, the row is skipped, not
                                     // written under a mismatched ID.
                                     if (fbaData._amazon_order_id != xOrder.AmazonOrderId) {
-                                        fileCnt++;
+                                        rowIndex++;
                                         continue;
                                     }
                                     XmlWriter.WriteStartElement("Bestellvorgang");
@@ -999,10 +998,10 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
                                     totalordercounter++;
                                     worker.setUserStatusMessage(totalordercounter + " Bestellung(en) abgeholt ...", -1);
                                 }
-                                // fileCnt advances once per row, including rows without an order
+                                // rowIndex advances once per row, including rows without an order
                                 // ID. It therefore counts rows, matching the one-ID-per-row
                                 // batching above.
-                                fileCnt++;
+                                rowIndex++;
                             }
                             // The report file is deleted after all its rows are handled. A failed
                             // delete is only logged.
@@ -1143,13 +1142,13 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling {
             Dictionary<int, Dictionary<string, string>> result = new Dictionary<int, Dictionary<string, string>>();
             try {
                 if (reportID != null) {
-                    string[] fdataarr = File.ReadAllLines(ShopConnectorPaths.AmazonPath() + reportID + ".txt", System.Text.Encoding.UTF8);
+                    string[] fileLines = File.ReadAllLines(ShopConnectorPaths.AmazonPath() + reportID + ".txt", System.Text.Encoding.UTF8);
                     // An empty file has no first line, so this index throws and the method returns
                     // null.
-                    string[] firstLine = fdataarr[0].Split('\t');
+                    string[] firstLine = fileLines[0].Split('\t');
                     int cnt = 0;
-                    for (int i = 1; i < fdataarr.Length; i++) {
-                        string[] line = fdataarr[i].Split('\t');
+                    for (int i = 1; i < fileLines.Length; i++) {
+                        string[] line = fileLines[i].Split('\t');
                         Dictionary<string, string> data = new Dictionary<string, string>();
                         // Row keys count from 0 for the first data line, which RemoveDoubleItems
                         // relies on.

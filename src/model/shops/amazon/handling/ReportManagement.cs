@@ -73,7 +73,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
 
                 if (reportsRequestInfos != null && reportsRequestInfos.Count >0)
                 {
-                    List<string> requestids = new List<string>();
+                    List<string> downloadedReportIds = new List<string>();
                     var generatedRequestIds = new List<string>();
                     foreach (var item in reportsRequestInfos)
                     {
@@ -100,7 +100,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
 
                         // The list is reused for report ids, not request ids, so only
                         // unacknowledged reports are downloaded.
-                        generatedRequestIds = reports.Where(x => x.Acknowledged == false).ToList().Select(z => z.ReportId).ToList();
+                        generatedRequestIds = reports.Where(x => !x.Acknowledged).Select(z => z.ReportId).ToList();
 
 
                         if (generatedRequestIds.Count>0)
@@ -109,13 +109,13 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
                             {
                                 if (reportcaller.getFBAReport(item))
                                 {
-                                    requestids.Add(item);
+                                    downloadedReportIds.Add(item);
                                 }
                             }
 
-                            if (requestids.Count > 0)
+                            if (downloadedReportIds.Count > 0)
                             {
-                                reportcaller.UpdateReportAknowledge(requestids);
+                                reportcaller.UpdateReportAknowledge(downloadedReportIds);
                             }
 
                             return 1;
