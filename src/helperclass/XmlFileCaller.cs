@@ -696,7 +696,7 @@ namespace de.welrotix.ShopConnector.helperclass
                                     }
                                     if (el.GetElementsByTagName("VerkaufsPreisBrutto").Count > 0 && ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0] != null && !ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Equals(""))
                                     {
-                                        artikelpreis.VerkraufspreisBrutto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
+                                        artikelpreis.VerkaufspreisBrutto = Convert.ToSingle(ArtikelPreiselement.GetElementsByTagName("VerkaufsPreisBrutto")[0].InnerText.Replace(',', '.'), CultureInfo.InvariantCulture);
                                     }
                                     if (el.GetElementsByTagName("PreisGiltAb").Count > 0 && ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0] != null && !ArtikelPreiselement.GetElementsByTagName("PreisGiltAb")[0].InnerText.Equals(""))
                                     {

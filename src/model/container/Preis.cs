@@ -7,13 +7,13 @@ namespace de.welrotix.ShopConnector.model.container
     {
         public string PreisWaehrung { get; set; }
         public float VerkaufspreisNetto { get; set; }
-        public float VerkraufspreisBrutto { get; set; }
+        public float VerkaufspreisBrutto { get; set; }
         public float PreisGiltab { get; set; }
 
         public Preis()
         {
             PreisGiltab = 0;
-            VerkraufspreisBrutto = 0;
+            VerkaufspreisBrutto = 0;
             VerkaufspreisNetto = 0;
             // Callers that never set a currency still get EUR.
             PreisWaehrung = "EUR";

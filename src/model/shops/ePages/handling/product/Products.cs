@@ -2215,7 +2215,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                         PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
                                         scalePrice.Quantity = staffel.PreisGiltab;
                                         // Check if there is no Bruttoprice 
-                                        scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                        scalePrice.Price = staffel.VerkaufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkaufspreisBrutto;
 
                                         staffeln[scaleIndex] = scalePrice;
                                         scaleIndex++;
@@ -2267,7 +2267,7 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     PriceListAssignmentServiceRef.TScalePrice scalePrice = new PriceListAssignmentServiceRef.TScalePrice();
                                     scalePrice.Quantity = staffel.PreisGiltab;
                                     // Check if there is no Bruttoprice
-                                    scalePrice.Price = staffel.VerkraufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkraufspreisBrutto;
+                                    scalePrice.Price = staffel.VerkaufspreisBrutto == 0 ? staffel.VerkaufspreisNetto : staffel.VerkaufspreisBrutto;
 
                                     staffeln[scaleIndex] = scalePrice;
                                     scaleIndex++;
