@@ -120,7 +120,7 @@ namespace de.welrotix.ShopConnector.view
 
                 if (this.shop != null)
                 {
-                    int resultLoop = -1;
+                    int jobResult = -1;
 
                     // ebay
                     if (SettingsObj.WEBSERVICE_METHODE.Contains("GET_EBAY_REPORTS"))
@@ -128,8 +128,8 @@ namespace de.welrotix.ShopConnector.view
                         this.setUserStatusMessage(UserMessages.EBAY_GET_ORDERS);
                         // The cast throws if the configured shop is not an Ebay instance; the
                         // outer catch logs it.
-                        resultLoop = ((Ebay)shop).HoleBestellungenVomShop(ref fehlerMeldung, false);
-                        this.setUserStatusMessage(resultLoop == 1 ? UserMessages.EBAY_GET_ORDERS_SUCCESS : UserMessages.GET_ORDERS_ERROR);
+                        jobResult = ((Ebay)shop).HoleBestellungenVomShop(ref fehlerMeldung, false);
+                        this.setUserStatusMessage(jobResult == 1 ? UserMessages.EBAY_GET_ORDERS_SUCCESS : UserMessages.GET_ORDERS_ERROR);
                     }
 
                     // amazon
@@ -138,21 +138,21 @@ namespace de.welrotix.ShopConnector.view
                         this.setUserStatusMessage(UserMessages.AMAZON_SET_FBA_REPORTS);
                         // The cast throws if the configured shop is not an amazon instance; the
                         // outer catch logs it.
-                        resultLoop = ((amazon)shop).AktiviereAutoFbaReportErzeugung(ref fehlerMeldung, false);
-                        this.setUserStatusMessage(resultLoop == 1 ? UserMessages.AMAZON_SET_FBA_REPORTS_SUCCESS : UserMessages.AMAZON_SET_FBA_REPORTS_ERROR);
+                        jobResult = ((amazon)shop).AktiviereAutoFbaReportErzeugung(ref fehlerMeldung, false);
+                        this.setUserStatusMessage(jobResult == 1 ? UserMessages.AMAZON_SET_FBA_REPORTS_SUCCESS : UserMessages.AMAZON_SET_FBA_REPORTS_ERROR);
                     }
                     if (SettingsObj.WEBSERVICE_METHODE.Contains("MANAGE_REPORTS_SCHEDULE"))
                     {
                         this.setUserStatusMessage(UserMessages.AMAZON_SET_REPORTS);
-                        resultLoop = ((amazon)shop).AktiviereAutoReportErzeugung(ref fehlerMeldung, false);
-                        this.setUserStatusMessage(resultLoop == 1 ? UserMessages.AMAZON_SET_REPORTS_SUCCESS : UserMessages.AMAZON_SET_REPORTS_ERROR);
+                        jobResult = ((amazon)shop).AktiviereAutoReportErzeugung(ref fehlerMeldung, false);
+                        this.setUserStatusMessage(jobResult == 1 ? UserMessages.AMAZON_SET_REPORTS_SUCCESS : UserMessages.AMAZON_SET_REPORTS_ERROR);
                     }
                     if (SettingsObj.WEBSERVICE_METHODE.Contains("GET_REPORTS"))
                     {
                         this.setUserStatusMessage(UserMessages.AMAZON_GET_REPORTS);
-                        resultLoop = ((amazon)shop).HoleBerichteVonAmazon(ref fehlerMeldung);
+                        jobResult = ((amazon)shop).HoleBerichteVonAmazon(ref fehlerMeldung);
 
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.AMAZON_GET_REPORTS_SUCCESS);
                         }
@@ -161,29 +161,29 @@ namespace de.welrotix.ShopConnector.view
                     if (SettingsObj.WEBSERVICE_METHODE.Contains("FIND_ORDERS"))
                     {
                         this.setUserStatusMessage(UserMessages.GET_OPEN_ORDERS_COUNT);
-                        resultLoop = this.shop.SucheAnzahlOffeneBestellungenImShop();
+                        jobResult = this.shop.SucheAnzahlOffeneBestellungenImShop();
                         // The count is kept in the static field so getOpenOrders can return it
                         // after the window closes.
-                        openOrders = resultLoop;
+                        openOrders = jobResult;
                     }
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("CHECK_CON"))
                     {
                         this.setUserStatusMessage(String.Format(UserMessages.CONNECTION_TO_X_CHECK, SettingsObj.WEBSERVICE_SHOP));
-                        resultLoop = this.shop.KontrolliereVerbindungZumShop(ref fehlerMeldung, false);
-                        this.setUserStatusMessage(resultLoop == 1 ? UserMessages.CONNECTION_SUCCESS : String.Format(UserMessages.CONNECTION_TO_X_ERROR, SettingsObj.WEBSERVICE_SHOP));
+                        jobResult = this.shop.KontrolliereVerbindungZumShop(ref fehlerMeldung, false);
+                        this.setUserStatusMessage(jobResult == 1 ? UserMessages.CONNECTION_SUCCESS : String.Format(UserMessages.CONNECTION_TO_X_ERROR, SettingsObj.WEBSERVICE_SHOP));
                     }
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("GET_ORDERS")) 
                     {
                         this.setUserStatusMessage(UserMessages.ORDERS_GET);
-                        resultLoop = this.shop.HoleBestellungenVomShop(ref fehlerMeldung, false);
+                        jobResult = this.shop.HoleBestellungenVomShop(ref fehlerMeldung, false);
 
                         // 1 means success and -1 means error. Any other value is reported as
                         // nothing new.
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ORDERS_GET_SUCCESS);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ORDERS_GET_ERROR);
                         }
@@ -195,19 +195,19 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("GET_WEBSHOPARTICLELIST"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLELIST_GET);
-                        resultLoop = this.shop.HoleArtikellisteVomShop(ref fehlerMeldung, false);
+                        jobResult = this.shop.HoleArtikellisteVomShop(ref fehlerMeldung, false);
 
                         // Only 1, 0 and -1 produce a message; other values leave the previous text
                         // on screen.
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLELIST_GET_SUCCESS);
                         }
-                        else if (resultLoop == 0)
+                        else if (jobResult == 0)
                         {
                             this.setUserStatusMessage(UserMessages.NO_ARTICLE);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLELIST_GET_ERROR);
                         }
@@ -215,17 +215,17 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("GET_ARTICLES"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLE_GET);
-                        resultLoop = this.shop.HoleArtikelVomShop(ref fehlerMeldung, false);
+                        jobResult = this.shop.HoleArtikelVomShop(ref fehlerMeldung, false);
 
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLE_GET_SUCCESS);
                         }
-                        else if (resultLoop == 0)
+                        else if (jobResult == 0)
                         {
                             this.setUserStatusMessage(UserMessages.NO_ARTICLE);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLE_GET_ERROR);
                         }
@@ -233,14 +233,14 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("SET_ARTICLES"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLE_EXPORT);
-                        resultLoop = this.shop.ExportArtikelZumShop(ref fehlerMeldung, false);
+                        jobResult = this.shop.ExportArtikelZumShop(ref fehlerMeldung, false);
 
                         // Every value other than 1 or 0 is shown as an error.
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLE_EXPORT_SUCCESS);
                         }
-                        else if (resultLoop == 0) {
+                        else if (jobResult == 0) {
                             this.setUserStatusMessage(UserMessages.ARTICLE_EXPORT_NO_ARTICLE);
                         }
                         else
@@ -251,13 +251,13 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("SET_ARTICLEPRICES"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLEPRICE_EXPORT);
-                        resultLoop = this.shop.SetzeArtikelPreise(ref fehlerMeldung, false);
+                        jobResult = this.shop.SetzeArtikelPreise(ref fehlerMeldung, false);
 
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLEPRICE_EXPORT_SUCCESS);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLEPRICE_EXPORT_ERROR);
                             // task is the task running this method, so waiting on it cannot finish
@@ -271,13 +271,13 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("SET_STOCKVALUES"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLESTOCK_EXPORT);
-                        resultLoop = this.shop.SetzeLagerbestand(ref fehlerMeldung, false);
+                        jobResult = this.shop.SetzeLagerbestand(ref fehlerMeldung, false);
 
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLESTOCK_EXPORT_SUCCESS);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLESTOCK_EXPORT_ERROR);
                             task.Wait(1500);
@@ -288,13 +288,13 @@ namespace de.welrotix.ShopConnector.view
                     else if (SettingsObj.WEBSERVICE_METHODE.Contains("SET_PRICELISTS"))
                     {
                         this.setUserStatusMessage(UserMessages.ARTICLE_PRICE_LIST_EXPORT);
-                        resultLoop = this.shop.ExportierePreisListenzuArtikel(ref fehlerMeldung, false);
+                        jobResult = this.shop.ExportierePreisListenzuArtikel(ref fehlerMeldung, false);
 
-                        if (resultLoop == 1)
+                        if (jobResult == 1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLE_PRICE_LIST_EXPORT_SUCCESS);
                         }
-                        else if (resultLoop == -1)
+                        else if (jobResult == -1)
                         {
                             this.setUserStatusMessage(UserMessages.ARTICLE_PRICE_LIST_EXPORT_ERROR);
                             task.Wait(1500);
@@ -317,8 +317,8 @@ namespace de.welrotix.ShopConnector.view
                         {
                             Logger.LogError("SET_ORDERSTATESFROMFILE: Die Eingabedatei " + SettingsObj.WEBSERVICE_INPUTORDERS_FILEPATH + " existiert nicht.");
                         }
-                        resultLoop = this.shop.SetzeBestellstatus(ref fehlerMeldung, false);
-                        this.setUserStatusMessage(resultLoop == 1 ? UserMessages.ORDER_CHANGE_STATES_SUCCESS : UserMessages.ORDER_CHANGE_STATES_ERROR);
+                        jobResult = this.shop.SetzeBestellstatus(ref fehlerMeldung, false);
+                        this.setUserStatusMessage(jobResult == 1 ? UserMessages.ORDER_CHANGE_STATES_SUCCESS : UserMessages.ORDER_CHANGE_STATES_ERROR);
                     }
 
                     // Pause so the last message stays visible before the window closes.
