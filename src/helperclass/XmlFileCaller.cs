@@ -248,19 +248,19 @@ namespace de.welrotix.ShopConnector.helperclass
                     }
                     XmlNode artikelExport = xmlDoc.SelectSingleNode("Artikelexport");
 
-                    XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                    XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                     XmlElement state = xmlDoc.CreateElement("Export_Status");
                     state.InnerText = "ROLLBACK";
-                    exportprothocol.AppendChild(state);
+                    exportProtocol.AppendChild(state);
                     XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                     totalnumber.InnerText = "0";
-                    exportprothocol.AppendChild(totalnumber);
+                    exportProtocol.AppendChild(totalnumber);
                     XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     uploadnumber.InnerText = "0";
-                    exportprothocol.AppendChild(uploadnumber);
+                    exportProtocol.AppendChild(uploadnumber);
                     if (artikelExport != null)
                     {
-                        artikelExport.AppendChild(exportprothocol);
+                        artikelExport.AppendChild(exportProtocol);
                         xmlDoc.AppendChild(artikelExport);
                         xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
                     }
@@ -290,20 +290,20 @@ namespace de.welrotix.ShopConnector.helperclass
                     Logger.LogError(ex);
                 }
 
-                XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                 XmlElement state = xmlDoc.CreateElement("Export_Status");
                 state.InnerText = "ROLLBACK";
-                exportprothocol.AppendChild(state);
+                exportProtocol.AppendChild(state);
                 XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                 totalnumber.InnerText = "0";
-                exportprothocol.AppendChild(totalnumber);
+                exportProtocol.AppendChild(totalnumber);
                 XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                 uploadnumber.InnerText = "0";
-                exportprothocol.AppendChild(uploadnumber);
+                exportProtocol.AppendChild(uploadnumber);
 
                 if (artikelExport != null)
                 {
-                    artikelExport.AppendChild(exportprothocol);
+                    artikelExport.AppendChild(exportProtocol);
                     xmlDoc.AppendChild(artikelExport);
                     xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
                 }
@@ -430,19 +430,19 @@ namespace de.welrotix.ShopConnector.helperclass
                     // The protocol goes under the "Artikelpreisexport" root element.
                     XmlNode artikelExport = xmlDoc.SelectSingleNode("Artikelpreisexport");
 
-                    XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                    XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                     XmlElement state = xmlDoc.CreateElement("Export_Status");
                     state.InnerText = "ROLLBACK";
-                    exportprothocol.AppendChild(state);
+                    exportProtocol.AppendChild(state);
                     XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                     totalnumber.InnerText = "0";
-                    exportprothocol.AppendChild(totalnumber);
+                    exportProtocol.AppendChild(totalnumber);
                     XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                     uploadnumber.InnerText = "0";
-                    exportprothocol.AppendChild(uploadnumber);
+                    exportProtocol.AppendChild(uploadnumber);
                     if (artikelExport != null)
                     {
-                        artikelExport.AppendChild(exportprothocol);
+                        artikelExport.AppendChild(exportProtocol);
                         xmlDoc.AppendChild(artikelExport);
                         xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
                     }
@@ -470,20 +470,20 @@ namespace de.welrotix.ShopConnector.helperclass
                     Logger.LogError(ex);
                 }
 
-                XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                 XmlElement state = xmlDoc.CreateElement("Export_Status");
                 state.InnerText = "ROLLBACK";
-                exportprothocol.AppendChild(state);
+                exportProtocol.AppendChild(state);
                 XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                 totalnumber.InnerText = "0";
-                exportprothocol.AppendChild(totalnumber);
+                exportProtocol.AppendChild(totalnumber);
                 XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                 uploadnumber.InnerText = "0";
-                exportprothocol.AppendChild(uploadnumber);
+                exportProtocol.AppendChild(uploadnumber);
 
                 if (artikelExport != null)
                 {
-                    artikelExport.AppendChild(exportprothocol);
+                    artikelExport.AppendChild(exportProtocol);
                     xmlDoc.AppendChild(artikelExport);
                     xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
                 }
@@ -605,17 +605,17 @@ namespace de.welrotix.ShopConnector.helperclass
                 // The protocol goes under the "LagerbestandExport" root element.
                 XmlNode lagerbestandExport = xmlDoc.SelectSingleNode("LagerbestandExport");
 
-                XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                 XmlElement state = xmlDoc.CreateElement("Export_Status");
                 state.InnerText = "ROLLBACK";
-                exportprothocol.AppendChild(state);
+                exportProtocol.AppendChild(state);
                 XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                 totalnumber.InnerText = "0";
-                exportprothocol.AppendChild(totalnumber);
+                exportProtocol.AppendChild(totalnumber);
                 XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                 uploadnumber.InnerText = "0";
-                exportprothocol.AppendChild(uploadnumber);
-                lagerbestandExport.AppendChild(exportprothocol);
+                exportProtocol.AppendChild(uploadnumber);
+                lagerbestandExport.AppendChild(exportProtocol);
                 xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
 
                 productError = ex.Message;
@@ -722,17 +722,17 @@ namespace de.welrotix.ShopConnector.helperclass
                 xmlDoc.Load(s.WEBSERVICE_RESULT_FILEPATH);
                 XmlNode preislistenExport = xmlDoc.SelectSingleNode("PreislistenExport");
 
-                XmlNode exportprothocol = xmlDoc.CreateElement("Exportprotokoll");
+                XmlNode exportProtocol = xmlDoc.CreateElement("Exportprotokoll");
                 XmlElement state = xmlDoc.CreateElement("Export_Status");
                 state.InnerText = "ROLLBACK";
-                exportprothocol.AppendChild(state);
+                exportProtocol.AppendChild(state);
                 XmlElement totalnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Gesamt");
                 totalnumber.InnerText = "0";
-                exportprothocol.AppendChild(totalnumber);
+                exportProtocol.AppendChild(totalnumber);
                 XmlElement uploadnumber = xmlDoc.CreateElement("Anzahl_Datensaetze_Erfolgreich_Uebergeben");
                 uploadnumber.InnerText = "0";
-                exportprothocol.AppendChild(uploadnumber);
-                preislistenExport.AppendChild(exportprothocol);
+                exportProtocol.AppendChild(uploadnumber);
+                preislistenExport.AppendChild(exportProtocol);
                 xmlDoc.Save(s.WEBSERVICE_RESULT_FILEPATH);
 
                 productError = ex.Message;
