@@ -470,11 +470,11 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                     }
                                     else
                                     {
-                                        var productCategoireUpdate = new ProductTypeRef.TUpdate_Input();
+                                        var productCategoryUpdate = new ProductTypeRef.TUpdate_Input();
                                         if (settings.WEBSERVICE_URL.ToLower().Contains("wiso") &&
                                             settings.WEBSERVICE_URL.ToLower().Contains("strato"))
                                         {
-                                            productCategoireUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN +
+                                            productCategoryUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN +
                                                                           "/ProductTypes/" +
                                                                           article.ArtikelKategorie;
                                         }
@@ -486,13 +486,13 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                             // index 2. For example, a login of "a/b/myshop" yields
                                             // "/Shops/myshop/ProductTypes/...".
                                             string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                            productCategoireUpdate.Path = "/Shops/" + serviceSetting[2] +
+                                            productCategoryUpdate.Path = "/Shops/" + serviceSetting[2] +
                                                                           "/ProductTypes/" +
                                                                           article.ArtikelKategorie;
                                         }
 
-                                        productCategoireUpdate.Name = categorieName;
-                                        ProductTypeRef.TUpdate_Return[] categoryUpdate = service.update(new[] {productCategoireUpdate});
+                                        productCategoryUpdate.Name = categorieName;
+                                        ProductTypeRef.TUpdate_Return[] categoryUpdate = service.update(new[] {productCategoryUpdate});
                                         if (categoryUpdate[0].Error == null)
                                         {
                                             articleUpdateInput.Class = categoryUpdate[0].Path;
@@ -776,22 +776,22 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                         artikelInput.Class = categorie[0].Path;
                                     }else
                                     {
-                                        var productCategoireUpdate = new ProductTypeRef.TUpdate_Input();
+                                        var productCategoryUpdate = new ProductTypeRef.TUpdate_Input();
                                         if (settings.WEBSERVICE_URL.ToLower().Contains("wiso") && settings.WEBSERVICE_URL.ToLower().Contains("strato"))
                                         {
-                                            productCategoireUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
+                                            productCategoryUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
                                         }
                                         else
                                         {
                                             string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                            productCategoireUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
+                                            productCategoryUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
                                         }
 
-                                        productCategoireUpdate.Name = categorieName;
-                                        ProductTypeRef.TUpdate_Return[] categoyUpdate = service.update(new[] { productCategoireUpdate });
-                                        if (categoyUpdate[0].Error == null)
+                                        productCategoryUpdate.Name = categorieName;
+                                        ProductTypeRef.TUpdate_Return[] categoryUpdate = service.update(new[] { productCategoryUpdate });
+                                        if (categoryUpdate[0].Error == null)
                                         {
-                                            artikelInput.Class = categoyUpdate[0].Path;
+                                            artikelInput.Class = categoryUpdate[0].Path;
                                         }
                                     }
                                     CatalogServiceRef.TGetRoot_Return root = catalogService.getRoot();
@@ -1168,22 +1168,22 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 }
                                 else
                                 {
-                                    var productCategoireUpdate = new ProductTypeRef.TUpdate_Input();
+                                    var productCategoryUpdate = new ProductTypeRef.TUpdate_Input();
                                     if (settings.WEBSERVICE_URL.ToLower().Contains("wiso") && settings.WEBSERVICE_URL.ToLower().Contains("strato"))
                                     {
-                                        productCategoireUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
+                                        productCategoryUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
                                     }
                                     else
                                     {
                                         string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                        productCategoireUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
+                                        productCategoryUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
                                     }
 
-                                    productCategoireUpdate.Name = categorieName;
-                                    ProductTypeRef.TUpdate_Return[] categoyUpdate = service.update(new[] { productCategoireUpdate });
-                                    if (categoyUpdate[0].Error == null)
+                                    productCategoryUpdate.Name = categorieName;
+                                    ProductTypeRef.TUpdate_Return[] categoryUpdate = service.update(new[] { productCategoryUpdate });
+                                    if (categoryUpdate[0].Error == null)
                                     {
-                                        articleUpdateInput.Class = categoyUpdate[0].Path;
+                                        articleUpdateInput.Class = categoryUpdate[0].Path;
                                     }
                                 }
                                 CatalogServiceRef.TGetRoot_Return root = catalogService.getRoot();
@@ -1418,22 +1418,22 @@ namespace de.welrotix.ShopConnector.model.shops.ePages.handling.product
                                 }
                                 else
                                 {
-                                    var productCategoireUpdate = new ProductTypeRef.TUpdate_Input();
+                                    var productCategoryUpdate = new ProductTypeRef.TUpdate_Input();
                                     if (settings.WEBSERVICE_URL.ToLower().Contains("wiso") && settings.WEBSERVICE_URL.ToLower().Contains("strato"))
                                     {
-                                        productCategoireUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
+                                        productCategoryUpdate.Path = "/Shops/" + settings.WEBSERVICE_LOGIN + "/ProductTypes/" + article.ArtikelKategorie;
                                     }
                                     else
                                     {
                                         string[] serviceSetting = settings.WEBSERVICE_LOGIN.Split('/');
-                                        productCategoireUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
+                                        productCategoryUpdate.Path = "/Shops/" + serviceSetting[2] + "/ProductTypes/" + article.ArtikelKategorie;
                                     }
 
-                                    productCategoireUpdate.Name = categorieName;
-                                    ProductTypeRef.TUpdate_Return[] categoyUpdate = service.update(new[] { productCategoireUpdate });
-                                    if (categoyUpdate[0].Error == null)
+                                    productCategoryUpdate.Name = categorieName;
+                                    ProductTypeRef.TUpdate_Return[] categoryUpdate = service.update(new[] { productCategoryUpdate });
+                                    if (categoryUpdate[0].Error == null)
                                     {
-                                        artikelInput.Class = categoyUpdate[0].Path;
+                                        artikelInput.Class = categoryUpdate[0].Path;
                                     }
                                 }
                                 CatalogServiceRef.TGetRoot_Return root = catalogService.getRoot();
