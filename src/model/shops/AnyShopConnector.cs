@@ -50,7 +50,7 @@ namespace de.welrotix.ShopConnector.model.shops
         {
             try
             {
-                XDocument baseDocuemnt = new XDocument(
+                XDocument baseDocument = new XDocument(
                     new XDeclaration("1.0", "UTF-8", "yes"),
                     new XElement("Artikelimport"));
                 Settings settings = new Settings();
@@ -59,11 +59,11 @@ namespace de.welrotix.ShopConnector.model.shops
                 {
                     try
                     {
-                        if (baseDocuemnt.Root != null)
+                        if (baseDocument.Root != null)
                         {
                             if (string.IsNullOrEmpty(settings.WEBSERVICE_PASSWORD))
                             {
-                                baseDocuemnt.Root.Add(
+                                baseDocument.Root.Add(
                                     XDocument.Load(new MemoryStream(Encoding.UTF8.GetBytes(xml)))
                                         .Descendants("row"));
                             }
@@ -75,7 +75,7 @@ namespace de.welrotix.ShopConnector.model.shops
 
                                 if (!string.IsNullOrEmpty(decrypteddata))
                                 {
-                                    baseDocuemnt.Root.Add(
+                                    baseDocument.Root.Add(
                                         XDocument.Load(new StringReader(decrypteddata)).Descendants("row"));
                                 }
                             }
@@ -88,7 +88,7 @@ namespace de.welrotix.ShopConnector.model.shops
                     }
                 }
 
-                baseDocuemnt.Save(settings.WEBSERVICE_RESULT_FILEPATH);
+                baseDocument.Save(settings.WEBSERVICE_RESULT_FILEPATH);
             }
             catch (Exception err)
             {

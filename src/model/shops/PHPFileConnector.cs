@@ -23,7 +23,7 @@ namespace de.welrotix.ShopConnector.model.shops
         public static int Check_Con(ref String Fehlermeldung)
         {
             Settings mainSetting = new Settings();
-            HttpWebResponse response = null; ;
+            HttpWebResponse response = null;
 
             try
             {
@@ -1138,14 +1138,14 @@ namespace de.welrotix.ShopConnector.model.shops
                     return -1;
                 }
             }
-            catch (WebException webExpc)
+            catch (WebException webException)
             {
                 System.IO.Stream Answer = null;
                 StreamReader _Answer= null;
 
                 try
                 {
-                    response = (HttpWebResponse)webExpc.Response; 
+                    response = (HttpWebResponse)webException.Response; 
                     
                     if (response.StatusCode == HttpStatusCode.InternalServerError)
                     {
@@ -1194,7 +1194,7 @@ namespace de.welrotix.ShopConnector.model.shops
                 }
                 finally
                 {
-                    webExpc.Response?.Close();
+                    webException.Response?.Close();
                 }
                
             }
