@@ -40,7 +40,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
                     // come up again on the next run.
                     if (ReportIds.Count > 0)
                     {
-                        reportcaller.UpdateReportAknowledge(ReportIds);
+                        reportcaller.UpdateReportAcknowledgements(ReportIds);
                     }
 
                     return 1;
@@ -115,7 +115,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.handling
 
                             if (downloadedReportIds.Count > 0)
                             {
-                                reportcaller.UpdateReportAknowledge(downloadedReportIds);
+                                reportcaller.UpdateReportAcknowledgements(downloadedReportIds);
                             }
 
                             return 1;

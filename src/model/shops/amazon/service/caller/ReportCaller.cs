@@ -208,7 +208,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
                 request.AvailableFromDate = Amazon_dateFrom;
                 request.ReportTypeList = new TypeList();
                 // Acknowledged reports are left out, so a report comes back in later lists until
-                // UpdateReportAknowledge confirms it.
+                // UpdateReportAcknowledgements confirms it.
                 request.Acknowledged = false;
                 request.ReportTypeList.Type = new List<String>() { Resources._GET_ORDERS_DATA_ };
 
@@ -239,7 +239,7 @@ namespace de.welrotix.ShopConnector.model.shops.amazon.service.caller
         /// Rückmeldung an den Amazon Report Server, den Bericht als erfolgreich erhalten und verarbeitet entgegenzunehmen.
         /// Sollte eine Verarbeitung nicht möglich gewesen sein, so wird dieser Bericht im nächsten Durchlauf erneut geholt.
         /// </summary>
-        public int UpdateReportAknowledge(List<String> reportIDs)
+        public int UpdateReportAcknowledgements(List<String> reportIDs)
         {
             try
             {
